@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class TrainNGUIMessageSlot : MonoBehaviour
+{
+    //----------------------------------------------------
+    // Log
+    //----------------------------------------------------
+    const string LOG_SCOPE = "TrainNGUIMessageSlot:";
+    bool m_IsShowLog = false;
+
+    //----------------------------------------------------
+    // build time
+    //----------------------------------------------------
+    public UILabel m_Label;
+
+    //----------------------------------------------------
+    // count
+    //----------------------------------------------------
+
+    //----------------------------------------------------
+    // inspector time
+    //----------------------------------------------------
+
+    //----------------------------------------------------
+    // run time
+    //----------------------------------------------------
+
+    //----------------------------------------------------
+    // method
+    //----------------------------------------------------
+    public bool CheckGameObject()
+    {
+        string _strMethodName = LOG_SCOPE + "CheckGameObject";
+        if (m_IsShowLog) Debug.Log(_strMethodName);
+
+        if (! m_Label)
+        {
+            Debug.LogError(_strMethodName + "GameObject UIButton Or UISprite Or UILabel is null");
+            return false;
+        }
+
+        return true;
+    }
+}
