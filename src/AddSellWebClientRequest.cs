@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// 新增掛賣武器 Web Client Request 類別

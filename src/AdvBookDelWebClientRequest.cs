@@ -25,7 +25,7 @@ public class AdvBookDelWebClientRequest : WebClientRequest
 
     int                     m_Idx;
     /// <summary>
-    /// The type selects the local list: EAT_NPC means the player's own adventures, and EAT_FRIEND
+    /// The type selects the local list: EAT_MY_BRAVE_ADV means the player's own adventures, and EAT_FIR_BRAVE_ADV
     /// means friends' adventures.
     /// </summary>
     int                     m_Type;
@@ -70,7 +70,7 @@ public class AdvBookDelWebClientRequest : WebClientRequest
     {
         m_Result = JsonHelper.DeserializeObject<APIResult.AdvBookDel>(Text);
 
-        if (m_Result.Result == (int)EResult.ER_Success)
+        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
         {
             if (m_IsShowLog) Debug.Log(StringFunction.Time + "AdvBookDel, Text:" + Text);
 
@@ -78,11 +78,11 @@ public class AdvBookDelWebClientRequest : WebClientRequest
             {
                 // Any type other than these two is still accepted by the server call, but it
                 // changes nothing locally.
-                if (m_Type == (int)EAdvType.EAT_NPC)
+                if (m_Type == (int)EAdvType.EAT_MY_BRAVE_ADV)
                 {
                     GameClient.GetGameClient().RemoveMyBraveAdv(m_Idx);
                 }
-                else if (m_Type == (int)EAdvType.EAT_FRIEND)
+                else if (m_Type == (int)EAdvType.EAT_FIR_BRAVE_ADV)
                 {
                     GameClient.GetGameClient().RemoveFriBraveAdv(m_Idx);
                 } 

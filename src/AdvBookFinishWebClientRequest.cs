@@ -72,7 +72,7 @@ public class AdvBookFinishWebClientRequest : WebClientRequest
     {
         m_Result = JsonHelper.DeserializeObject<APIResult.AdvBookFinish>(Text);
 
-        if (m_Result.Result == (int)EResult.ER_Success)
+        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
         {
             if (m_IsShowLog) Debug.Log(StringFunction.Time + "AdvBookFinish, Text:" + Text);
 
@@ -82,14 +82,14 @@ public class AdvBookFinishWebClientRequest : WebClientRequest
 
             //移除勇者冒險
             {
-                if (m_Type == (int)EAdvType.EAT_NPC)
+                if (m_Type == (int)EAdvType.EAT_MY_BRAVE_ADV)
                 {
                     // The NPC id must be read before the entry is removed, because the removal
                     // makes the lookup impossible afterwards.
                     _NpcID = GameClient.GetGameClient().FindMyBraveAdv(m_Idx).NpcId;
                     GameClient.GetGameClient().RemoveMyBraveAdv(m_Idx);
                 }
-                else if (m_Type == (int)EAdvType.EAT_FRIEND)
+                else if (m_Type == (int)EAdvType.EAT_FIR_BRAVE_ADV)
                 {
                     _NpcID = GameClient.GetGameClient().FindFriBraveAdv(m_Idx).NpcId;
                     GameClient.GetGameClient().RemoveFriBraveAdv(m_Idx);
@@ -110,7 +110,7 @@ public class AdvBookFinishWebClientRequest : WebClientRequest
                 // Entries with a count of zero are skipped.
                 if (_item.Count == 0) continue;
 
-                if (_item.ItemTemp.Type == (int)EItemType.EIT_Material)
+                if (_item.ItemTemp.Type == (int)EItemType.EIT_MATERIAL_ITEM)
                 {
                     GameClient.GetGameClient().AddMaterialCount(System.Convert.ToInt32(_item.ItemTemp.Idx), (int)_item.Count);
                 }

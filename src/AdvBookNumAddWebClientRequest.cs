@@ -69,16 +69,16 @@ public class AdvBookNumAddWebClientRequest : WebClientRequest
     {
         m_Result = JsonHelper.DeserializeObject<APIResult.AdvBookNumAdd>(Text);
 
-        if (m_Result.Result == (int)EResult.ER_Success)
+        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
         {
             if (m_IsShowLog) Debug.Log(StringFunction.Time + "AdvBookNumAdd, Text:" + Text);
 
             // The cert item record is fetched once and changed in place below. It is used without
             // a null check.
-            APIResult.GeneralItemStr _item = GameClient.GetGameClient().FindGeneralItemStrByList((uint)EGameItem.EGI_Cert);
+            APIResult.GeneralItemStr _item = GameClient.GetGameClient().FindGeneralItemStrByList((uint)EGeneralItemID.EGIT_GUILD_PERMIT);
 
 
-            if (m_type == (int)EAdvType.EAT_NPC)
+            if (m_type == (int)EAdvType.EAT_MY_BRAVE_ADV)
             {
                 // The slot count is increased first, because the cost row is looked up by the new
                 // count. For example, going from 3 to 4 slots charges row 4's RequestNum.
@@ -93,7 +93,7 @@ public class AdvBookNumAddWebClientRequest : WebClientRequest
                 AdvBookNumAddTemplate _table = TableManager.GetAdvBookNumAddTemplate((uint)GameClient.GetGameClient().PlayerInfoData.MyBrave);
                 _item.Num -= (int)_table.RequestNum;
             }
-            else if (m_type == (int)EAdvType.EAT_FRIEND)
+            else if (m_type == (int)EAdvType.EAT_FIR_BRAVE_ADV)
             {
                 GameClient.GetGameClient().PlayerInfoData.FriBrave++;
 

@@ -83,7 +83,7 @@ public class AdvBookSpeedUpWebClientRequest : WebClientRequest
     {
         m_Result = JsonHelper.DeserializeObject<APIResult.AdvBookSpeedUp>(Text);
 
-        if (m_Result.Result == (int)EResult.ER_Success)
+        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
         {
             if (m_IsShowLog) Debug.Log(StringFunction.Time + "AdvBookSpeedUp, Text:" + Text);
 
@@ -99,11 +99,11 @@ public class AdvBookSpeedUpWebClientRequest : WebClientRequest
             else
             {
                 //黄金版请求
-                GameClient.GetGameClient().ReduceItemByItemID((uint)EGameItem.EGI_Gold, m_Count);
+                GameClient.GetGameClient().ReduceItemByItemID((uint)EItemID.EIID_TIME_HOURGLASS, m_Count);
             }
 
             //設定勇者冒險的地圖資訊
-            GameClient.GetGameClient().AddSpeedBraveAdv((EAdvType)m_Type, m_Idx, m_NodeIdx, (int)EGameConfig.ADV_MAP_SPEED, true);
+            GameClient.GetGameClient().AddSpeedBraveAdv((EAdvType)m_Type, m_Idx, m_NodeIdx, (int)BraveAdventureItemTemplate.UINodeData.EState.ES_PASS, true);
         }
         else
         {

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameStruct;
-using GameEvent;
-using GameLogic;
 using EntityLibrary;
-using GameUtility;
 /// <summary>
 /// AnnouncementContentUI
 /// </summary>

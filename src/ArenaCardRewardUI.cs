@@ -109,7 +109,7 @@ public class ArenaCardRewardUI : MonoBehaviour
             return;
         }
 
-        int FBFeedID = (int)GameConfig.EFBPOST.FP_ARENA;
+        int FBFeedID = (int)EFBPostType.EFBPT_PK_FIGHT_REWARD;
         // The share limit is checked both before posting and again after it succeeds.
         if (!GameClient.GetGameClient().CheckFBPostTimes(FBFeedID))
         {

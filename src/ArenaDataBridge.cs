@@ -12,6 +12,16 @@ using EntityLibrary;
 public class ArenaDataBridge
 {
 	public const string LOG_SCOPE = "ArenaDataBridge:";
+
+	/// <summary>
+	/// CardRaceGroupTemplate.GroupType; 1 is the default team, the group type used when a group
+	/// template is missing.
+	/// </summary>
+	public enum eGroupType
+	{
+		DEFAULT_TEAM = 1,
+	}
+
 	private ArenaCurrentScore m_CardRaceCurrentScore = null;
 	public List<BattleReport> m_BattleReportList;
 	private ForgeTargetWeapon m_ForgeTargetWeapon = null;
@@ -807,7 +817,7 @@ public class ArenaDataBridge
 		else
 		{
 			// Both requirement text and weapon name derive from the type of MatchArm1 only.
-			EWeaponType wType = QuamezoHelper.GetWeaponTypeByID(ScheduleTemp.MatchArm1);
+			EWeaponType wType = WeaponSystem.GetInstance().GetEWeaponType(ScheduleTemp.MatchArm1);
 			m_ForgeTargetWeapon = new ForgeTargetWeapon();
 			m_ForgeTargetWeapon.Requirement = QuamezoHelper.GetWeaponAttributeName(wType);
 			m_ForgeTargetWeapon.WeaponName = QuamezoHelper.GetWeaponName(wType);

@@ -122,7 +122,7 @@ public class ArenaForgeRewardUI : MonoBehaviour
         FacebookPlugin.Instance.m_SendFacebookFeedResult -= new FacebookPlugin.SendFacebookFeedResult(SendFacebookFeedResult);
         QuamezoHelper.HandleFBFeedRewardResult(eResult);
 
-        if (eResult != FacebookPlugin.EFacebookFeedResult.EFFR_SUCC)
+        if (eResult != FacebookPlugin.EFacebookFeedResult.EFFR_SUCCESS)
         {
             if (m_IsShowLog)
             {
@@ -173,7 +173,7 @@ public class ArenaForgeRewardUI : MonoBehaviour
         }
 
         FBPostRewardWebClientRequest req = Req as FBPostRewardWebClientRequest;
-        if (req.m_Result.Result == (int)EResultType.ERT_SUCCEED)
+        if (req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
         {
             GetInviteRewardMsgBoxRequest Request = new GetInviteRewardMsgBoxRequest();
             Request.m_eType = InviteFriendUI.ERewardType.ERT_FB_PUSH;

@@ -30,7 +30,7 @@ public class ArenaRewardDataFactory : MonoBehaviour
 
     int GetCount()
     {
-        if (RewardType == ERewardType.ERT_CARD_REWARD)
+        if (RewardType == ERewardType.ERT_ARENA_REWARD)
         {
             return ArenaDataBridge.GetInstance().GetCardRewardCount();
         }

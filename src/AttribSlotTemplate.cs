@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using EntityLibrary;
-using ItemLibrary;
 
 /// <summary>
 /// One attribute row inside a MaterialInfoSlot; ParnetUI and SlotID must both be set before
@@ -185,8 +184,8 @@ public class AttribSlotTemplate : QuamezoItemUI
 			}
 			case EMaterialFunctionType.EMFT_Reverse:
 			{
-				// Reverse adds an extra amount on top of the current total, e.g. 10 + 2 + 4 shows
-				// 16.
+				// Reverse adds its change (minus the last enhance's gain) to the current total, e.g.
+				// 10 + 5 - 2 shows 13.
 				int nExtra = MaterialManager.Instance.GetMaterialAttribForReverse(unID, type);
 				int nTotal = nAttrib + nDynamic + nExtra;
 				m_ValueLabel.text += QuamezoHelper.GetColorString(nTotal, nExtra);

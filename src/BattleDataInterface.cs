@@ -225,7 +225,7 @@ class CBattleDataInterface : IBattleDataInterface
         {
             _Reward = new BattleReward();
             _Reward.SpriteName = QuamezoHelper.GetItemSpriteName(BattleDataBridge.Environment.BattleGet[Index].ItemID);
-            _Reward.Count = (uint)BattleDataBridge.Environment.BattleGet[Index].ItemNum;
+            _Reward.Count = (int)BattleDataBridge.Environment.BattleGet[Index].ItemNum;
         }
 
         return _Reward;

@@ -387,15 +387,15 @@ public class BattleUI : MonoBehaviour
 
         int nFeedID = 0;
 
-        // A win posts the EFBTTower feed and a loss the EFBBargain feed; that ID selects both the
+        // A win posts the EFBPT_PK_FIGHT_WIN feed and a loss the EFBPT_PK_FIGHT_LOSE feed; that ID selects both the
         // config row and the reward.
         if (BattleStage.GetInstance().IsWinBattle())
         {
-            nFeedID = (int)FBPostRewardConst.EFBType.EFBTTower;
+            nFeedID = (int)EFBPostType.EFBPT_PK_FIGHT_WIN;
         }
         else
         {
-            nFeedID = (int)FBPostRewardConst.EFBType.EFBBargain;
+            nFeedID = (int)EFBPostType.EFBPT_PK_FIGHT_LOSE;
         }
 
         // The post limit is checked here before posting and again after a share, since the count
@@ -457,7 +457,7 @@ public class BattleUI : MonoBehaviour
         QuamezoHelper.HandleFBFeedRewardResult(eResult);
 
         // Any result but a share leaves the battle with no reward request.
-        if (eResult != FacebookPlugin.EFacebookFeedResult.EFFR_Share)
+        if (eResult != FacebookPlugin.EFacebookFeedResult.EFFR_SUCCESS)
         {
             if (m_IsShowLog)
             {

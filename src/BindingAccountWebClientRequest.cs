@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Binds the account to an FB id; the integer binding type must be an EBindType value (1 checks, 2

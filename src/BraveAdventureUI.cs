@@ -3,7 +3,6 @@ using System.Collections;
 
 
 using EntityLibrary;
-using FetchCostData;
 
 using UnityEngine;
 

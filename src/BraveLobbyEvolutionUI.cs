@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using QuamezoGameLogic;
 using APIResult;
 using EntityLibrary;
 

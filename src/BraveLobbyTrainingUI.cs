@@ -3,16 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using EntityLibrary;
 using System;
-using StorySystem;
-using ProtoTypeLibrary.UserData;
-using NewMapStorySystem;
-using violet.IAP;
 using Hashtable = ExitGames.Client.Photon.Hashtable;
-using QuamezoMessageLibrary.GameMessage;
 using APIResult;
-using FullInspector;
-using fastJSON;
-using QuamezoMessageLibrary.APIMessage;
 
 /// <summary>
 /// 修練確認UI

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using EntityLibrary;
 using LitJson;
+using APIResult;
 
 /// <summary>
 /// Root UI for the card lobby: keeps the lounge (the whole card collection) and three fixed-size
@@ -663,7 +664,7 @@ public class BraveLobbyUI : QuamezoRootUI
                     {
                         // In base mode an item card cannot be checked while a team card is
                         // checked, since items cannot be placed into a team slot.
-                        if( _TeamItemCheckList != null && _TeamItemCheckList.Count != 0 && _CardTemplate.Type == (uint) CardNPCTemplate.ECardType.ET_ITEM )
+                        if( _TeamItemCheckList != null && _TeamItemCheckList.Count != 0 && _CardTemplate.Type == (uint) EBraveType.EBT_ITEM )
                         {
                             _IsCanCheck = false;
                         }
@@ -839,7 +840,7 @@ public class BraveLobbyUI : QuamezoRootUI
         EntityLibrary.CardNPCTemplate _CardNPCTemplate = EntityLibrary.TableManager.GetCardNPCTemplate( (uint) F_CardsData.CardId );
         bool _IsCanCheck = true;
 
-        if( _CardNPCTemplate.Type == (uint) CardNPCTemplate.ECardType.ET_ITEM )
+        if( _CardNPCTemplate.Type == (uint) EBraveType.EBT_ITEM )
         {
             _IsCanCheck = true;
         }
@@ -869,7 +870,7 @@ public class BraveLobbyUI : QuamezoRootUI
         EntityLibrary.CardNPCTemplate _CardNPCTemplate = EntityLibrary.TableManager.GetCardNPCTemplate( (uint) F_CardsData.CardId );
         bool _IsCanCheck = true;
 
-        if( _CardNPCTemplate.Type == (uint) CardNPCTemplate.ECardType.ET_ITEM )
+        if( _CardNPCTemplate.Type == (uint) EBraveType.EBT_ITEM )
         {
             _IsCanCheck = false;
         }
@@ -954,7 +955,7 @@ public class BraveLobbyUI : QuamezoRootUI
     {
         EntityLibrary.CardNPCTemplate _CardNPCTemplate = EntityLibrary.TableManager.GetCardNPCTemplate( (uint) F_CardsData.CardId );
         bool _IsCanCheck = true;
-        if( _CardNPCTemplate.Type == (uint) CardNPCTemplate.ECardType.ET_ITEM
+        if( _CardNPCTemplate.Type == (uint) EBraveType.EBT_ITEM
             && _CardNPCTemplate.CardID == (uint) CardNPCTemplate.ECardID.ECID_EXP )
         {
             _IsCanCheck = false;
@@ -1006,7 +1007,7 @@ public class BraveLobbyUI : QuamezoRootUI
             }
         }
         else
-            if( _CardNPCTemplate.Type == (uint) CardNPCTemplate.ECardType.ET_ITEM
+            if( _CardNPCTemplate.Type == (uint) EBraveType.EBT_ITEM
                 && _CardNPCTemplate.CardID == (uint) CardNPCTemplate.ECardID.ECID_EXP )
             {
                 _IsCanCheck = true;
@@ -1140,7 +1141,7 @@ public class BraveLobbyUI : QuamezoRootUI
 
                     // A single checked lounge item card gets no per-card actions; only non-item
                     // cards show leave, equipment, skill and training buttons.
-                    if( GetCheckCardsByLounge()[0].m_CardNPCTemplate.Type != (uint) CardNPCTemplate.ECardType.ET_ITEM )
+                    if( GetCheckCardsByLounge()[0].m_CardNPCTemplate.Type != (uint) EBraveType.EBT_ITEM )
                     {
                         ETeamType _Type = ETeamType.ET_LOUNGE;
                         IsServerIDRepeatInTeam( GetCheckCardsByLounge()[0].m_ServerCardID, out _Type );
@@ -2431,42 +2432,42 @@ public class BraveLobbyUI : QuamezoRootUI
             bool _F_IsShow = false;
             // The filters are OR-ed: the first enabled type or sex filter the card matches shows
             // it. With no filter enabled, nothing is shown.
-            if( LobbyStage.GetInstance().m_IsTypeLeg && cardTemplate.Type == (uint) CardNPCTemplate.ECardType.ET_LEGEND )
+            if( LobbyStage.GetInstance().m_IsTypeLeg && cardTemplate.Type == (uint) EBraveType.EBT_LEGEND )
             {
                     _F_IsShow = true;
             }
             else
-            if( LobbyStage.GetInstance().m_IsTypeGold && cardTemplate.Type == (uint) CardNPCTemplate.ECardType.ET_GOLD )
+            if( LobbyStage.GetInstance().m_IsTypeGold && cardTemplate.Type == (uint) EBraveType.EBT_RARE )
             {
                 _F_IsShow = true;
             }
             else
-            if( LobbyStage.GetInstance().m_IsTypeAdv && cardTemplate.Type == (uint) CardNPCTemplate.ECardType.ET_NORMAL )
+            if( LobbyStage.GetInstance().m_IsTypeAdv && cardTemplate.Type == (uint) EBraveType.EBT_ADVENTURE )
             {
                 _F_IsShow = true;
             }
             else
-            if( LobbyStage.GetInstance().m_IsTypeMod && cardTemplate.Type == (uint) CardNPCTemplate.ECardType.ET_MOD )
+            if( LobbyStage.GetInstance().m_IsTypeMod && cardTemplate.Type == (uint) EBraveType.EBT_MONSTER )
             {
                 _F_IsShow = true;
             }
             else
-            if( LobbyStage.GetInstance().m_IsTypeMen && cardTemplate.Sex == (uint) CardNPCTemplate.ECardSex.ECS_MAN )
+            if( LobbyStage.GetInstance().m_IsTypeMen && cardTemplate.Sex == (uint) EBraveSex.EBS_MALE )
             {
                 _F_IsShow = true;
             }
             else
-            if( LobbyStage.GetInstance().m_IsTypeWomen && cardTemplate.Sex == (uint) CardNPCTemplate.ECardSex.ECS_WOMEN )
+            if( LobbyStage.GetInstance().m_IsTypeWomen && cardTemplate.Sex == (uint) EBraveSex.EBS_FEMALE )
             {
                 _F_IsShow = true;
             }
             else
-            if( LobbyStage.GetInstance().m_IsTypeAsexual && cardTemplate.Sex == (uint) CardNPCTemplate.ECardSex.ECS_ASEXUAL )
+            if( LobbyStage.GetInstance().m_IsTypeAsexual && cardTemplate.Sex == (uint) EBraveSex.EBS_ASEXUAL )
             {
                 _F_IsShow = true;
             }
             else
-            if( LobbyStage.GetInstance().m_IsTypeItem && cardTemplate.Type == (uint) CardNPCTemplate.ECardType.ET_ITEM )
+            if( LobbyStage.GetInstance().m_IsTypeItem && cardTemplate.Type == (uint) EBraveType.EBT_ITEM )
             {
                 _F_IsShow = true;
             }
@@ -2966,7 +2967,7 @@ public class BraveLobbyUI : QuamezoRootUI
 
     private void ShowLoadingMask( bool bActive )
     {
-        WebRequestProcessingUI.GetInstance().m_ProcessingUI.ShowUI( bActive );
+        WebRequestProcessingUI.GetInstance().m_ProcessingUI.ShowUI( bActive, false );
 
         m_LoadingMaskPanel.SetActive( bActive );
     }
@@ -3401,7 +3402,7 @@ public class BraveLobbyUI : QuamezoRootUI
             LoungeItemTemplate _LoungeCard = LoungeCards[0];
             TeamItemTemplate _TeamCard = TeamCards[0];
 
-            if( _LoungeCard.m_CardNPCTemplate.Type == (uint) CardNPCTemplate.ECardType.ET_ITEM )
+            if( _LoungeCard.m_CardNPCTemplate.Type == (uint) EBraveType.EBT_ITEM )
             {
                 if( ToggleCard == _LoungeCard.m_CheckBoxUIToggle )
                 {

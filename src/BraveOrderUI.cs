@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using LitJson;
-using ForgeLibrary;
-using Http;
-using XmlStructAPI;
 using EntityLibrary;
 
 /// <summary>
@@ -357,7 +354,7 @@ public class BraveOrderUI : QuamezoRootUI
             Debug.Log("BraveOrderUI:SocialVisitAPISuccess");
 
         SocialVisitWebClientRequest _Request = (SocialVisitWebClientRequest)Req;
-        if (_Request.m_Result.Result == (int)EErrorCode.Success)
+        if (_Request.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
         {
             // assign buliding, iron, hammer
             m_BraveOrderRequest.SocialFriendBulidingID = _Request.m_Result.Buliding;
@@ -407,7 +404,7 @@ public class BraveOrderUI : QuamezoRootUI
             Debug.Log("BraveOrderUI:BeginForgeNpcAPISuccess");
         BeginForgeNpcWebClientRequest _Request = (BeginForgeNpcWebClientRequest)Req;
 
-        if (_Request.m_Result.Result == (int)EErrorCode.Success)
+        if (_Request.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
         {
             _StartForge();
         }

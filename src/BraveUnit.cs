@@ -1,6 +1,5 @@
 using UnityEngine;
 using EntityLibrary;
-using QuamezoSystem;
 
 /// <summary>
 /// Walking hero in the town. Builds a Position/Scale child pair in Awake, loads its sprite prefab
@@ -78,7 +77,7 @@ public class BraveUnit : MonoBehaviour
         this.m_BraveWalkUI = TownStage.GetInstance().m_BraveWalkUI;
 
         //Create Object
-        GameObject _UIPrefab = UIHelper.CreatePrefab("BraveWalkUnitMarkUIPrefab", this.m_PositionGameObject);
+        GameObject _UIPrefab = UIHelper.CreatePrefab("BraveWalkUnitMarkUIPrefab", this.m_PositionGameObject, false);
 
         this.m_BraveWalkUnitMarkUI = _UIPrefab.GetComponent<BraveWalkUnitMarkUI>();
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using EntityLibrary;
 using UnityEngine;
-using QuamezoSystem;
 
 /// <summary>
 /// Town walker screen. Preloads one hidden BraveUnit per team hero under m_Temp, then spawns the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QuamezoSystem;
 
 /// <summary>
 /// Display data for one walker's marker; m_fScale shrinks the marker to match the hero's depth

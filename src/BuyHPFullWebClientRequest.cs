@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Asks the server to refill hit points; on success the gold cost from the parameter table is

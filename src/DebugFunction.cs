@@ -69,7 +69,7 @@ public class DebugFunction
 	/// </summary>
 	static int m_nServerTimePlusSec = 0;
 	
-	static int m_nCurrentExploreCondition = (int)Explore.EXPLORE_CONDITION.NORMAL;
+	static int m_nCurrentExploreCondition = 0;
 
     static string[,] sIDList = new string[,] {
         { string.Empty          , string.Empty   , string.Empty          },
@@ -531,7 +531,7 @@ public class DebugFunction
 			sTxt = "設定創角教學FLAG";
 			if( GUILayout.Button( sTxt, btn, height ) )
 			{
-				int state = (int)TRAIN_STATE.VIKING;										// VIKING
+				int state = (int)CTrainCommand.EDBFlagType.EDFT_FINISH_CREATE_PLAYER;										// EDFT_FINISH_CREATE_PLAYER
 				TrainManager.Instance.OnTeachingWebAPI( state );
 			}
 		}

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using EntityLibrary;
-using ItemLibrary;
 
 /// <summary>
 /// Enhance mode logic for MaterialEnhanceUI; m_ParentUI must be set before any method runs.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Claims a social post reward and counts claims per post locally.

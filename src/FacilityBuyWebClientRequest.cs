@@ -71,24 +71,24 @@ public class FacilityBuyWebClientRequest : WebClientRequest
                     UnityEngine.Debug.LogError("out of range");
                     break;
             }
-            // Costs paid in EIID_VIP_OPENCARD are not deducted from the local inventory.
-            if(UseGoldtype != (uint)EItemID.EIID_VIP_OPENCARD)GameClient.GetGameClient().ReduceItemByItemID(UseGoldtype, (int)UseGoldnum);
+            // Costs paid in EIID_CASH are not deducted from the local inventory.
+            if(UseGoldtype != (uint)EItemID.EIID_CASH)GameClient.GetGameClient().ReduceItemByItemID(UseGoldtype, (int)UseGoldnum);
 
             // This switch has to match the cost switch above, so adding a facility type means
             // editing both.
             switch ((EFacility)m_FacilityType)
             {
                 case EFacility.EF_ANVIL:
-                    GameClient.GetGameClient().SetIronStrState((uint)m_FacilityID, (int)EOwnerState.EOS_BUY, true);
+                    GameClient.GetGameClient().SetIronStrState((uint)m_FacilityID, (int)EFacilityAPIState.ECG_HAVE, true);
                     break;
                 case EFacility.EF_BUILDING:
-                    GameClient.GetGameClient().SetBuildingStrState((uint)m_FacilityID, (int)EOwnerState.EOS_BUY, true);
+                    GameClient.GetGameClient().SetBuildingStrState((uint)m_FacilityID, (int)EFacilityAPIState.ECG_HAVE, true);
                     break;
                 case EFacility.EF_HAMMER:
-                    GameClient.GetGameClient().SetHammerStrState((uint)m_FacilityID, (int)EOwnerState.EOS_BUY, true);
+                    GameClient.GetGameClient().SetHammerStrState((uint)m_FacilityID, (int)EFacilityAPIState.ECG_HAVE, true);
                     break;
                 case EFacility.EF_WEAPONRACK:
-                    GameClient.GetGameClient().SetWeaponRankStrState((uint)m_FacilityID, (int)EOwnerState.EOS_BUY, true);
+                    GameClient.GetGameClient().SetWeaponRankStrState((uint)m_FacilityID, (int)EFacilityAPIState.ECG_HAVE, true);
                     break;
                 default:
                     UnityEngine.Debug.LogError("out of range");

@@ -71,24 +71,24 @@ public class FacilityUnlockWebClientRequest : WebClientRequest
                     UnityEngine.Debug.LogError("out of range");
                     break;
             }
-            // Costs paid in EIID_VIP_OPENCARD are not deducted locally.
-            if (UseGoldtype != (uint)EItemID.EIID_VIP_OPENCARD) GameClient.GetGameClient().ReduceItemByItemID(UseGoldtype, (int)UseGoldnum);
+            // Costs paid in EIID_CASH are not deducted locally.
+            if (UseGoldtype != (uint)EItemID.EIID_CASH) GameClient.GetGameClient().ReduceItemByItemID(UseGoldtype, (int)UseGoldnum);
 
-            // Sets EOS_UNLOCK instead of EOS_BUY; this switch must list the same types as the cost
+            // Sets ECG_UNLOCK instead of ECG_HAVE; this switch must list the same types as the cost
             // switch above.
             switch ((EFacility)m_FacilityType)
             {
                 case EFacility.EF_ANVIL:
-                    GameClient.GetGameClient().SetIronStrState((uint)m_FacilityID, (int)EOwnerState.EOS_UNLOCK, true);
+                    GameClient.GetGameClient().SetIronStrState((uint)m_FacilityID, (int)EFacilityAPIState.ECG_UNLOCK, true);
                     break;
                 case EFacility.EF_BUILDING:
-                    GameClient.GetGameClient().SetBuildingStrState((uint)m_FacilityID, (int)EOwnerState.EOS_UNLOCK, true);
+                    GameClient.GetGameClient().SetBuildingStrState((uint)m_FacilityID, (int)EFacilityAPIState.ECG_UNLOCK, true);
                     break;
                 case EFacility.EF_HAMMER:
-                    GameClient.GetGameClient().SetHammerStrState((uint)m_FacilityID, (int)EOwnerState.EOS_UNLOCK, true);
+                    GameClient.GetGameClient().SetHammerStrState((uint)m_FacilityID, (int)EFacilityAPIState.ECG_UNLOCK, true);
                     break;
                 case EFacility.EF_WEAPONRACK:
-                    GameClient.GetGameClient().SetWeaponRankStrState((uint)m_FacilityID, (int)EOwnerState.EOS_UNLOCK, true);
+                    GameClient.GetGameClient().SetWeaponRankStrState((uint)m_FacilityID, (int)EFacilityAPIState.ECG_UNLOCK, true);
                     break;
                 default:
                     UnityEngine.Debug.LogError("out of range");

@@ -1,4 +1,3 @@
-using FetchCostData;
 using UnityEngine;
 
 /// <summary>
@@ -94,11 +93,11 @@ public class FastBattleFinishDialog : MonoBehaviour
         int _FeedID = 0;
         if (BattleStage.GetInstance().IsWinBattle())
         {
-            _FeedID = (int)FacebookPlugin.EFacebookFeedID.FFI_ARENA_WIN;
+            _FeedID = (int)EFBPostType.EFBPT_PK_FIGHT_WIN;
         }
         else 
         {
-            _FeedID = (int)FacebookPlugin.EFacebookFeedID.FFI_ARENA_LOSE;
+            _FeedID = (int)EFBPostType.EFBPT_PK_FIGHT_LOSE;
         }
 
         // The post limit is checked here before posting and again after success, before the reward

@@ -72,11 +72,11 @@ public class ForgeStage : IStage
 			}
 			if (Search)
 			{
-				m_Animator = ParentObject.SearchChildComponentWithName<Animator>(EffectObjectName);
+				m_Animator = UIHelper.SearchChildComponentWithName<Animator>(ParentObject, EffectObjectName);
 			}
 			else
 			{
-				m_Animator = ParentObject.GetChildComponentWithName<Animator>(EffectObjectName);
+				m_Animator = UIHelper.GetChildComponentWithName<Animator>(ParentObject, EffectObjectName);
 			}
 			if (m_Animator == null)
 			{
@@ -305,7 +305,7 @@ public class ForgeStage : IStage
 		// InitState clears results again and turns forge mode off.
 		m_StateManager.ChangeState(m_InitState, 1.0f);
 
-		m_AnvilHeatingSprite = m_ForgeUI.SearchChildComponentWithName<UI2DSprite>("AnviHotSprite");
+		m_AnvilHeatingSprite = UIHelper.SearchChildComponentWithName<UI2DSprite>(m_ForgeUI, "AnviHotSprite");
 
 		m_ReadyGoEffectPlayer.Init(m_ForgeUI, "ReadyGo", true);
 		m_HammerEffectPlayer.Init(m_ForgeUI, "SpriteHand", true);
@@ -327,14 +327,14 @@ public class ForgeStage : IStage
 		m_GreatPopUp.SetActive(false);
 		m_MissPopUp.SetActive(false);
 
-		m_DebugText = m_ForgeUI.SearchChildComponentWithName<UILabel>("DebugText");
+		m_DebugText = UIHelper.SearchChildComponentWithName<UILabel>(m_ForgeUI, "DebugText");
 
 		if (BuildingWorkshopSpriteName == string.Empty)
 		{
 			BuildingWorkshopSpriteName = "ImgBuildingWorkshop_001";
 		}
 
-		m_ForgeUI.GetChildComponentWithName<ABSpriteRenderer>("SpriteBuildingWorkshop").SpriteName = BuildingWorkshopSpriteName;
+		UIHelper.GetChildComponentWithName<ABSpriteRenderer>(m_ForgeUI, "SpriteBuildingWorkshop").SpriteName = BuildingWorkshopSpriteName;
 
 		if (AnvilSpriteName == string.Empty)
 		{
@@ -353,16 +353,16 @@ public class ForgeStage : IStage
 			AnvilSpriteName = _AnvilTemplate.Pic1;
 		}
 
-		m_ForgeUI.GetChildComponentWithName<ABSpriteRenderer>("SpriteAnvil").SpriteName = AnvilSpriteName;
+		UIHelper.GetChildComponentWithName<ABSpriteRenderer>(m_ForgeUI, "SpriteAnvil").SpriteName = AnvilSpriteName;
 
 		HammerTemplate _HammerTemplate = TableManager.GetHammerTemplate((uint)HammerID);
 
 		if (_HammerTemplate != null)
 		{
-			m_ForgeUI.SearchChildComponentWithName<ABSpriteRenderer>("SpriteHammer").SpriteName = _HammerTemplate.Pic1;
+			UIHelper.SearchChildComponentWithName<ABSpriteRenderer>(m_ForgeUI, "SpriteHammer").SpriteName = _HammerTemplate.Pic1;
 		}
 
-		m_PopUpTextTemplate = m_ForgeUI.SearchChildComponentWithName<PopTextEffect>("PopUpText");
+		m_PopUpTextTemplate = UIHelper.SearchChildComponentWithName<PopTextEffect>(m_ForgeUI, "PopUpText");
 
 		if(m_NpcTemplate!=null)
 		{
@@ -589,8 +589,8 @@ public class ForgeStage : IStage
 		// path does not check the material template for null.
 		if(m_ForgeRaceTemplate != null)
 		{
-			EWeaponType _Type = m_ForgeRaceTemplate.MatchArm1.GetWeaponTypeByID();
-			EWeaponAttrType EType = _Type.GetWeaponAttribue();
+			EWeaponType _Type = WeaponSystem.GetInstance().GetEWeaponType(m_ForgeRaceTemplate.MatchArm1);
+			EWeaponAttrType EType = (EWeaponAttrType)(int)_Type;
 			MaterialTemplate _MaterialTemplate = TableManager.GetMaterialTemplate((uint)MaterialID);
 			if(EType == EWeaponAttrType.EAAT_HARDNESS && _MaterialTemplate.Hardness > 0)
 				return true;
@@ -1094,7 +1094,7 @@ public class ForgeStage : IStage
 		// per slot.
 		uint WeaponID = GetForger().GenerateWeaponID().GetHashValue();
 
-		UILabel WeaponName = m_ForgeFinishUIPrefab.SearchChildComponentWithName<UILabel>("WeaponName");
+		UILabel WeaponName = UIHelper.SearchChildComponentWithName<UILabel>(m_ForgeFinishUIPrefab, "WeaponName");
 		WeaponName.text = TableManager.GetWeaponTemplate(WeaponID).Name;
 
 		if (DebugForge)
@@ -1104,9 +1104,9 @@ public class ForgeStage : IStage
 
 		WeaponName.MakePixelPerfect();
 
-		UILabel Grade = m_ForgeFinishUIPrefab.SearchChildComponentWithName<UILabel>("Grade");
+		UILabel Grade = UIHelper.SearchChildComponentWithName<UILabel>(m_ForgeFinishUIPrefab, "Grade");
 		Grade.text = GetGradeText();
-		ABUI2DSpriteRenderer GradeSprite = m_ForgeFinishUIPrefab.SearchChildComponentWithName<ABUI2DSpriteRenderer>("GradeSprite");
+		ABUI2DSpriteRenderer GradeSprite = UIHelper.SearchChildComponentWithName<ABUI2DSpriteRenderer>(m_ForgeFinishUIPrefab, "GradeSprite");
 		if (RaceID > 0)
 		{
 			GradeSprite.enabled = false;
@@ -1120,10 +1120,10 @@ public class ForgeStage : IStage
 			GradeSprite.LoadSprite();
 		}
 
-		ABUI2DSpriteRenderer Weapon = m_ForgeFinishUIPrefab.SearchChildComponentWithName<ABUI2DSpriteRenderer>("Weapon");
+		ABUI2DSpriteRenderer Weapon = UIHelper.SearchChildComponentWithName<ABUI2DSpriteRenderer>(m_ForgeFinishUIPrefab, "Weapon");
 		Weapon.SpriteName = GetWeaponSpriteName();
 
-		ABUI2DSpriteRenderer WeaponBG = m_ForgeFinishUIPrefab.SearchChildComponentWithName<ABUI2DSpriteRenderer>("WeaponBG");
+		ABUI2DSpriteRenderer WeaponBG = UIHelper.SearchChildComponentWithName<ABUI2DSpriteRenderer>(m_ForgeFinishUIPrefab, "WeaponBG");
 		string BGName = GetWeaponBGSpriteName();
 		if (BGName != string.Empty)
 		{

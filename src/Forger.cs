@@ -89,7 +89,7 @@ public class ForgeResult
         // can index directly.
         m_Qualities = new List<int>();
 
-        const int Count = (int)EForgeQualityType.EFQT_COUNT;
+        const int Count = (int)EForgeQualityType.EFQT_MAX;
         for ( int i=0; i<Count; ++i )
         {
             m_Qualities.Add( 0 );
@@ -98,7 +98,7 @@ public class ForgeResult
 
     public void Clear()
     {
-        const int Count = (int)EForgeQualityType.EFQT_COUNT;
+        const int Count = (int)EForgeQualityType.EFQT_MAX;
         for ( int i=0; i<Count; ++i )
         {
             m_Qualities[i] = 0;
@@ -142,7 +142,7 @@ public class ForgeResult
 
     void AddScaleAttribByEnhance( int nMaterialID, int Scale )
     {
-        for( int i=0; i<(int)EForgeQualityType.EFQT_COUNT; ++i )
+        for( int i=0; i<(int)EForgeQualityType.EFQT_MAX; ++i )
         {
             EForgeQualityType eType = (EForgeQualityType)i;
 
@@ -166,7 +166,7 @@ public class ForgeResult
 
     public void AddAllAttrib( ForgeResult SourceData )
     {
-        for( int i=0; i<(int)EForgeQualityType.EFQT_COUNT; ++i )
+        for( int i=0; i<(int)EForgeQualityType.EFQT_MAX; ++i )
         {
             EForgeQualityType _eType = (EForgeQualityType)i;
             int _nSourceValue = SourceData.GetQualityValue( _eType );
@@ -207,7 +207,7 @@ public class ForgeResult
     public string GetText()
     {
         System.Text.StringBuilder _sb = new System.Text.StringBuilder();
-        for( EForgeQualityType eType=EForgeQualityType.EFQT_HARDNESS; eType<EForgeQualityType.EFQT_COUNT; eType++ )
+        for( EForgeQualityType eType=EForgeQualityType.EFQT_HARDNESS; eType<EForgeQualityType.EFQT_MAX; eType++ )
         {
             if( GetQualityValue( eType ) != 0 )
             {
@@ -231,11 +231,11 @@ public class ForgeResult
     {
         string _Result = "[";
 
-        for ( int i=0; i<(int)EForgeQualityType.EFQT_COUNT; ++i )
+        for ( int i=0; i<(int)EForgeQualityType.EFQT_MAX; ++i )
         {
             _Result += m_Qualities[i].ToString();
 
-            if( i < (int)EForgeQualityType.EFQT_COUNT - 1 )
+            if( i < (int)EForgeQualityType.EFQT_MAX - 1 )
             {
                 _Result += "\t";
             }
@@ -280,7 +280,7 @@ public class Forger
         m_Qualities = new List<ForgeQuality>();
         m_ForgeResultList = new List<ForgeResult>();
 
-        for ( int i=0; i<(int)EForgeQualityType.EFQT_COUNT; ++i )
+        for ( int i=0; i<(int)EForgeQualityType.EFQT_MAX; ++i )
         {
             EForgeQualityType _EFQT = (EForgeQualityType)i;
             m_Qualities.Add( new ForgeQuality( _EFQT ) );
@@ -291,7 +291,7 @@ public class Forger
 
     public void CopyData( Forger SourceData )
     {
-        for(int i=0;i<(int)EForgeQualityType.EFQT_COUNT;++i)
+        for(int i=0;i<(int)EForgeQualityType.EFQT_MAX;++i)
         {
             ForgeQuality _TargetQuality = SourceData.m_Qualities[i];
             m_Qualities[i].CopyData( _TargetQuality );
@@ -360,7 +360,7 @@ public class Forger
 
         ForgeResult _FR = m_ForgeResultList[nIndex];
 
-        for ( int i=0; i < (int)EForgeQualityType.EFQT_COUNT; ++i )
+        for ( int i=0; i < (int)EForgeQualityType.EFQT_MAX; ++i )
         {
             EForgeQualityType _eType = (EForgeQualityType)i;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Fields must be set and InitData called before sending, since the constructor adds no parameters.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Collects sale proceeds, adds the coin and exp, and replaces the sell list with the server's

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Fetches broadcasts and stores them in the global broadcast data on success.

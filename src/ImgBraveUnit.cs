@@ -1,5 +1,4 @@
 using UnityEngine;
-using Quamezo_Define;
 
 /// <summary>
 /// Portrait holder that loads a unit prefab through the bundle loader and shows one of its head

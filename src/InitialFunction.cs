@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using EntityLibrary;
-using ItemLibrary;
 
 /// <summary>
 /// Reset mode logic for MaterialEnhanceUI; it uses only the first cost slot and always previews

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Fetches invite count and reward flags; the response is logged before the result is checked.

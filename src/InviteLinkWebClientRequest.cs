@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Requests an invite link for a channel; the enum's integer value is sent as type.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Claims the reward for being invited by invite_uid; success changes no local state.

@@ -330,7 +330,7 @@ public class LoginUIEvent : MonoBehaviour
 		{
 			Debug.Log("LoginUIEvent:SendFacebookLoginResult");
 		}
-		if (eResult != FacebookPlugin.EFacebookLoginResult.EFLR_Success)
+		if (eResult != FacebookPlugin.EFacebookLoginResult.EFLR_SUCCESS)
 		{
 			Debug.LogError("LoginUIEvent:SendFacebookLoginResult: eResult=" + eResult);
 
@@ -500,7 +500,7 @@ public class LoginUIEvent : MonoBehaviour
 	{
 		CreatePlayerClientRequest Request = (CreatePlayerClientRequest) Req;
 
-		if(Request.m_Result.Result == (int) APIResult.Status.OK)
+		if(Request.m_Result.Result == (int) WebClientRequest.RESULT_SUCCESS)
 		{
 			Debug.Log("Result = " + Request.m_Result.Result + 
 			          ", UID = " + Request.m_Result.Uid);
@@ -539,7 +539,7 @@ public class LoginUIEvent : MonoBehaviour
 	{
 		LoginClientRequest oRequest = (LoginClientRequest)Req;
 		
-		if(oRequest.m_Result.Result == (int) APIResult.Status.OK)
+		if(oRequest.m_Result.Result == (int) WebClientRequest.RESULT_SUCCESS)
 		{
 			Main.GetInstance().m_WaitingUI.ShowUI(false);
 
@@ -601,7 +601,7 @@ public class LoginUIEvent : MonoBehaviour
 	{
 		InheritAccountClientRequest Request = (InheritAccountClientRequest) Req;
 		
-		if (Request.m_Result.Result == (int) APIResult.Status.OK)
+		if (Request.m_Result.Result == (int) WebClientRequest.RESULT_SUCCESS)
 		{
 			// success
 			if (Request.m_Result.State == 1)
@@ -681,7 +681,7 @@ public class LoginUIEvent : MonoBehaviour
 		}
 
 
-		if (oRequest.m_Result.Result == (int)APIResult.Status.OK)
+		if (oRequest.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
 		{
 		}
 		else

@@ -264,7 +264,7 @@ public class Main : MonoBehaviour
     public bool m_DownloadAssetByLocal = false;
 
     public bool m_IsAssignBuildLang = false;
-    public ELanguageType m_BuildAssetLang = ELanguageType.ELanguage_TW;
+    public ELanguageType m_BuildAssetLang = ELanguageType.ELT_CHINESE_TRADITIONAL;
 
     /// <summary>
     /// Set only from the server status reply after the version check passes. It stays 0 until then.

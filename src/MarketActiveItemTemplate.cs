@@ -1,7 +1,6 @@
 using UnityEngine;
 using Peldevio;
 using EntityLibrary;
-using ApplicationContext;
 
 public class MarketActiveItemTemplate : QuamezoItemUI
 {

@@ -187,7 +187,7 @@ public class MarketFacilityItemTemplate : QuamezoItemUI
                     _messageBoxYesNoUIRequest.YesMsg = _api;
                     _messageBoxYesNoUIRequest.YesSound = QuamezoHelper.ESoundType.EST_BTN_GET_GOLE;
                     // The prompt shows the price and the name of the cost item.
-                    _messageBoxYesNoUIRequest.Content = StringTranslator.GetText("SHOP_BUY", new string[] { m_MarketFacilityItem.CostNum.ToString(), TableManager.GetItemTemplate(m_MarketFacilityItem.CostIdx).Name });
+                    _messageBoxYesNoUIRequest.Content = StringTranslator.GetText("SHOP_BUY", m_MarketFacilityItem.CostNum.ToString(), TableManager.GetItemTemplate(m_MarketFacilityItem.CostIdx).Name);
                     Main.GetInstance().m_MessageBoxYesNoUI.OnShowMessageBoxYesNoUI(_messageBoxYesNoUIRequest);
                 }
                 break;

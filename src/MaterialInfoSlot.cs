@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using EntityLibrary;
-using ItemLibrary;
 
 /// <summary>
 /// Shows one material at a given star and level, either the current state or the predicted state

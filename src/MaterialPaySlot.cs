@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using EntityLibrary;
-using ItemLibrary;
 
 /// <summary>
 /// One cost line: the item to pay, the amount needed and the amount the player owns, tinted red

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using EntityLibrary;
-using ItemLibrary;
 
 /// <summary>
 /// Star row that activates the first N sprites of the list and hides the rest.

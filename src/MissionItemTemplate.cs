@@ -1,9 +1,5 @@
 using UnityEngine;
-using GameStruct;
-using GameEvent;
-using GameLogic;
 using EntityLibrary;
-using GameUtility;
 /// <summary>
 /// MissionItemTemplate
 /// </summary>

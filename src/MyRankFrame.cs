@@ -74,7 +74,7 @@ public class MyRankFrame : MonoBehaviour
     private void UpdateUI()
     {
         // 依照類型更新
-        if (MyRankType == EMyRankType.Income)
+        if (MyRankType == EMyRankType.EMRT_INCOME_RANK)
         {
             UpdateIncomeUI();
         }

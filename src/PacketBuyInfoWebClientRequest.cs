@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Fetches packet purchase information; the result is only kept in m_Result and logged, with no

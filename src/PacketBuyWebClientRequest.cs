@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Buys a packet shop item by id; local state is updated only after the server reports success.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Sends a store receipt for server verification, then applies the purchase locally to either the

@@ -1,4 +1,3 @@
-using MyWebClient;
 using UnityEngine;
 
 /// <summary>

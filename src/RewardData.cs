@@ -31,7 +31,7 @@ public class RewardData : MonoBehaviour
         {
             reward = ArenaDataBridge.GetInstance().GetAssetReward(Index);
         }
-        else if (RewardType == ERewardType.ERT_CARD_REWARD)
+        else if (RewardType == ERewardType.ERT_ARENA_REWARD)
         {
             reward = ArenaDataBridge.GetInstance().GetCardReward(Index);
         }

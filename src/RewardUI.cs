@@ -283,7 +283,7 @@ public class RewardUI : QuamezoRootUI
 
         // When the feed does not succeed, the UI closes as if Accept had been pressed, and no
         // reward request is sent.
-        if (FacebookPlugin.EFacebookFeedResult.FF_OK != eResult)
+        if (FacebookPlugin.EFacebookFeedResult.EFFR_SUCCESS != eResult)
         {
             if (true == m_IsShowLog)
                 Debug.Log(sFunctionHead + "eResult=" + eResult);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Fetches the friend list, stores it globally and raises a one-shot flag for the UI.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Removes a friend by uid; the local friend list is not updated here, so a list refresh is needed

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Deletes a mail or confirms a friend request; the action is sent as its integer value.

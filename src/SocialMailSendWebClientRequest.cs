@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Sends a friend invitation mail to sInviteUID; success changes no local state.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Searches a user by uid; callers read m_Result, and no local state is changed here.

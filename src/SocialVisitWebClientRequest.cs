@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Visits a friend by uid; success only logs, with no local state changed.

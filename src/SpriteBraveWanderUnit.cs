@@ -152,7 +152,7 @@ public class SpriteBraveWanderUnit : MonoBehaviour
 		// parked off screen at x 1000, and no movement happens.
 		if( BraveWalkUI.m_bFixPositionByTrain )
 		{
-			if( m_PositionType == EBraveWalkPosition.EBWP_Medium )
+			if( m_PositionType == EBraveWalkPosition.EPT_2 )
 			{				
 				UIHelper.SetUIPosition( m_PositionGameObject
 					, 0f	

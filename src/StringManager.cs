@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Utilities;
 using UI;
-using Item;
 using Random = UnityEngine.Random;
 
 public class StringManager

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyWebClient;
 
 /// <summary>
 /// Checks system status before login, so it is based on ClientRequest and sends the stored player

@@ -399,7 +399,7 @@ public class TownUI : QuamezoRootUI
 			return;
 		}
 
-		if(QuamezoHelper.CheckItemIsEnoughAndShowErrorMsg((uint)EnumDef.ItemType.Diamond, EntityLibrary.TableManager.GetParameterData().SetNameCost))
+		if(QuamezoHelper.CheckItemIsEnoughAndShowErrorMsg((uint)EItemID.EIID_GOLD, EntityLibrary.TableManager.GetParameterData().SetNameCost))
 		{
 			ShopNameInputUIRequest Req = new ShopNameInputUIRequest();
 			Req.Input = m_ShopNameUILabel.text;
@@ -813,7 +813,7 @@ public class TownUI : QuamezoRootUI
 
 		
 		// Failed or cancelled posts are not counted and claim no reward.
-		if(FacebookPlugin.EFacebookFeedResult.ESUCC != eResult)
+		if(FacebookPlugin.EFacebookFeedResult.EFFR_SUCCESS != eResult)
 		{
 			if(m_IsShowLog)
 			{
@@ -916,7 +916,7 @@ public class TownUI : QuamezoRootUI
 		TownStage.GetInstance().m_ShowUI = true;
 		FriendForgeWebClientRequest _Req = (FriendForgeWebClientRequest)Req;	
 		
-		if(_Req.m_Result.Result != (int)EResult.SUCCEED)
+		if(_Req.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
 		{
 			// 處理錯誤
 			Main.GetInstance().ShowErrorMessageBox(_Req, _Req.m_Result.Result);	
@@ -968,7 +968,7 @@ public class TownUI : QuamezoRootUI
 		TownStage.GetInstance().m_ShowUI = true;
 		VerifyOrderWebClientRequest _Req = (VerifyOrderWebClientRequest)Req;	
 		
-		if(_Req.m_Result.Result != (int)EResult.SUCCEED)
+		if(_Req.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
 		{
 			// 處理錯誤
 			Main.GetInstance().ShowErrorMessageBox(_Req, _Req.m_Result.Result);	
@@ -1055,7 +1055,7 @@ public class TownUI : QuamezoRootUI
 		}
 		
 		AdvBookGetWebClientRequest _Req = (AdvBookGetWebClientRequest)Req;		
-		if(_Req.m_Result.Result == (int)EResult.SUCCEED)
+		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
 		{
 		   Main.GetInstance().ChangeStage(BraveAdventureStage.GetInstance());
 		}
@@ -1095,7 +1095,7 @@ public class TownUI : QuamezoRootUI
 		}
 		
 		SetNameWebClientRequest _Req = (SetNameWebClientRequest)Req;		
-		if(_Req.m_Result.Result == (int)EResult.SUCCEED)
+		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
 		{
 			TownStage.GetInstance().m_TownUI.OnShowTownUI();
 		}	
@@ -1137,7 +1137,7 @@ public class TownUI : QuamezoRootUI
 		}
 
 		CardsInfoWebClientRequest _Req = (CardsInfoWebClientRequest)Req;		
-		if(_Req.m_Result.Result == (int)EResult.SUCCEED)
+		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
 		{
 		}	
 		else
@@ -1178,12 +1178,12 @@ public class TownUI : QuamezoRootUI
 		}
 
 		InviteCountInfoWebClientRequest _Req = (InviteCountInfoWebClientRequest)Req;		
-		if(_Req.m_Result.Result == (int)EResult.SUCCEED)
+		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
 		{
 			// Reward types from invite through invite friend are checked in enum order and only
 			// the first that can be claimed is requested; the next one is only claimed when invite
 			// info is fetched again.
-			for(int i = (int)InviteFriendUI.ERewardType.ERT_INVITE; i <= (int)InviteFriendUI.ERewardType.ERT_INVITE_FRIEND; i ++)
+			for(int i = (int)InviteFriendUI.ERewardType.ERT_FRIEND_5; i <= (int)InviteFriendUI.ERewardType.ERT_FRIEND_50; i ++)
 			{
 				if(true == InviteFriendReward.IsCanGetInviteReward((InviteFriendUI.ERewardType)i))
 				{
@@ -1229,7 +1229,7 @@ public class TownUI : QuamezoRootUI
 		}
 		
 		InviteCountRewardWebClientRequest _Req = (InviteCountRewardWebClientRequest)Req;		
-		if(_Req.m_Result.Result == (int)EResult.SUCCEED)
+		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
 		{
 			GetInviteRewardMsgBoxRequest InviteReq = new GetInviteRewardMsgBoxRequest();
 			InviteReq.m_eType = (InviteFriendUI.ERewardType)_Req.m_nRewardID;		
@@ -1274,7 +1274,7 @@ public class TownUI : QuamezoRootUI
 		}
 		
 		FBPostRewardWebClientRequest _Req = (FBPostRewardWebClientRequest)Req;		
-		if(_Req.m_Result.Result == (int)EResult.SUCCEED)
+		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
 		{
 			GetInviteRewardMsgBoxRequest InviteReq = new GetInviteRewardMsgBoxRequest();
 			InviteReq.m_eType = InviteFriendUI.ERewardType.ERT_FB_PUSH;		
@@ -1347,7 +1347,7 @@ public class TownUI : QuamezoRootUI
 			Debug.Log(strScope + "State=" + _Req.m_Result.State);
 		}
 		
-		if(_Req.m_Result.Result == (int)EResult.SUCCEED)			// 一定成功
+		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)			// 一定成功
 		{	
 		}
 		else
@@ -1385,7 +1385,7 @@ public class TownUI : QuamezoRootUI
 		}
 		
 		UnloadSellWebClientRequest _Req = (UnloadSellWebClientRequest)Req;
-		if(_Req.m_Result.Result == (int)EResult.SUCCEED)
+		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
 		{
 		}
 		else
@@ -1427,7 +1427,7 @@ public class TownUI : QuamezoRootUI
 		}
 		
 		UserInfoWebClientRequest _Req = (UserInfoWebClientRequest)Req;
-		if(_Req.m_Result.Result == (int)EResult.SUCCEED)
+		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
 		{
 			// With bSaveLog false the server player info is compared against local data; with true
 			// it is only written to the debug log, and no compare is made.
@@ -1474,7 +1474,7 @@ public class TownUI : QuamezoRootUI
 			// 檢查血量
 			if(!BraveSystem.GetInstance().CheckHPIsAdequacy(BraveID))
 			{
-				Main.GetInstance().m_PopUpTextFXUI.OnShowPopUpTextUI(QuamezoHelper.GetErrorStrItemIsNotEnough((uint)EnumDef.ItemType.Stamina), 0);	
+				Main.GetInstance().m_PopUpTextFXUI.OnShowPopUpTextUI(QuamezoHelper.GetErrorStrItemIsNotEnough((uint)EItemID.EIID_HP), 0);	
 				return;
 			}
 			

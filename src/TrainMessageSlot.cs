@@ -95,7 +95,7 @@ public class TrainMessageSlot : MonoBehaviour
 
         // Lines are split after newline codes are converted, so the text may carry escaped line
         // breaks.
-        string[] _aString = StringFunction.SplitStringByChar(sResult, '\n');
+        string[] _aString = StringFunction.SplitStringByChar(sResult, '\n', 0);
         if (m_IsShowLog) Debug.Log(_strMethodName + "Length=" + _aString.Length);
 
         // Messages with more than three lines are rejected. The labels keep their old text and the

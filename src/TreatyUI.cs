@@ -1,6 +1,5 @@
 using EntityLibrary;
 using LitJson;
-using SampleClassLibrary;
 using UnityEngine;
 
 /**

@@ -28,7 +28,7 @@ public class WeaponCollectionContentControl : MonoBehaviour {
 	void Update () {
 		// Waits across frames until the content's object check has passed and a weapon type has
 		// been picked.
-		if(m_IsShowUI == true && m_WeaponCollectionContent.m_IsCheckGameObjectSuccess == true && WeaponCollectionTab.m_EWeaponType != EWeaponType.INVALID) {
+		if(m_IsShowUI == true && m_WeaponCollectionContent.m_IsCheckGameObjectSuccess == true && WeaponCollectionTab.m_EWeaponType != EWeaponType.EWT_OTHER) {
 			
 			if(m_IsShowLog) { Debug.Log("WeaponCollectionContentControl:最後武器類型(EWeaponType):" + WeaponCollectionTab.m_EWeaponType + ",最後選擇Tab:" + (m_ArmStar - 1) + ",武器星等(ArmStar):" + m_ArmStar); }
 			// The tab index is derived from m_ArmStar before the request is built.

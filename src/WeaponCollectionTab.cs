@@ -217,7 +217,7 @@ public class WeaponCollectionTab : QuamezoItemUI
 
         // The weapon type is stored before this return, so m_EWeaponType reads None after a None
         // call and no tab is redrawn.
-        if (WeaponType == EWeaponType.None)
+        if (WeaponType == EWeaponType.EWT_OTHER)
         {
             return;
         }
@@ -620,7 +620,7 @@ public class WeaponCollectionTab : QuamezoItemUI
 
             // A star outside 2 to 11 turns into an index outside 1 to 10, which logs "Out of
             // range" and falls back to tab 1.
-            UIHelper.EnableUIToggle(GetUIToggle(tmpTabIndex).gameObject);
+            UIHelper.EnableUIToggle(GetUIToggle(tmpTabIndex).gameObject, true);
 
             //設定圖片
             UIHelper.ChangePicAndMakePixelPerfect(GetBGUISprite(tmpTabIndex), WeaponSystem.GetInstance().GetWeaponTemplate(WeaponType, (uint)(tmpTabIndex + 1), 0, 0).ColArmPic);
@@ -643,7 +643,7 @@ public class WeaponCollectionTab : QuamezoItemUI
         for (int X = 0; X < 10; X++)
         {
             int tmpTabIndex = X + 1;//一共10個頁籤
-            UIHelper.EnableUIToggle(GetUIToggle(tmpTabIndex).gameObject);
+            UIHelper.EnableUIToggle(GetUIToggle(tmpTabIndex).gameObject, true);
             //設定圖片
             UIHelper.ChangePicAndMakePixelPerfect(GetBGUISprite(tmpTabIndex), WeaponSystem.GetInstance().GetWeaponTemplate(WeaponType, (uint)(tmpTabIndex + 1), 0, 0).ColArmPic);
             UIHelper.ChangePicAndMakePixelPerfect(GetSelectUISprite(tmpTabIndex), WeaponSystem.GetInstance().GetWeaponTemplate(WeaponType, (uint)(tmpTabIndex + 1), 0, 0).ColArmPic);

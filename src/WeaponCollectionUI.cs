@@ -1,12 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using QuamezoDefine;
 using EntityLibrary;
-using BaseRequestDefine;
-using APIRequestDefine;
-using APIResultDefine;
-using APIErrorDefine;
 
 /*
  *  武器收集UI

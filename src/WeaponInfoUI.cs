@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using EntityLibrary;
-using SoundSpace;
-using SimulationSystem;
-using ProtoBuf;
 
 /// <summary>
 /// 武器信息

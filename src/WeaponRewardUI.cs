@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using EntityLibrary;
-using SoundSpace;
-using SimulationSystem;
-using ProtoBuf;
 
 /// <summary>
 /// Passed to WeaponRewardUI; the callback fields are optional and are set after construction.

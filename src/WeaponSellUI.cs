@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using EntityLibrary;
-using SoundSpace;
-using SimulationSystem;
-using ProtoBuf;
 
 /// <summary>
 /// IsSelling selects which buttons the sell window shows; CanBeUseWeapomCount is only displayed and

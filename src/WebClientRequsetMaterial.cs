@@ -1,8 +1,5 @@
 using UnityEngine;
-using SmartLocalization;
-using PowerUI;
 using Hashtable = System.Collections.Hashtable;
-using QuamezoMessage;
 
 public class MaterialBuyWebClientRequest : WebClientRequest
 {
@@ -85,7 +82,7 @@ public class MaterialSellWebClientRequest : WebClientRequest
 
             EntityLibrary.MaterialTemplate material = EntityLibrary.TableManager.GetMaterialTemplate((uint)m_MaterialTemplateID);
 
-            GameClient.GetGameClient().AddItemByItemID((uint)EItemID.EI_GOLD, (int)material.SellPrice * m_MaterialTemplateCount);
+            GameClient.GetGameClient().AddItemByItemID((uint)EItemID.EIID_GOLD, (int)material.SellPrice * m_MaterialTemplateCount);
         }
         else
         {
@@ -117,7 +114,7 @@ public class MaterialStrengthenWebClientRequest : WebClientRequest
 
         Parameters["item_id"] = m_nID.ToString();
 
-        int nUseGem = m_bUseGem.ToInt();
+        int nUseGem = NumberFunction.ToInt(m_bUseGem);
         Parameters["ensure_max"] = nUseGem.ToString();
     }
 

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
-using SmartLocalization;
-using PowerUI;
 using Hashtable = System.Collections.Hashtable;
-using QuamezoMessage;
 
 public class MissionGetWebClientRequest : WebClientRequest
 {
@@ -189,7 +186,7 @@ public class MissionPayWebClientRequest : WebClientRequest
                     break;
             }
 
-            GameClient.GetGameClient().ReduceItemByItemID((uint)EItemID.EI_MEDAL, m_PayNum);
+            GameClient.GetGameClient().ReduceItemByItemID((uint)EItemID.EIID_GOLD, m_PayNum);
         }
         else
         {

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using SmartLocalization;
-using PowerUI;
 using Hashtable = System.Collections.Hashtable;
-using QuamezoMessage;
 
 public class CreatePlayerClientRequest : ClientRequest
 {

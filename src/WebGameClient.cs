@@ -5,7 +5,6 @@ using System.Text;
 using UnityEngine;
 using System.Security.Cryptography;
 using LitJson;
-using SC.MsgProtocol.MsgParam;
 
 /// <summary>
 /// Sends a ClientRequest as a form post, shows the waiting screen, offers a retry screen on network

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientCommon;
 
 /// <summary>
 /// Singleton that shows the processing indicator while a tracked request is processing and hides it

@@ -175,6 +175,22 @@ namespace APIResult
 
         [Newtonsoft.Json.JsonProperty("protect_flag")]
         public int ProtectFlag { get; set; }
+
+        /// <summary>
+        /// Value of ProtectFlag for a protected card; the requests send protectFlag 1 for it.
+        /// </summary>
+        public enum EProtectFlag
+        {
+            EPF_YES = 1,
+        }
+
+        /// <summary>
+        /// Number of skill slots, Skill1 to Skill3.
+        /// </summary>
+        public enum ESkillOrderSlot
+        {
+            ESOS_COUNT = 3,
+        }
     }
 
     public class ClearSearch

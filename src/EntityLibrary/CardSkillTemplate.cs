@@ -10,6 +10,15 @@ namespace EntityLibrary
     /// </summary>
     public class CardSkillTemplate : TableEntry
     {
+        /// <summary>
+        /// Bit of Flags marking a skill that can be chosen to learn; it sits beside the bits of
+        /// QuamezoDatabaseDefine.QuamezoDatabaseCardSkillFlagType.
+        /// </summary>
+        public enum ECanChoose : uint
+        {
+            ECC_YES = 0x04,
+        }
+
 		///ID///
 		[JsonProperty("___ID")]
         public uint ID

@@ -578,6 +578,14 @@ namespace EntityLibrary //名字空间
         {
         }
         /// <summary>
+        /// CardID of the experience card among the item cards (Type 999), which cannot be used as
+        /// training material.
+        /// </summary>
+        public enum ECardID
+        {
+            ECID_EXP = 1,
+        }
+        /// <summary>
         /// Key
         /// </summary>	
         public uint ID { get; set; }

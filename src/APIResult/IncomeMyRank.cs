@@ -1,0 +1,23 @@
+using Newtonsoft.Json;
+
+namespace APIResult
+{
+    /// <summary>
+    /// The player's own row in the income race ranking.
+    /// </summary>
+    public class IncomeMyRank {
+        public IncomeMyRank() {}
+        [JsonProperty("now_rank")]
+        public int NowRank { get; set; }
+        [JsonProperty("total")]
+        public int Total { get; set; }
+        [JsonProperty("shop_name")]
+        public string ShopName { get; set; }
+        [JsonProperty("connect_id")]
+        public string ConnectId { get; set; }
+        [JsonProperty("uid")]
+        public string Uid { get; set; }
+
+    }
+
+}
