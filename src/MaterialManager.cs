@@ -420,7 +420,7 @@ public class MaterialManager
 	}
 
 	/// <summary>
-	/// Cost slot 1 and 2 of the next enhance, slot 3 the gem that guarantees the best buff; false
+	/// Cost slot 0 and 1 of the next enhance, slot 2 the gem that guarantees the best buff; false
 	/// when the material is at max or the slot has no cost line.
 	/// </summary>
 	public static bool GetMaterialEnhanceCost(uint unID, int nSlotID, out uint unPayItemID, out uint unPayCount)
@@ -441,15 +441,15 @@ public class MaterialManager
 
 		switch (nSlotID)
 		{
-			case 1:
+			case 0:
 				unPayItemID = conf.CostItemID1;
 				unPayCount = conf.CostItemCount1;
 				return true;
-			case 2:
+			case 1:
 				unPayItemID = conf.CostItemID2;
 				unPayCount = conf.CostItemCount2;
 				return true;
-			case 3:
+			case 2:
 				unPayItemID = conf.MaximunItemID;
 				unPayCount = conf.MaximunItemCount;
 				return true;
@@ -458,7 +458,7 @@ public class MaterialManager
 	}
 
 	/// <summary>
-	/// Reverse has one cost line (slot 1), from the row of the step it takes back.
+	/// Reverse has one cost line (slot 0), from the row of the step it takes back.
 	/// </summary>
 	public static bool GetMaterialReverseCost(uint unID, int nSlotID, out uint unPayItemID, out uint unPayCount)
 	{
@@ -466,7 +466,7 @@ public class MaterialManager
 		unPayCount = 0;
 
 		MaterialUpgradeConf conf = GetLastEnhanceConf(unID);
-		if (conf == null || nSlotID != 1)
+		if (conf == null || nSlotID != 0)
 		{
 			return false;
 		}
@@ -477,7 +477,7 @@ public class MaterialManager
 	}
 
 	/// <summary>
-	/// Reset has one cost line (slot 1), from the row of the last step done.
+	/// Reset has one cost line (slot 0), from the row of the last step done.
 	/// </summary>
 	public static bool GetMaterialInitialCost(uint unID, int nSlotID, out uint unPayItemID, out uint unPayCount)
 	{
@@ -485,7 +485,7 @@ public class MaterialManager
 		unPayCount = 0;
 
 		MaterialUpgradeConf conf = GetLastEnhanceConf(unID);
-		if (conf == null || nSlotID != 1)
+		if (conf == null || nSlotID != 0)
 		{
 			return false;
 		}

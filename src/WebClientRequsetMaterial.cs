@@ -82,7 +82,7 @@ public class MaterialSellWebClientRequest : WebClientRequest
 
             EntityLibrary.MaterialTemplate material = EntityLibrary.TableManager.GetMaterialTemplate((uint)m_MaterialTemplateID);
 
-            GameClient.GetGameClient().AddItemByItemID((uint)EItemID.EIID_GOLD, (int)material.SellPrice * m_MaterialTemplateCount);
+            GameClient.GetGameClient().AddItemByItemID((uint)EItemID.EIID_COIN, (int)material.SellPrice * m_MaterialTemplateCount);
         }
         else
         {

@@ -38,12 +38,26 @@ namespace GameServer
             return o;
         }
 
+        private string m_BroadcastKey = string.Empty;
+        private string m_BroadcastArgu1 = string.Empty;
+
+        /// <summary>Puts up the broadcast every player gets from GetBroadcast: a StaticString key and its one
+        /// argument (an empty key takes it down).</summary>
+        public void SetBroadcast(string key, string argu1)
+        {
+            lock (m_Lock)
+            {
+                m_BroadcastKey = key ?? string.Empty;
+                m_BroadcastArgu1 = argu1 ?? string.Empty;
+            }
+        }
+
         private JObject GetBroadcast(Request r, Player p)
         {
             JObject o = Ok();
-            o["send_broadcast"] = "0";
-            o["broadcast_key"] = string.Empty;
-            o["broadcast_argu1"] = string.Empty;
+            o["send_broadcast"] = m_BroadcastKey.Length > 0 ? "1" : "0";
+            o["broadcast_key"] = m_BroadcastKey;
+            o["broadcast_argu1"] = m_BroadcastArgu1;
             return o;
         }
 
@@ -124,10 +138,15 @@ namespace GameServer
             string name = r.Get("name");
             if (string.IsNullOrEmpty(name))
                 return Refuse();
-            // The first naming (during the tutorial, from the default name) is free; a rename costs SetNameCost gems.
-            bool first = p.ShopName == "AutoCreateAccount" || string.IsNullOrEmpty(p.ShopName);
-            if (!first)
-                p.Gold = Math.Max(0, p.Gold - P("SetNameCost"));
+            // The naming in the tutorial (before its rename step, tutorial flag 1, is set) is free; a rename from
+            // the town's shop-name button costs SetNameCost gems, refused when the player holds fewer.
+            bool tutorial = (p.TeachFlag & (1 << 1)) == 0;
+            if (!tutorial)
+            {
+                if (p.Gold < P("SetNameCost"))
+                    return Refuse();
+                p.Gold -= P("SetNameCost");
+            }
             p.ShopName = name;
             return Ok();
         }

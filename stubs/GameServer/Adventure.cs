@@ -148,12 +148,39 @@ namespace GameServer
                 rewards.Add(new KeyValuePair<long, long>(id, num));
         }
 
+        /// <summary>
+        /// Seconds until an adventure is over, counted the way the adventure book shows it: each open node not
+        /// sped up takes its NodeTimeTemplate time after the ones before; a failed node or the last one ends it.
+        /// </summary>
+        private long AdventureRemaining(Adventure a)
+        {
+            long elapsed = Now - a.StartTime, need = 0;
+            int uiNode = 0;
+            for (int i = 0; i < 8; i++)
+            {
+                if ((a.Node[i] & 1) == 0)
+                    continue;
+                uiNode++;
+                if ((a.Node[i] & 8) == 0)
+                {
+                    Row time = m_Tables["NodeTimeTemplate"].Find(uiNode);
+                    if (time != null)
+                        need += time.Long("NeedHour") * 3600 + time.Long("NeedMin") * 60;
+                    if (elapsed < need)
+                        return need - elapsed;
+                }
+                if ((a.Node[i] & 2) == 0)
+                    return 0;
+            }
+            return 0;
+        }
+
         private JObject AdvBookFinish(Request r, Player p)
         {
             int type = r.Int("type");
             List<Adventure> list = AdventureList(p, type);
             Adventure a = list == null ? null : FindAdventure(list, r.Int("idx"));
-            if (a == null)
+            if (a == null || AdventureRemaining(a) > 0)
                 return Refuse();
             Row npc = m_Tables["NPCTemplate"].Find(a.NpcId);
             list.Remove(a);

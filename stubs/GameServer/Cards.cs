@@ -159,7 +159,7 @@ namespace GameServer
             foreach (long id in ids)
             {
                 Card c = p.FindCard((int)id);
-                if (c == null || c == target || eaten.Contains(c))
+                if (c == null || c == target || eaten.Contains(c) || c.ProtectFlag == 1)
                     return Refuse();
                 eaten.Add(c);
             }
@@ -227,15 +227,33 @@ namespace GameServer
             return o;
         }
 
-        /// <summary>Never sent by the game; sells the cards for the coin of their training cost.</summary>
+        /// <summary>A card's team cost: its star plus the ExtraCost of its grade (QuamezoHelper.GetCardStar).</summary>
+        private long CardStar(Card c)
+        {
+            Row npc = m_Tables["CardNPCTemplate"].Find(c.CardId);
+            Row lvType = m_Tables["LVTypeTemplate"].Find(c.LvType);
+            return (npc != null ? npc.Long("Star") : 0) + (lvType != null ? lvType.Long("ExtraCost") : 0);
+        }
+
+        /// <summary>Dismissal (FireMsgUI): a locked card stays; the coin is the lobby's price, star squared times the level.</summary>
         private JObject CardSell(Request r, Player p)
         {
             List<long> ids = r.Array("sell_cards");
+            if (ids.Count == 0)
+                return Refuse();
+            double price = 0;
             foreach (long id in ids)
-                if (p.FindCard((int)id) == null)
+            {
+                Card c = p.FindCard((int)id);
+                if (c == null || c.ProtectFlag == 1)
                     return Refuse();
+                long star = CardStar(c);
+                double b = Math.Pow(star, 2);
+                price += b * 10 + b * 10 * c.CardLv * (100L + ((c.LvType + star - 1L) * 10L));
+            }
             foreach (long id in ids)
                 RemoveCard(p, (int)id);
+            AddItem(p, 1, (int)price);
             return Ok();
         }
 
@@ -244,7 +262,7 @@ namespace GameServer
             Card target = p.FindCard(r.Int("target_card"));
             Card offer = p.FindCard(r.Int("offer_card"));
             bool protect = r.Int("protectFlag") == 1;
-            if (target == null || offer == null || target == offer)
+            if (target == null || offer == null || target == offer || offer.ProtectFlag == 1)
                 return Refuse();
             Row npc = m_Tables["CardNPCTemplate"].Find(target.CardId);
             if (npc != null && npc.Long("LvTypeMax") > 0 && target.LvType >= npc.Long("LvTypeMax"))
@@ -295,7 +313,7 @@ namespace GameServer
             int targetSlot = r.Int("target_card_skill") - 1;
             int offerSlot = r.Int("offer_card_skill") - 1;
             bool protect = r.Int("protectFlag") == 1;
-            if (target == null || offer == null || target == offer || targetSlot < 0 || targetSlot > 2 || offerSlot < 0 || offerSlot > 2)
+            if (target == null || offer == null || target == offer || offer.ProtectFlag == 1 || targetSlot < 0 || targetSlot > 2 || offerSlot < 0 || offerSlot > 2)
                 return Refuse();
             string skill = GetSkill(offer, offerSlot);
             Row skillRow = m_Tables["CardSkillTemplate"].Find(SkillId(skill));
@@ -309,7 +327,9 @@ namespace GameServer
             if (targetSlot == offerSlot)
                 bonus = P("SameSkillGive" + (targetSlot + 1));
             int percent = skillRow.Int("GivePL") + bonus + SkillLv(skill);
-            bool success = m_Random.Next(100) < percent;
+            // With no tries left (PassSkillNum - SkillGiveCount) the lobby shows 100%.
+            bool sure = P("PassSkillNum") - target.SkillGiveCount <= 0;
+            bool success = sure || m_Random.Next(100) < percent;
             if (protect)
                 p.Gold -= payGold;
             if (!success)
@@ -379,6 +399,10 @@ namespace GameServer
 
         private JObject BuyExtraCardCost(Request r, Player p)
         {
+            // One buy for every LvBuyTeamCost levels (QuamezoHelper.IsStarLimit).
+            int lvPerBuy = P("LvBuyTeamCost");
+            if (lvPerBuy <= 0 || p.CardCostExtraBuy >= p.Lv / lvPerBuy)
+                return Refuse();
             if (!Pay(p, P("BuyTeamCostItem"), P("BuyTeamCostItemNum")))
                 return Refuse();
             p.CardCostExtraBuy += 1;

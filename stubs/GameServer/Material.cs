@@ -2,7 +2,6 @@
 // MaterialInitial, by the MaterialUpgradeConf steps the client's MaterialManager reads.
 using System;
 using System.Collections.Generic;
-using System.Text;
 using Newtonsoft.Json.Linq;
 
 namespace GameServer
@@ -27,10 +26,7 @@ namespace GameServer
             {
                 if (kv.Value.Count == 0)
                     continue;
-                StringBuilder sb = new StringBuilder();
-                foreach (long buff in kv.Value)
-                    sb.Append(buff).Append('|');
-                a.Add(new JObject { ["id"] = kv.Key, ["buff_list"] = sb.ToString() });
+                a.Add(new JObject { ["id"] = kv.Key, ["buff_list"] = string.Join(",", kv.Value) });
             }
             return a;
         }
@@ -60,7 +56,7 @@ namespace GameServer
             else
             {
                 List<long> buffs = new List<long>();
-                foreach (string s in conf.Str("BuffIDList").Split('|'))
+                foreach (string s in conf.Str("BuffIDList").Split(','))
                 {
                     long b;
                     if (long.TryParse(s, out b) && b != 0 && m_Tables["MaterialUpgradeBuff"].Find(b) != null)

@@ -306,14 +306,33 @@ namespace GameServer
             return o;
         }
 
+        /// <summary>A card's fight value as the game shows it: attack + defence + magic from its level over all
+        /// lower grades (LVTypeTemplate.MaxLv), plus the weapon's Atk/Def/Mag percent of those values.</summary>
         private int CardPower(Card c)
         {
             if (c == null)
                 return 0;
             Row t = m_Tables["CardNPCTemplate"].Find(c.CardId);
             if (t == null)
-                return c.CardLv;
-            return (int)(t.Long("BaseAtk") + t.Long("BaseDef") + t.Long("BaseMag") + (t.Long("AtkAdd") + t.Long("DefAdd") + t.Long("MagAdd")) * (c.CardLv - 1)) + c.LvType * 10;
+                return 0;
+            int lv = c.CardLv;
+            for (int i = 1; i < c.LvType; i++)
+            {
+                Row grade = m_Tables["LVTypeTemplate"].Find(i);
+                if (grade != null)
+                    lv += grade.Int("MaxLv");
+            }
+            int atk = (int)(t.Long("BaseAtk") + t.Long("AtkAdd") * (lv - 1));
+            int def = (int)(t.Long("BaseDef") + t.Long("DefAdd") * (lv - 1));
+            int mag = (int)(t.Long("BaseMag") + t.Long("MagAdd") * (lv - 1));
+            long weaponId;
+            string weapon = c.Weapon ?? string.Empty;
+            long.TryParse(weapon.Split(',')[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out weaponId);
+            Row w = weaponId != 0 ? m_Tables["WeaponTemplate"].Find(weaponId) : null;
+            int total = atk + def + mag;
+            if (w != null)
+                total += atk * w.Int("Atk") / 100 + def * w.Int("Def") / 100 + mag * w.Int("Mag") / 100;
+            return total;
         }
 
         private static JArray TeamJson(Player o, int[] team)
@@ -344,7 +363,8 @@ namespace GameServer
             return row != null ? row.Int("Score") : 1;
         }
 
-        /// <summary>A fight of the attacker's team against the defender's, slot against slot; more than two slot wins win the fight.</summary>
+        /// <summary>A fight of the attacker's team against the defender's, slot against slot (an empty attacker slot loses, a tie goes
+        /// to the attacker); more than two slot wins win the fight.</summary>
         private JObject Fight(Player atk, Player def, bool revenge, out bool win)
         {
             JObject o = Ok();
@@ -352,7 +372,8 @@ namespace GameServer
             int wins = 0;
             for (int i = 0; i < 5; i++)
             {
-                bool atkWins = CardPower(atk.FindCard(atk.AtkTeam[i])) >= CardPower(def.FindCard(def.DefTeam[i]));
+                int atkPower = CardPower(atk.FindCard(atk.AtkTeam[i]));
+                bool atkWins = atkPower > 0 && atkPower >= CardPower(def.FindCard(def.DefTeam[i]));
                 if (atkWins)
                     wins++;
                 rounds.Add(new JObject { ["winner"] = atkWins ? "atk" : "def", ["skillLunch"] = new JArray() });
@@ -462,7 +483,7 @@ namespace GameServer
                 JObject row = new JObject();
                 row["id"] = rec.Id;
                 row["win_flag"] = rec.Win ? "1" : "0";
-                row["avenge_flag"] = rec.Avenged ? "1" : "0";
+                row["avenge_flag"] = !rec.Attacker && !rec.Win && !rec.Avenged ? "1" : "0";   // "1": the revenge button shows
                 row["query_type"] = type;
                 row["rival_name"] = rec.RivalName;
                 row["rival_rank"] = rec.RivalRank.ToString(CultureInfo.InvariantCulture);

@@ -1,6 +1,5 @@
 // Stand-in for the game server's missions, shop, capacity purchases, packs, invites, and the
-// refused outside services: billing (PurchasesVerify: nothing is ever paid), Facebook posts and
-// invite links.
+// refused outside services: billing (PurchasesVerify: nothing is ever paid) and Facebook posts.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
@@ -28,7 +27,6 @@ namespace GameServer
             On("InviteCountInfo", InviteCountInfo);
             On("InviteCountReward", InviteCountReward);
             On("InvitedReward", InvitedReward);
-            On("InviteLink", (r, p) => Refuse());
             On("FBPostReward", (r, p) => Refuse());
         }
 
@@ -71,17 +69,10 @@ namespace GameServer
             return Ok();
         }
 
-        /// <summary>A sub-mission is done when paid for or counted up to RequireNum (items handed in: when held).</summary>
-        private bool SubDone(Player p, Mission m, int k, Row sub)
+        /// <summary>A sub-mission is done when paid for or counted up to RequireNum, as GameClient.IsSubMissionFinish says.</summary>
+        private static bool SubDone(Mission m, int k, Row sub)
         {
-            if (sub == null || m.Pay[k] != 0)
-                return true;
-            int type = sub.Int("Type");
-            if (type == 1)
-                return true;
-            if (type == 2)
-                return Holding(p, sub.Long("RequireItem")) >= sub.Long("RequireNum");
-            return m.Num[k] >= sub.Long("RequireNum");
+            return sub == null || m.Pay[k] != 0 || m.Num[k] >= sub.Long("RequireNum");
         }
 
         private JObject MissionReward(Request r, Player p)
@@ -94,7 +85,7 @@ namespace GameServer
             for (int k = 0; k < 4; k++)
             {
                 subs[k] = m_Tables["SubMissionTemplate"].Find(path.Long("MissionIdx" + (k + 1)));
-                if (!SubDone(p, slot, k, subs[k]))
+                if (!SubDone(slot, k, subs[k]))
                     return Refuse();
             }
             for (int i = 1; i <= 3; i++)

@@ -1,5 +1,5 @@
 // Stand-in for the game server's social functions: friends, friend requests, strangers, search,
-// visits, and the system mail box.
+// visits, invite links, and the system mail box. A Facebook invite link is refused (Facebook-bound).
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
@@ -18,6 +18,7 @@ namespace GameServer
             On("SocialMailSend", SocialMailSend);
             On("SocialDelFriend", SocialDelFriend);
             On("SocialVisit", SocialVisit);
+            On("InviteLink", InviteLink);
             On("SystemMailInfo", SystemMailInfo);
             On("SystemMailGet", SystemMailGet);
         }
@@ -144,6 +145,8 @@ namespace GameServer
             Player f = FindPlayer(TrimUid(r.Get("friend_uid")));
             if (f == null || !p.Friends.ContainsKey(f.Uid))
                 return Refuse();
+            if (p.Friends[f.Uid] != 0 && p.Friends[f.Uid] + P("VisitGap") * 86400L > Now)
+                return Refuse();    // a friend is visited again only after VisitGap days
             int max = P("DailyVistNum");
             if (max > 0 && p.VisitNum >= max)
                 return Refuse();
@@ -152,6 +155,17 @@ namespace GameServer
             o["buliding"] = f.NowBuilding;
             o["hammer"] = f.NowHammer;
             o["iron"] = f.NowIron;
+            return o;
+        }
+
+        /// <summary>The link an invited friend installs through (type 1 SMS, 2 e-mail, 4 LINE); it carries the inviter's uid.</summary>
+        private JObject InviteLink(Request r, Player p)
+        {
+            int type = r.Int("type");
+            if (type != 1 && type != 2 && type != 4)
+                return Refuse();
+            JObject o = Ok();
+            o["url"] = Url + "invite?uid=" + p.Uid;
             return o;
         }
 

@@ -11,7 +11,7 @@ namespace GameServer
     {
         // Item ids the client names through enum members the tables don't carry.
         private const long ItemCoin = 1;
-        private const long ItemGold = 2;            // EItemID.EI_GOLD (material sale) and EI_MEDAL (mission pay)
+        private const long ItemGold = 2;            // EItemID.EI_MEDAL (mission pay)
         private const long ItemGuildPermit = 4;     // EGameItem.EGI_Cert (adventure slots)
         private const long ItemHourglass = 5;       // the adventure speed-up item
 
@@ -146,7 +146,7 @@ namespace GameServer
             if (m == null || num <= 0 || !p.Materials.Has(id) || !HasMaterial(p, id, num))
                 return Refuse();
             AddMaterial(p, id, -num);
-            AddItem(p, ItemGold, m.Long("SellPrice") * num);
+            AddItem(p, ItemCoin, m.Long("SellPrice") * num);
             return Ok();
         }
 
@@ -180,14 +180,49 @@ namespace GameServer
             return n > 0 ? n : 8;
         }
 
+        /// <summary>The strikes of the running NPC forge whose material the double-edged-sword buff spares, by player.</summary>
+        private readonly Dictionary<string, int[]> m_SparedStrikes = new Dictionary<string, int[]>();
+
+        /// <summary>One flag a strike, 1 where a roll under the chance (percent) comes up; none when the buff is off.</summary>
+        private int[] RollStrikes(int strikes, bool on, int chance)
+        {
+            int[] a = new int[strikes];
+            for (int i = 0; i < strikes; i++)
+                a[i] = on && m_Random.Next(100) < chance ? 1 : 0;
+            return a;
+        }
+
+        /// <summary>
+        /// The collection buffs' strike flags, as WeaponSystem reads them: the double-edged sword (1, 8) spares a strike's
+        /// material with a chance of Norm8BuffPara1 * its buffs / Norm8BuffPara2; the giant sword (2, 1) adds to every
+        /// quality with a chance of Multi1BuffPara1 * the giant swords collected (stars 2..11) / Multi1BuffPara2.
+        /// </summary>
+        private void StrikeBuffs(Player p, int strikes, out int[] decrease, out int[] attribute)
+        {
+            int lv;
+            bool on = BuffOn(p, 1, 8, out lv);
+            decrease = RollStrikes(strikes, on, P("Norm8BuffPara2") == 0 ? 0 : (int)((float)(P("Norm8BuffPara1") * lv) / P("Norm8BuffPara2")));
+            on = BuffOn(p, 2, 1, out lv);
+            int swords = 0;
+            foreach (Row w in m_Tables["WeaponTemplate"].Rows)
+            {
+                if (w.Int("Type") == 2 && w.Int("ArmAttr") == 1 && w.Int("ArmStar") >= 2 && w.Int("ArmStar") <= 11 && w.Int("TitleAttr") == 0 && p.ArmCollect.Has(w.Id))
+                    swords++;
+            }
+            attribute = RollStrikes(strikes, on, P("Multi1BuffPara2") == 0 ? 0 : (int)((float)(P("Multi1BuffPara1") * swords) / P("Multi1BuffPara2")));
+        }
+
         private JObject BeginForgeNpc(Request r, Player p)
         {
             Row npc = m_Tables["NPCTemplate"].Find(r.Long("npc_id"));
             if (npc == null)
                 return Refuse();
+            int[] decrease, attribute;
+            StrikeBuffs(p, Strikes(npc), out decrease, out attribute);
+            m_SparedStrikes[p.Uid] = decrease;
             JObject o = Ok();
-            o["decrease_buff"] = NoBuffs(Strikes(npc));
-            o["attribute_buff"] = NoBuffs(Strikes(npc));
+            o["decrease_buff"] = new JArray(decrease);
+            o["attribute_buff"] = new JArray(attribute);
             return o;
         }
 
@@ -247,14 +282,31 @@ namespace GameServer
             money = b != null ? b.Long("MoneyAdd") / 100f : 0f;
         }
 
-        /// <summary>Takes one of each material used by a strike (the forge stage took them on the client).</summary>
-        private void TakeForgeMaterials(Player p, List<long> materials)
+        /// <summary>Takes one of each material used by a strike (the forge stage took them on the client), but for the strikes spared.</summary>
+        private void TakeForgeMaterials(Player p, List<long> materials, int[] spared = null)
         {
-            foreach (long id in materials)
+            for (int i = 0; i < materials.Count; i++)
             {
-                if (id != 0 && p.Materials.Has(id))
+                long id = materials[i];
+                if (id != 0 && p.Materials.Has(id) && !(spared != null && i < spared.Length && spared[i] == 1))
                     AddMaterial(p, id, -1);
             }
+        }
+
+        /// <summary>
+        /// The brave's morale after an order: what the perfect strikes earned, plus the grade's StateNMorale for the band
+        /// the morale stood in (BraveSystem.GetMoraleRewardByForge), kept inside the bands of NPCMoraleConfigTemplate.
+        /// </summary>
+        private long OrderMorale(Player p, Row npc, Row score, long strikes)
+        {
+            long before = p.NpcMorale.Get(npc.Id);
+            long morale = before + strikes;
+            if (score != null)
+                morale += score.Long("State" + MoraleType(npc.Id, before) + "Morale");
+            Row conf = MoraleConfig(npc.Id);
+            if (conf != null)
+                morale = Math.Min(conf.Long("State5End"), morale);
+            return Math.Max(conf != null ? conf.Long("State1Begin") : 0, morale);
         }
 
         private JObject VerifyOrder(Request r, Player p)
@@ -281,12 +333,15 @@ namespace GameServer
                 exp = 0;
                 coin = 0;
             }
-            long morale = Math.Max(0, p.NpcMorale.Get(npc.Id) + r.Long("morale"));
+            long morale = OrderMorale(p, npc, score, r.Long("morale"));
             p.NpcMorale.Set(npc.Id, morale);
             AddItem(p, ItemCoin, coin);
             AddItem(p, 3, exp);
             ReduceHp(p, npc.Int("NeedHP"));
-            TakeForgeMaterials(p, r.Array("material_arr"));
+            int[] spared;
+            m_SparedStrikes.TryGetValue(p.Uid, out spared);
+            m_SparedStrikes.Remove(p.Uid);
+            TakeForgeMaterials(p, r.Array("material_arr"), spared);
             if (weaponRow != null)
             {
                 p.ArmCollect.Set(weapon, p.ArmCollect.Get(weapon) + 1);

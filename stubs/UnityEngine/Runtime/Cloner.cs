@@ -1,8 +1,8 @@
 // Stand-in of Unity's engine: Object.Instantiate, a deep copy of a GameObject hierarchy and of its
 // components' fields. References to objects inside the copied hierarchy point to the copies; other
 // references are shared. Arrays and List<T> are copied element by element, plain [Serializable]
-// classes of the game are copied deeply; other collections and delegates keep what the copy's own
-// constructor made. The copy is named original + "(Clone)" and gets Awake/OnEnable if active.
+// classes of the game are copied deeply; other plain classes, other collections and delegates keep what
+// the copy's own constructor made. The copy is named original + "(Clone)" and gets Awake/OnEnable if active.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -206,7 +206,8 @@ namespace UnityEngine
                 copied = copy;
                 return true;
             }
-            return true;
+            // a plain class Unity can't serialize: the copy keeps its own, as Unity's copy does
+            return false;
         }
     }
 }

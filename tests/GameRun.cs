@@ -1,0 +1,214 @@
+// Test harness for the jobs: the server stand-in in this process on a free loopback port, and the built
+// player run as a child process with its typed commands on standard input.
+//
+//   using (GameRun run = new GameRun())
+//   {
+//       string output = run.Play("wait 3\nclick LoginUI.OnClickGuest\nwait 3\nquit\n");
+//       Assert.Contains(..., output);
+//       Assert.Contains(run.Server.Calls, c => c.Function == "Login");
+//   }
+//
+// A script line starting with '@' is for the harness, not the player: "@start-server" starts Server on
+// Port, "@stop-server" stops it. Before either, the harness waits until the player has finished every
+// command sent so far (so a run with `new GameRun(startServer: false)` can start the server mid-run).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+
+public sealed class GameRun : IDisposable
+{
+    private const string SyncCommand = "wait 0";
+
+    /// <summary>The server stand-in, reading the repository's data/tables.</summary>
+    public GameServer.Server Server { get; }
+
+    /// <summary>A fresh temp folder for this run's PlayerPrefs; kept across Play calls, deleted on Dispose.</summary>
+    public string PrefsDir { get; }
+
+    /// <summary>The loopback port the player is pointed at (chosen up front, so the server may start later).</summary>
+    public int Port { get; }
+
+    /// <summary>The address given to the player as --server.</summary>
+    public string Url
+    {
+        get { return "http://127.0.0.1:" + Port + "/"; }
+    }
+
+    /// <param name="setup">runs on the server before it starts (e.g. s => s.Maintenance = true)</param>
+    /// <param name="startServer">false: the server is not started; the test starts it (Server.Start(Port) or "@start-server")</param>
+    public GameRun(Action<GameServer.Server> setup = null, bool startServer = true)
+    {
+        Server = new GameServer.Server(Metadata("TablesDir"));
+        if (setup != null)
+            setup(Server);
+        Port = GameServer.Server.FreePort();
+        if (startServer)
+            Server.Start(Port);
+        PrefsDir = Path.Combine(Path.GetTempPath(), "gamerun_" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(PrefsDir);
+    }
+
+    /// <summary>The built player.dll (its folder holds data/).</summary>
+    public static string PlayerPath
+    {
+        get { return Metadata("PlayerPath"); }
+    }
+
+    private static string Metadata(string key)
+    {
+        foreach (AssemblyMetadataAttribute a in typeof(GameRun).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>())
+        {
+            if (a.Key == key)
+                return a.Value;
+        }
+        throw new InvalidOperationException("assembly metadata " + key + " missing (set by tests/Tests.csproj)");
+    }
+
+    /// <summary>
+    /// Runs the built player with --server Url --prefs PrefsDir, the commands on its standard input, and
+    /// returns all it wrote (stdout and stderr). Killed after timeoutSeconds.
+    /// </summary>
+    public string Play(string commands, int timeoutSeconds = 120)
+    {
+        string dotnet = Environment.GetEnvironmentVariable("DOTNET_HOST_PATH");
+        if (string.IsNullOrEmpty(dotnet))
+            dotnet = "dotnet";
+        ProcessStartInfo info = new ProcessStartInfo(dotnet);
+        info.ArgumentList.Add(PlayerPath);
+        info.ArgumentList.Add("--server");
+        info.ArgumentList.Add(Url);
+        info.ArgumentList.Add("--prefs");
+        info.ArgumentList.Add(PrefsDir);
+        info.RedirectStandardInput = true;
+        info.RedirectStandardOutput = true;
+        info.RedirectStandardError = true;
+        info.UseShellExecute = false;
+        info.StandardOutputEncoding = Encoding.UTF8;
+        info.StandardErrorEncoding = Encoding.UTF8;
+
+        List<string> lines = new List<string>();
+        Stopwatch clock = Stopwatch.StartNew();
+        TimeSpan limit = TimeSpan.FromSeconds(timeoutSeconds);
+        bool timedOut = false;
+
+        using (Process process = new Process())
+        {
+            process.StartInfo = info;
+            DataReceivedEventHandler collect = (s, e) =>
+            {
+                if (e.Data != null)
+                {
+                    lock (lines)
+                    {
+                        lines.Add(e.Data);
+                        Monitor.PulseAll(lines);
+                    }
+                }
+            };
+            process.OutputDataReceived += collect;
+            process.ErrorDataReceived += collect;
+            process.Start();
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+
+            int syncsSent = 0;
+            try
+            {
+                foreach (string raw in (commands ?? string.Empty).Replace("\r\n", "\n").Split('\n'))
+                {
+                    string line = raw.Trim();
+                    if (line.StartsWith("@", StringComparison.Ordinal))
+                    {
+                        process.StandardInput.WriteLine(SyncCommand);
+                        process.StandardInput.Flush();
+                        syncsSent++;
+                        if (!WaitForEcho(lines, process, syncsSent, clock, limit))
+                        {
+                            timedOut = !process.HasExited;
+                            break;
+                        }
+                        Directive(line);
+                        continue;
+                    }
+                    if (line == SyncCommand)
+                        syncsSent++;
+                    process.StandardInput.WriteLine(line);
+                }
+                process.StandardInput.Close();
+            }
+            catch (IOException)
+            {
+                // the player ended before reading all its input
+            }
+
+            TimeSpan left = limit - clock.Elapsed;
+            if (timedOut || !process.WaitForExit((int)Math.Max(0, left.TotalMilliseconds)))
+            {
+                timedOut = true;
+                try { process.Kill(true); } catch (InvalidOperationException) { }
+            }
+            process.WaitForExit();
+        }
+
+        StringBuilder output = new StringBuilder();
+        lock (lines)
+        {
+            foreach (string l in lines)
+                output.Append(l).Append('\n');
+        }
+        if (timedOut)
+            output.Append("[GameRun] player killed after " + timeoutSeconds + " s\n");
+        return output.ToString();
+    }
+
+    // Waits until the player has echoed the count-th sync command, i.e. finished all before it.
+    private static bool WaitForEcho(List<string> lines, Process process, int count, Stopwatch clock, TimeSpan limit)
+    {
+        string echo = "> " + SyncCommand;
+        lock (lines)
+        {
+            while (lines.Count(l => l == echo) < count)
+            {
+                if (clock.Elapsed > limit || process.HasExited)
+                    return false;
+                Monitor.Wait(lines, 100);
+            }
+        }
+        return true;
+    }
+
+    private void Directive(string line)
+    {
+        switch (line)
+        {
+            case "@start-server":
+                Server.Start(Port);
+                break;
+            case "@stop-server":
+                Server.Stop();
+                break;
+            default:
+                throw new ArgumentException("unknown harness directive: " + line);
+        }
+    }
+
+    public void Dispose()
+    {
+        Server.Stop();
+        try
+        {
+            Directory.Delete(PrefsDir, true);
+        }
+        catch (IOException)
+        {
+        }
+        catch (UnauthorizedAccessException)
+        {
+        }
+    }
+}
