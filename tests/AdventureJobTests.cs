@@ -1,0 +1,284 @@
+// The adventure, mission and weapon-collection jobs (reference jobs.md §R 37-40, 93-98, 101-104, 106), each
+// run by the built player against the server stand-in in this process, on a level 3 account past the
+// tutorials whose adventures, missions and collection are seeded in the server's state.
+using System;
+using System.IO;
+using System.Linq;
+using GameServer;
+using Xunit;
+
+public class AdventureJobTests
+{
+    private const string Login = "wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\n";
+
+    /// <summary>A run whose stored account (in the player's prefs) is a level 3 shop past the tutorials.</summary>
+    private static GameRun Shop(Action<Server, Player> edit)
+    {
+        Player p = null;
+        GameRun run = new GameRun(s =>
+        {
+            p = s.CreatePlayer("Anvil & Ember");
+            p.Lv = 3;
+            p.Hp = 20;
+            p.Gold = 100;
+            p.TeachFlag = int.MaxValue;
+            p.GeneralItems.Set(4, 10);
+            p.GeneralItems.Set(5, 10);
+            edit(s, p);
+        });
+        File.WriteAllText(Path.Combine(run.PrefsDir, "PlayerPrefs.json"),
+            "{\"PLAYER_ID\":[\"s\",\"" + p.Uid + "\"],\"PLAYER_PASSWORD\":[\"s\",\"" + p.Pwd + "\"]}");
+        return run;
+    }
+
+    /// <summary>Aldo's adventure (idx 1), 100 s under way, and Brina's (idx 2), long over; both won every node.</summary>
+    private static void TwoAdventures(Server s, Player p)
+    {
+        p.MyAdv.Add(new Adventure { Idx = 1, NpcId = 1, NpcNeed = "3,2,1,0,1,0,0,0", ForgeAttr = "3,2,1,0,1,0,0,0", Node = new[] { 7, 7, 7, 0, 7, 0, 0, 0 }, Morale = 500, StartTime = s.Now - 100 });
+        p.MyAdv.Add(new Adventure { Idx = 2, NpcId = 2, NpcNeed = "4,3,2,1,1,0,0,0", ForgeAttr = "4,3,2,1,1,0,0,0", Node = new[] { 7, 7, 7, 7, 7, 0, 0, 0 }, Morale = 500, StartTime = s.Now - 100000 });
+        p.NextAdvIdx = 3;
+    }
+
+    private static Player Me(GameRun run)
+    {
+        return run.Server.Players.Last(p => !p.Npc);
+    }
+
+    private static RecordedCall[] CallsOf(GameRun run, string function)
+    {
+        return run.Server.Calls.Where(c => c.Function == function).ToArray();
+    }
+
+    // ------------------------------------------------------------------ adventures
+
+    // Job 93: the book lists my braves' adventures (time left, morale reward) and a friend's brave lent to me.
+    [Fact]
+    public void ViewAdventures()
+    {
+        using (GameRun run = Shop((s, p) =>
+        {
+            TwoAdventures(s, p);
+            p.FriAdv.Add(new Adventure { Idx = 7, NpcId = 3, NpcNeed = "5,4,3,1,1,0,0,0", ForgeAttr = "5,4,3,1,1,0,0,0", Node = new[] { 7, 7, 7, 7, 7, 0, 0, 0 }, FriendShopName = "Brina Arms", StartTime = s.Now - 60 });
+        }))
+        {
+            string output = run.Play(Login + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nshow BraveAdventureUI\nquit\n");
+            Assert.Single(CallsOf(run, "AdvBookGet"));
+            Assert.Contains("stage: BraveAdventureStage", output);
+            Assert.Contains("m_MyBraveUILabel: 2/3", output);
+            Assert.Contains("m_BraveCompanoinUILabel: 1/3", output);
+            Assert.Contains("m_MyBraveUIGrid/001/m_BraveNameUILabel: Aldo Lv1", output);
+            Assert.Contains("m_MyBraveUIGrid/001/m_RemainingTimeUILabel: 00:58:", output);
+            Assert.Contains("m_MyBraveUIGrid/002/m_BraveNameUILabel: Brina Lv2", output);
+            Assert.Contains("m_BraveCompanoinUIGrid/007/m_BraveNameUILabel: Corin Lv3", output);
+            Assert.Contains("m_MyBraveUIGrid/001/m_RewardCountUILabel: 20", output);   // general morale: AdvRewardMorale2
+        }
+    }
+
+    // Job 94: a slot for my braves is bought with guild permits (AdvBookNumAddTemplate row 4: 1 permit).
+    [Fact]
+    public void AddAdventureSlot()
+    {
+        using (GameRun run = Shop(TwoAdventures))
+        {
+            string output = run.Play(Login + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureUI.OnClickAddMyBraveUIButton\n"
+                + "click MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\nquit\n");
+            Assert.Equal("1", CallsOf(run, "AdvBookNumAdd").Single().Fields["type"][0]);
+            Assert.Equal(4, Me(run).MyBrave);
+            Assert.Equal(9, Me(run).GeneralItems.Get(4));
+            Assert.Contains("m_MyBraveUILabel: 2/4", output);
+            Assert.Contains("m_GuildPermitTimeUILabel: x9", output);
+        }
+    }
+
+    // Job 95: speeding up the node under way, with HP then with an hourglass: each node is passed on the server,
+    // paid for, and the time shown runs to the end of the next node (00:58 -> 01:58 -> 02:58).
+    [Fact]
+    public void SpeedUpAdventure()
+    {
+        using (GameRun run = Shop(TwoAdventures))
+        {
+            string output = run.Play(Login + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\n"
+                + "click BraveAdventureItemTemplate[1].OnClickUseHPButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\n"
+                + "click BraveAdventureItemTemplate[1].OnClickUseTimeHourglassButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\nquit\n");
+            RecordedCall[] calls = CallsOf(run, "AdvBookSpeedUp");
+            Assert.Equal(2, calls.Length);
+            Assert.All(calls, c => Assert.Equal(1, c.Result));
+            Assert.Equal(new[] { "1", "1" }, new[] { calls[0].Fields["node_idx"][0], calls[0].Fields["hp_use"][0] });
+            Assert.Equal(new[] { "2", "0" }, new[] { calls[1].Fields["node_idx"][0], calls[1].Fields["hp_use"][0] });
+            Player me = Me(run);
+            Assert.Equal(new[] { 15, 15, 7 }, me.MyAdv.Single(a => a.Idx == 1).Node.Take(3).ToArray());
+            Assert.Equal(8, me.GeneralItems.Get(5));
+            Assert.Contains("m_MyBraveUIGrid/001/m_RemainingTimeUILabel: 01:58:", output);
+            Assert.Contains("m_MyBraveUIGrid/001/m_RemainingTimeUILabel: 02:58:", output);
+            Assert.Contains("m_HourglassUILabel: x8", output);
+        }
+    }
+
+    // Job 96: cancelling Aldo's adventure removes it on both sides.
+    [Fact]
+    public void CancelAdventure()
+    {
+        using (GameRun run = Shop(TwoAdventures))
+        {
+            string output = run.Play(Login + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureItemTemplate[1].OnClickCancelButton\n"
+                + "show MessageBoxYesNoUI\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\nquit\n");
+            Assert.Contains("m_ContentUILabel: NPC_ADVENTURE_CANCEL", output);
+            Assert.Equal("1", CallsOf(run, "AdvBookDel").Single().Fields["idx"][0]);
+            Assert.Equal(new[] { 2 }, Me(run).MyAdv.Select(a => a.Idx).ToArray());
+            Assert.Contains("m_MyBraveUILabel: 1/3", output);
+            Assert.DoesNotContain("m_MyBraveUIGrid/001/", output.Substring(output.LastIndexOf("> show BraveAdventureUI", StringComparison.Ordinal)));
+        }
+    }
+
+    // Job 97: Brina's finished adventure pays its node materials (NodeRewardTemplate, +20 for general morale,
+    // the last node's reward giving way to the boss's coin); Aldo's unfinished one is refused.
+    [Fact]
+    public void FinishAdventureAndCollect()
+    {
+        using (GameRun run = Shop((s, p) => { TwoAdventures(s, p); p.Materials = new PackedList(); }))
+        {
+            string output = run.Play(Login + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureItemTemplate[1].OnClickFinishButton\nwait 1\n"
+                + "click BraveAdventureItemTemplate[2].OnClickFinishButton\nwait 1\nshow BraveDialogueUI\nclick BraveDialogueUI.OnClick\nwait 1\nshow RewardUI\nquit\n");
+            RecordedCall[] calls = CallsOf(run, "AdvBookFinish");
+            Assert.Equal(new[] { 2, 1 }, calls.Select(c => c.Result).ToArray());
+            Assert.Equal("2", calls[1].Fields["idx"][0]);
+            Assert.Contains("m_DialogueContentUILabel: The adventure went well!", output);
+            Assert.Contains("m_NameUILabel: Copper Ore", output);
+            Assert.Contains("m_CountUILabel: x24", output);    // node 1004: 4 + 20
+            Assert.Contains("m_NameUILabel: Coin", output);
+            Assert.Contains("m_CountUILabel: x220", output);   // Brina's boss reward 200 + 20
+            Player me = Me(run);
+            Assert.Equal(new[] { 1 }, me.MyAdv.Select(a => a.Idx).ToArray());
+            Assert.Equal(24, me.Materials.Get(1));
+            Assert.Equal(23, me.Materials.Get(2));
+            Assert.Equal(0, me.Materials.Get(5));      // the last node's reward is taken back
+        }
+    }
+
+    // Job 98: the map button does nothing; closing goes back to town.
+    [Fact]
+    public void AdventureMapAndLeave()
+    {
+        using (GameRun run = Shop(TwoAdventures))
+        {
+            string output = run.Play(Login + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureUI.OnClickAdvertureMapUIButton\nwait 1\nshow\n"
+                + "click BraveAdventureUI.OnClickCloseWindowUIButton\nwait 2\nshow\nquit\n");
+            int close = output.IndexOf("> click BraveAdventureUI.OnClickCloseWindowUIButton", StringComparison.Ordinal);
+            Assert.Contains("stage: BraveAdventureStage", output.Substring(0, close));
+            Assert.Contains("stage: TownStage", output.Substring(close));
+            Assert.Single(CallsOf(run, "AdvBookGet"));
+        }
+    }
+
+    // ------------------------------------------------------------------ missions
+
+    // Job 37: the first missions are accepted on entering town; the kingdom NPC's head icon tells its story,
+    // then the mission with its sub-mission.
+    [Fact]
+    public void OpenMissionNpc()
+    {
+        using (GameRun run = Shop((s, p) => { }))
+        {
+            string output = run.Play(Login + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\nshow MissionDialogueUI\n"
+                + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nshow MissionUI\nquit\n");
+            Assert.Equal(new[] { "1001", "2001", "3001", "4001" }, CallsOf(run, "MissionGet").Select(c => c.Fields["mission_id"][0]).ToArray());
+            Assert.True(CallsOf(run, "MissionInfo").Length >= 2);
+            Assert.Contains("m_DialogueContentUILabel: Can you help us?", output);
+            Assert.Contains("m_TitleUILabel: Mission 3001", output);
+            Assert.Contains("m_MissionUIGrid/31/m_ContentUILabel: Own a workshop", output);
+            Assert.Contains("m_MissionUIGrid/31/m_FinishCountUILabel: 0/1", output);
+            Assert.Equal(3001, Me(run).Missions[2].MissionId);
+        }
+    }
+
+    // Job 38: paying a sub-mission with gems (PayNum 5) marks it done on both sides.
+    [Fact]
+    public void PayMissionSubTask()
+    {
+        using (GameRun run = Shop((s, p) => { p.Missions[2].MissionId = 3001; }))
+        {
+            string output = run.Play(Login + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\n"
+                + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionItemTemplate[0].OnClickPayUIButton\nwait 1\nshow TownUI\nquit\n");
+            RecordedCall pay = CallsOf(run, "MissionPay").Single();
+            Assert.Equal(1, pay.Result);
+            Assert.Equal("3001", pay.Fields["mission_id"][0]);
+            Assert.Equal("1", pay.Fields["pay"][0]);
+            Assert.Equal(1, Me(run).Missions[2].Pay[0]);
+            Assert.Equal(95, Me(run).Gold);
+            Assert.Contains("m_GemUILabel: 95", output);
+        }
+    }
+
+    // Job 39: a done mission pays its reward (200 coin, 20 exp), and the next of its line is accepted.
+    [Fact]
+    public void ClaimMissionReward()
+    {
+        using (GameRun run = Shop((s, p) => { p.Missions[0].MissionId = 1001; p.Missions[0].Num[0] = 5; }))
+        {
+            string output = run.Play(Login + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon01UIButton\nwait 1\n"
+                + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionUI.OnClickGetRwardUIButton\nwait 1\n"
+                + "show MissionDialogueUI\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nshow RewardUI\nquit\n");
+            Assert.Equal(1, CallsOf(run, "MissionReward").Single().Result);
+            Assert.Equal("1002", CallsOf(run, "MissionGet").Last().Fields["mission_id"][0]);
+            Assert.Contains("m_DialogueContentUILabel: Well done!", output);
+            Assert.Contains("m_RewardUIGrid/01/m_CountUILabel: x200", output);
+            Player me = Me(run);
+            Assert.Equal(1001, me.Missions[0].PassMission);
+            Assert.Equal(1002, me.Missions[0].MissionId);
+            Assert.Equal(20, me.Exp);
+        }
+    }
+
+    // Job 40: sharing the reward on Facebook: the stand-in is not logged in, so the game says so and posts nothing.
+    [Fact]
+    public void ShareMissionRewardRefused()
+    {
+        using (GameRun run = Shop((s, p) => { p.Missions[0].MissionId = 1001; p.Missions[0].Num[0] = 5; }))
+        {
+            string output = run.Play(Login + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon01UIButton\nwait 1\n"
+                + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionUI.OnClickGetRwardUIButton\nwait 1\n"
+                + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick RewardUI.OnClickShareToFacebookUIButton\nwait 1\nshow MessageBoxUI\nquit\n");
+            Assert.Contains("m_ContentUILabel: Link your account to Facebook first.", output);
+            Assert.Empty(CallsOf(run, "FBPostReward"));
+        }
+    }
+
+    // ------------------------------------------------------------------ weapon collection
+
+    // Jobs 101 and 106: the storehouse opens on the collected weapons with the rack, and closing goes back to town.
+    [Fact]
+    public void BrowseCollectionAndLeave()
+    {
+        using (GameRun run = Shop((s, p) => { p.ArmCollect.Set(101010000, 3); p.ArmCollect.Set(101010102, 8); }))
+        {
+            string output = run.Play(Login + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nshow WeaponCollectionUI\n"
+                + "click WeaponCollectionUI.OnClickCloseWindowUIButton\nwait 2\nshow\nquit\n");
+            int close = output.IndexOf("> click WeaponCollectionUI.OnClickCloseWindowUIButton", StringComparison.Ordinal);
+            Assert.Contains("stage: WeaponCollectionStage", output.Substring(0, close));
+            Assert.Contains("m_WeaponRackUI/CollectMoneyLable: X 0/500", output.Substring(0, close));
+            Assert.Contains("stage: TownStage", output.Substring(close));
+            Assert.DoesNotContain("WeaponRack.cs", output);
+        }
+    }
+
+    // Job 102: more of a weapon on the rack, paid with HP (CostNum2 2, 1 more) and then gems (CostNum1 10, 1 more).
+    [Fact]
+    public void PutWeaponOnRack()
+    {
+        using (GameRun run = Shop((s, p) => { p.ArmCollect.Set(101010102, 8); p.HangSellArm.Set(101010102, 2); p.HangSellTime = s.Now; }))
+        {
+            string output = run.Play(Login + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionUI.OnClickWeaponRackItemUIButton m_WeaponRackUI/Template(Clone)\n"
+                + "show WeaponSellUI\nclick WeaponSellUI.OnClickUseHPUIButton\nwait 1\n"
+                + "click WeaponCollectionUI.OnClickWeaponRackItemUIButton m_WeaponRackUI/Template(Clone)\nclick WeaponSellUI.OnClickUseGemUIButton\nwait 1\nquit\n");
+            Assert.Contains("m_WeaponNameUILabel: Sturdy Axe", output);
+            Assert.Contains("m_HPNeedCountUILabel: 2", output);
+            Assert.Contains("m_GemNeedCountUILabel: 10", output);
+            RecordedCall[] calls = CallsOf(run, "AddSell");
+            Assert.Equal(new[] { "2", "1" }, calls.Select(c => c.Fields["sell_type"][0]).ToArray());
+            Assert.All(calls, c => Assert.Equal(1, c.Result));
+            Player me = Me(run);
+            Assert.Equal(6, me.ArmCollect.Get(101010102));
+            Assert.Equal(90, me.Gold);
+        }
+    }
+}

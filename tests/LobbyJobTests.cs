@@ -1,0 +1,285 @@
+// The lobby jobs (reference jobs.md §R 71-77, 79-82), each run by the built player against the server
+// stand-in in this process, on a level 5 account past the tutorials holding eight cards (the lobby opens
+// at Parameter.OpenLobbyLvLimit).
+using System;
+using System.IO;
+using System.Linq;
+using GameServer;
+using Xunit;
+
+public class LobbyJobTests
+{
+    private const string Open = "wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\nclick TownUI.OnClickLobbyUIButton\nwait 3\n";
+
+    // The lounge cells in base mode, named by the lobby's sort (newest first); cell n holds card id n.
+    private static readonly string[] Cell =
+    {
+        null, "100000_099947_000001_000000", "099999_099942_000002_000001", "099998_099947_000001_000002", "099997_099927_000001_000003",
+        "099996_099805_000003_000004", "099995_099880_000003_000005", "099994_099822_000001_000006", "099993_099894_000004_000007",
+    };
+
+    /// <summary>
+    /// A level 5 shop with cards 1 Knight and 2 Archer (the account's own), 3 Knight, 4 Knight Lv5, 5 Mage grade B,
+    /// 6 Mage grade C, 7 Knight grade B, 8 Monk grade C.
+    /// </summary>
+    private static GameRun Lobby(Action<Player> edit = null)
+    {
+        Player p = null;
+        GameRun run = new GameRun(s =>
+        {
+            p = s.CreatePlayer("Anvil & Ember");
+            p.Lv = 5;
+            p.Hp = s.MaxHp(p);
+            p.TeachFlag = int.MaxValue;
+            p.Coin = 100000;
+            p.Gold = 500;
+            p.CardNum = 50;
+            p.GeneralItems.Set(11, 20);
+            p.GeneralItems.Set(12, 20);
+            Add(p, 1, 1, 1, "1001,1,0", "1002,1,0", "1003,1,0");
+            Add(p, 1, 1, 5, "1001,1,0", "1002,1,0", "1003,1,0");
+            Add(p, 3, 3, 1, "1001,1,0", "1002,1,0", "1004,1,0");
+            Add(p, 3, 2, 1, "1001,1,0", "1002,1,0", "1004,1,0");
+            Add(p, 1, 3, 1, "1001,1,0", "1002,1,0", "1003,1,0");
+            Add(p, 4, 2, 1, "1005,1,0", "1002,1,0", "1003,1,0");
+            if (edit != null)
+                edit(p);
+        });
+        File.WriteAllText(Path.Combine(run.PrefsDir, "PlayerPrefs.json"),
+            "{\"PLAYER_ID\":[\"s\",\"" + p.Uid + "\"],\"PLAYER_PASSWORD\":[\"s\",\"" + p.Pwd + "\"]}");
+        return run;
+    }
+
+    private static void Add(Player p, int cardId, int lvType, int lv, string s1, string s2, string s3)
+    {
+        p.Cards.Add(new Card { Id = p.NextCardId++, CardId = cardId, LvType = lvType, CardLv = lv, Skill1 = s1, Skill2 = s2, Skill3 = s3 });
+    }
+
+    private static Player Me(GameRun run)
+    {
+        return run.Server.Players.Last(p => !p.Npc);
+    }
+
+    private static RecordedCall Call(GameRun run, string function)
+    {
+        return run.Server.Calls.Single(c => c.Function == function);
+    }
+
+    /// <summary>
+    /// A finger on a lounge card: its check box turns on (or off) and reports to the lobby. The shown cells
+    /// (the cards the mode lets be picked, default all eight) are in the order of their names.
+    /// </summary>
+    private static string Tap(int cardId, int[] shown = null, bool on = true)
+    {
+        string[] names = (shown ?? Enumerable.Range(1, 8).ToArray()).Select(id => Cell[id]).OrderBy(n => n, StringComparer.Ordinal).ToArray();
+        return "set LoungeItemTemplate[" + (Array.IndexOf(names, Cell[cardId]) + 1) + "].m_CheckBoxUIToggle " + (on ? "on" : "off")
+            + "\nclick BraveLobbyUI.OnClickCheck m_RealShowLoungeUIGrid/" + Cell[cardId] + "/m_CheckBoxUIToggle\n";
+    }
+
+    private static string Visit(GameRun run, string commands)
+    {
+        string output = run.Play(Open + commands + "quit\n");
+        if (Environment.GetEnvironmentVariable("LOBBY_DUMP") != null)
+            File.AppendAllText(Environment.GetEnvironmentVariable("LOBBY_DUMP"), output + string.Join("\n", run.Server.Calls.Select(c => "CALL " + c.Function + " -> " + c.Reply)) + "\n");
+        return output;
+    }
+
+    // Job 71: the lobby asks for the cards and lists them; the details of the first shown card (the newest) open.
+    [Fact]
+    public void ViewCardsAndDetails()
+    {
+        using (GameRun run = Lobby())
+        {
+            string output = Visit(run, "show BraveLobbyUI\nclick BraveLobbyUI.OnCardInfoTipByTrain\nwait 1\nshow CardInfoUI\n");
+            Assert.Equal(1, Call(run, "CardsInfo").Result);
+            Assert.Contains("m_LoungeLimitUILabel: 8/50", output);
+            Assert.Contains("m_RealShowLoungeUIGrid/" + Cell[4] + "/m_BraveLvUILabel: Lv5", output);
+            Assert.Contains("m_TeamItemTemplate/m_BraveNameUILabel: Monk", output);
+            Assert.Contains("m_SkillInfoItemTemplate01/m_SkillNameUILabel: Lv1 Swift Blade", output);
+        }
+    }
+
+    // Job 72: a lounge card put in an attack-team slot: the team goes to the server and its cost counts.
+    [Fact]
+    public void ArrangeTeam()
+    {
+        using (GameRun run = Lobby())
+        {
+            string output = Visit(run, Tap(6) + "set TeamItemTemplate[1].m_CheckBoxUIToggle on\n"
+                + "click BraveLobbyUI.OnClickCheck m_HitTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n");
+            Assert.Equal(1, Call(run, "CardTeamChange").Result);
+            Assert.Equal(new[] { 0, 0, 0, 0, 6 }, Me(run).AtkTeam);
+            Assert.Contains("m_HitTeamUIGrid/000/m_BraveNameUILabel: Mage", output);
+            // A Mage (2 stars) at grade C (no extra cost) against 20 + 5/5 + 0 bought.
+            Assert.Contains("m_StarLimitUILabel: 2/21", output);
+        }
+    }
+
+    // Job 73: the sort panel: only rare (gold) cards, by level; nothing goes to the server.
+    [Fact]
+    public void SortAndFilter()
+    {
+        using (GameRun run = Lobby())
+        {
+            string output = Visit(run, "click BraveLobbyUI.OnClickSortUIButton\n"
+                + "set BraveLobbySortUI.m_TypeLeg off\nset BraveLobbySortUI.m_TypeAdv off\nset BraveLobbySortUI.m_TypeMod off\n"
+                + "set BraveLobbySortUI.m_TypeMen off\nset BraveLobbySortUI.m_TypeWomen off\nset BraveLobbySortUI.m_TypeAsexual off\n"
+                + "set BraveLobbySortUI.m_TypeItem off\nset BraveLobbySortUI.m_SortTime off\nset BraveLobbySortUI.m_SortLV on\n"
+                + "click BraveLobbySortUI.OnClickAcceptUIButton\nwait 1\nshow LoungeItemTemplate\n");
+            string shown = output.Substring(output.LastIndexOf("> show LoungeItemTemplate", StringComparison.Ordinal));
+            // Only the Archer (card 2, rare) is left.
+            Assert.Equal(2, shown.Split('\n').Count(l => l.StartsWith("panel ", StringComparison.Ordinal)));
+            Assert.Contains("_000002_000001 (LoungeItemTemplate)", shown);
+            Assert.DoesNotContain(run.Server.Calls, c => c.Function.StartsWith("Card", StringComparison.Ordinal) && c.Function != "CardsInfo");
+        }
+    }
+
+    // Job 74: one more team cost bought with 10 gems.
+    [Fact]
+    public void BuyTeamCost()
+    {
+        using (GameRun run = Lobby())
+        {
+            string output = Visit(run, "click BraveLobbyUI.OnClickExpansionUIButton\nwait 1\nshow StarLimitMsgUI\n"
+                + "click StarLimitMsgUI.OnClickYesUIButton\nwait 1\nshow BraveLobbyUI\n");
+            Assert.Contains("m_PayCountUILabel: 10", output);
+            Assert.Equal(1, Call(run, "BuyExtraCardCost").Result);
+            Assert.Equal(1, Me(run).CardCostExtraBuy);
+            Assert.Equal(490, Me(run).Gold);
+            Assert.Contains("m_StarLimitUILabel: 0/22", output);
+        }
+    }
+
+    private static readonly int[] Training = { 1, 2, 3, 5, 6, 7, 8 };
+
+    // Job 75: the Lv5 Knight (100 of its 150 exp) eats two Lv1 Knights: 2 x (50 + 10) x 50% x 1.5 = 90 exp, Lv6.
+    [Fact]
+    public void TrainCard()
+    {
+        using (GameRun run = Lobby(p => p.Cards[3].CardExp = 100))
+        {
+            string output = Visit(run, Tap(4) + "click BraveLobbyUI.OnClickTrainingUIButton\nwait 1\n"
+                + Tap(1, Training) + Tap(3, Training)
+                + "show BraveLobbyTrainingUI\nclick BraveLobbyTrainingUI.OnClickTrainingYesUIButton\nwait 1\n"
+                + "click TrainingMsgUI.OnClickYesUIButton\nwait 3\n");
+            // The coin: RequireCoin of Lv5 (250) x 1.01, rounded up, for each Lv1 card.
+            Assert.Contains("m_TrainingUIPayCountUILabel: 506", output);
+            Assert.Contains("m_TrainingUITargetLVUILabel: 6", output);
+            RecordedCall mix = Call(run, "CardMix");
+            Assert.Equal(1, mix.Result);
+            Assert.Equal(new[] { "1", "3" }, mix.Fields["mix_cards[]"]);
+            Card trained = Me(run).FindCard(4);
+            Assert.Equal(100000 - 506, Me(run).Coin);
+            Assert.Null(Me(run).FindCard(1));
+            Assert.Null(Me(run).FindCard(3));
+            Assert.True(trained.CardLv >= 6, "level " + trained.CardLv);
+        }
+    }
+
+    // Job 76: the grade-D Knight evolves with a grade-B Knight (100%), protected for 20 gems.
+    [Fact]
+    public void EvolveCard()
+    {
+        using (GameRun run = Lobby())
+        {
+            string output = Visit(run, Tap(1) + "click BraveLobbyUI.OnClickEvolutionUIButton\nwait 1\n" + Tap(7, new[] { 3, 4, 7 })
+                + "set BraveLobbyEvolutionUI.m_ProtectionUICheckbox on\nclick BraveLobbyEvolutionUI.OnClickEvolutionYesUIButton\nwait 1\n"
+                + "show EvolutionMsgUI\nclick EvolutionMsgUI.OnClickYesUIButton\nwait 4\nshow EvolutionGetSkillMsgUI\n");
+            Assert.Contains("m_SuccessUILabel: 100%", output);
+            RecordedCall evolution = Call(run, "CardEvolution");
+            Assert.Equal("1", evolution.Fields["protectFlag"][0]);
+            Assert.Contains("\"evoiution_res\":1", evolution.Reply);
+            Assert.Equal(2, Me(run).FindCard(1).LvType);
+            Assert.Null(Me(run).FindCard(7));
+            Assert.Equal(480, Me(run).Gold);
+            // Grade C opens the first skill slot's announcement.
+            Assert.Contains("m_SkillNameUILabel: Power Strike", output);
+        }
+    }
+
+    // Job 77: the grade-C Mage learns Swift Blade from the Monk into its first slot (no tries left: sure).
+    [Fact]
+    public void TransferSkill()
+    {
+        using (GameRun run = Lobby(p => p.Cards[5].SkillGiveCount = 3))
+        {
+            string output = Visit(run, Tap(6) + "click BraveLobbyUI.OnClickSkillLearningUIButton\nwait 1\n"
+                + Tap(8, new[] { 5, 7, 8 })
+                + "show BraveLobbySkillLearningUI\nclick BraveLobbySkillLearningUI.OnClickYesUIButton\nwait 1\n"
+                + "click SkillLearningMsgUI.OnClickYesUIButton\nwait 5\n");
+            Assert.Contains("m_NewSkillNameUILabel: Swift Blade", output);
+            Assert.Contains("m_SuccessUILabel: 100%", output);
+            RecordedCall transfer = Call(run, "CardSkillTransfer");
+            Assert.Contains("\"transfer_res\":1", transfer.Reply);
+            Assert.Equal("1005,1,0", Me(run).FindCard(6).Skill1);
+            Assert.Null(Me(run).FindCard(8));
+        }
+    }
+
+    // Job 79: the newest card, locked from its details (the last team cell drawn is CardInfoUI's), can't be picked for dismissal.
+    [Fact]
+    public void LockCard()
+    {
+        using (GameRun run = Lobby())
+        {
+            string output = Visit(run, "click BraveLobbyUI.OnCardInfoTipByTrain\nwait 1\n"
+                + "click TeamItemTemplate[17].OnClickLockUIButton\nwait 1\nclick CardInfoUI.OnClickCloseWindowUIButton\n"
+                + "click BraveLobbyUI.OnClickFireUIButton\nwait 1\nshow BraveLobbyFireUI\n");
+            RecordedCall protect = Call(run, "CardProtect");
+            Assert.Equal("8", protect.Fields["target_card"][0]);
+            Assert.Equal("1", protect.Fields["protectFlag"][0]);
+            Assert.Equal(1, Me(run).FindCard(8).ProtectFlag);
+            // Seven of the eight cards can be dismissed.
+            Assert.Contains("m_FireUISelectCountUILabel: 0/7", output);
+        }
+    }
+
+    // Job 80: two grade-D one-star cards dismissed: 2 x (10 + 10 x 1 x 110) = 2220 coins.
+    [Fact]
+    public void DismissCards()
+    {
+        using (GameRun run = Lobby())
+        {
+            string output = Visit(run, "click BraveLobbyUI.OnClickFireUIButton\nwait 1\n" + Tap(1) + Tap(3)
+                + "click BraveLobbyFireUI.OnClickFireYesUIButton\nwait 1\nshow FireMsgUI\nclick FireMsgUI.OnClickYesUIButton\nwait 2\nshow BraveLobbyUI\n");
+            Assert.Contains("m_PayCountUILabel: 2220", output);
+            Assert.Contains("m_FireCountUILabel: 2", output);
+            RecordedCall sell = Call(run, "CardSell");
+            Assert.Equal(new[] { "1", "3" }, sell.Fields["sell_cards[]"]);
+            Assert.Equal(102220, Me(run).Coin);
+            Assert.Equal(6, Me(run).Cards.Count);
+            Assert.Contains("m_LoungeLimitUILabel: 6/50", output);
+        }
+    }
+
+    // Job 81: the daily free draw, then a ten-card draw paid with ten silver orbs; each card is shown.
+    [Fact]
+    public void DrawCards()
+    {
+        using (GameRun run = Lobby())
+        {
+            string output = Visit(run, "set LobbyUI.m_TabRecruit on\nwait 1\nclick BraveRecruitUI.OnClickDrawCardBaseFreeBtn\nwait 1\nshow GetCardUI\n"
+                + "click GetCardUI.OnClickCloseWindowUIButton\nwait 1\nclick BraveRecruitUI.OnClickDrawCardUIButton m_Base02UIButton\nwait 1\n"
+                + string.Concat(Enumerable.Repeat("click GetCardUI.OnClickCloseWindowUIButton\n", 10)) + "wait 1\nshow BraveRecruitUI\n");
+            Assert.Equal(1, run.Server.Calls.First(c => c.Function == "DrawInfo").Result);
+            RecordedCall[] draws = run.Server.Calls.Where(c => c.Function == "DrawCard").ToArray();
+            Assert.Equal(new[] { "6", "2" }, draws.Select(d => d.Fields["draw_id"][0]).ToArray());
+            Assert.All(draws, d => Assert.Equal(1, d.Result));
+            Assert.Equal(8 + 1 + 10, Me(run).Cards.Count);
+            Assert.Equal(10, Me(run).GeneralItems.Get(11));
+            Assert.Contains("m_TeamItemTemplate/m_BraveNameUILabel:", output);
+            Assert.Contains("m_SilverSummonedUILabel: 10", output);
+        }
+    }
+
+    // Job 82: the recruit page's close goes back to town.
+    [Fact]
+    public void LeaveLobby()
+    {
+        using (GameRun run = Lobby())
+        {
+            string output = Visit(run, "set LobbyUI.m_TabRecruit on\nwait 1\nclick BraveRecruitUI.OnClickCloseWindowUIButton\nwait 2\nshow\n");
+            Assert.Contains("stage: TownStage", output.Substring(output.LastIndexOf("> show", StringComparison.Ordinal)));
+        }
+    }
+}
