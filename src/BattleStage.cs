@@ -460,7 +460,7 @@ public class BattleStage : IStage
 	
 	/// <summary>
 	/// With ShowTotalValue, name and values are the team's shop name and the sum over all five
-	/// slots; otherwise the slot's own card. Any unit with CardID 0 shows zeros.
+	/// slots; otherwise the slot's own card, and an empty slot (CardID 0) shows zeros.
 	/// </summary>
 	public void ShowBrave(bool MyBrave, int Index, bool ShowTotalValue = false)
 	{
@@ -515,7 +515,7 @@ public class BattleStage : IStage
 		if(bu!=null)
 		{
 			bif.NameLabel.text=name;
-			if(bu.CardID==0){
+			if(bu.CardID==0 && !ShowTotalValue){
 				bif.SetBattlePos(Index);
 				bif.AttackSlot.SetValue(0);
 				bif.DefenceSlot.SetValue(0);

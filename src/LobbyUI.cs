@@ -199,7 +199,11 @@ public class LobbyUI : QuamezoRootUI {
 		else
 		{
 			m_BraveRecruitUI.OnHideBraveRecruitUI();
-			m_BraveLobbyUI.OnShowBraveLobbyUI(BraveLobbyUI.EBraveLobbyModeStage.EM_BASE, First);
+			// Opened again from the weapon collection while a card is being equipped: its equipment view.
+			BraveLobbyUI.EBraveLobbyModeStage Mode = BraveLobbyUI.EBraveLobbyModeStage.EM_BASE;
+			if (First && LobbyStage.GetInstance().m_EquipmentServerCardID != 0)
+				Mode = BraveLobbyUI.EBraveLobbyModeStage.EM_EQUIPMENT;
+			m_BraveLobbyUI.OnShowBraveLobbyUI(Mode, First);
 		}
 	}
 }

@@ -245,17 +245,26 @@ public class AdventureJobTests
 
     // ------------------------------------------------------------------ weapon collection
 
-    // Jobs 101 and 106: the storehouse opens on the collected weapons with the rack, and closing goes back to town.
+    // Jobs 101 and 106: the storehouse opens on the first collected kind (axes) at its first star, with the rack;
+    // the sword tab shows the swords' first star, the next star tab the next, and closing goes back to town.
     [Fact]
     public void BrowseCollectionAndLeave()
     {
-        using (GameRun run = Shop((s, p) => { p.ArmCollect.Set(101010000, 3); p.ArmCollect.Set(101010102, 8); }))
+        using (GameRun run = Shop((s, p) => { p.ArmCollect.Set(101020000, 1); p.ArmCollect.Set(102020000, 2); p.ArmCollect.Set(102030000, 1); }))
         {
             string output = run.Play(Login + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nshow WeaponCollectionUI\n"
+                + "set WeaponCollectionUI.m_SwordUIToggle on\nclick WeaponSwitchBtn[1].OnClick\nwait 1\nshow WeaponCollectionContent\n"
+                + "set WeaponCollectionTab.m_Tab02UIToggle on\nwait 1\nshow WeaponCollectionContent\n"
                 + "click WeaponCollectionUI.OnClickCloseWindowUIButton\nwait 2\nshow\nquit\n");
+            int sword = output.IndexOf("> set WeaponCollectionUI.m_SwordUIToggle", StringComparison.Ordinal);
+            int star = output.IndexOf("> set WeaponCollectionTab.m_Tab02UIToggle", StringComparison.Ordinal);
             int close = output.IndexOf("> click WeaponCollectionUI.OnClickCloseWindowUIButton", StringComparison.Ordinal);
             Assert.Contains("stage: WeaponCollectionStage", output.Substring(0, close));
-            Assert.Contains("m_WeaponRackUI/CollectMoneyLable: X 0/500", output.Substring(0, close));
+            Assert.Contains("m_WeaponRackUI/CollectMoneyLable: X 0/500", output.Substring(0, sword));
+            Assert.Contains("m_Content01/m_WeaponCollectionContent/m_WeaponNameLabel: Fine Axe", output.Substring(0, sword));
+            Assert.Contains("m_WeaponNameLabel: Fine Sword", output.Substring(sword, star - sword));
+            Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 2/1", output.Substring(sword, star - sword));
+            Assert.Contains("m_WeaponNameLabel: Superior Sword", output.Substring(star, close - star));
             Assert.Contains("stage: TownStage", output.Substring(close));
             Assert.DoesNotContain("WeaponRack.cs", output);
         }
@@ -279,6 +288,62 @@ public class AdventureJobTests
             Player me = Me(run);
             Assert.Equal(6, me.ArmCollect.Get(101010102));
             Assert.Equal(90, me.Gold);
+        }
+    }
+
+    // Job 103: all of the Fine Axe set (one Fine Axe) pays its reward, 400 coins, and takes the axe back.
+    [Fact]
+    public void ClaimCollectionReward()
+    {
+        using (GameRun run = Shop((s, p) => { p.Coin = 1000; p.ArmCollect.Set(101020000, 1); p.ArmCollect.Set(101020102, 3); }))
+        {
+            string output = run.Play(Login + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionItemTemplate[1].OnClickRewardUIButton\n"
+                + "show WeaponRewardUI\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\nshow WeaponCollectionContent\nquit\n");
+            Assert.Contains("m_MaterialNameUILabel: Coin", output);
+            Assert.Contains("m_MaterialCountUILabel: 400", output);
+            RecordedCall claim = CallsOf(run, "CollectReward").Single();
+            Assert.Equal(1, claim.Result);
+            Assert.Equal("4", claim.Fields["idx"][0]);
+            Assert.Equal(1400, Me(run).Coin);
+            Assert.Equal(0, Me(run).ArmCollect.Get(101020000));
+            Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 0/1", output.Substring(output.LastIndexOf("> show", StringComparison.Ordinal)));
+        }
+    }
+
+    // Job 104 (and 102 from a collection item): the full Fine Staff collection's buff is switched on, and the
+    // staff buff puts one more weapon on the rack for the same HP (output 1 + 1); the giant sword's buff is
+    // switched on and, tapped again, off.
+    [Fact]
+    public void SwitchCollectionBuff()
+    {
+        using (GameRun run = Shop((s, p) =>
+        {
+            p.ArmCollect.Set(101020000, 1);
+            p.ArmCollect.Set(104020000, 1);
+            p.ArmCollect.Set(104020102, 8);
+            p.ArmCollect.Set(201020000, 1);
+        }))
+        {
+            string output = run.Play(Login + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nset WeaponCollectionUI.m_StaffUIToggle on\nwait 1\n"
+                + "click WeaponCollectionContent.OnClicBuffIconUIButton\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\n"
+                + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStarBG01UISprite\nshow WeaponSellUI\n"
+                + "click WeaponSellUI.OnClickUseHPUIButton\nwait 1\n"
+                + "set WeaponCollectionUI.m_GiantSwordUIToggle on\nwait 1\nshow WeaponCollectionGiantSwordContent\n"
+                + "click WeaponCollectionGiantSwordContent.OnClicBuffIconUIButton\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\n"
+                + "set WeaponCollectionUI.m_GiantSwordUIToggle on\nwait 1\nclick WeaponCollectionGiantSwordContent.OnClicBuffIconUIButton\nwait 1\nquit\n");
+            RecordedCall[] buffs = CallsOf(run, "CollectBuff");
+            Assert.Equal(new[] { "14:1", "9:1", "9:0" }, buffs.Select(c => c.Fields["idx"][0] + ":" + c.Fields["close"][0]).ToArray());
+            Assert.All(buffs, c => Assert.Equal(1, c.Result));
+            Assert.Contains("m_WeaponNameUILabel: Fine Staff", output);
+            Assert.Contains("m_UseHPProduceWeaponCountCountUILabel: 2", output);
+            Assert.Contains("m_GiantSwordBuffProportionUILabel: 1/10", output);
+            Player me = Me(run);
+            Assert.Equal(1, me.ArmsBuff.Get(14));
+            Assert.Equal(0, me.ArmsBuff.Get(9));
+            Assert.True(me.ArmsBuff.Has(9));
+            Assert.Equal(1, CallsOf(run, "AddSell").Single().Result);
+            Assert.Equal(2, me.HangSellArm.Get(104020000));
+            Assert.Equal(0, me.ArmCollect.Get(104020000));
         }
     }
 }

@@ -110,6 +110,7 @@ public class ArenaJobTests
             Assert.Equal(1, run.Server.Calls.Count(c => c.Function == "CardRaceFight" && c.Result == 1));
             Assert.Contains("stage: BattleStage", output);
             Assert.Contains("MyBattleInfoFrame/NameLabel: Anvil & Ember", output);
+            Assert.DoesNotContain(output.Split('\n'), l => l.Trim() == "EnemyBattleInfoFrame/AttackLabel: 0");
             Assert.Equal(5, output.Split('\n').Count(l => l.Contains("BattleFightState OnEnter")));
             Assert.Contains("BattleShowVictory OnEnter", output);
             Assert.Equal(2, Me(run).CardRaceCount);

@@ -1,4 +1,4 @@
-// The lobby jobs (reference jobs.md §R 71-77, 79-82), each run by the built player against the server
+// The lobby jobs (reference jobs.md §R 71-82), each run by the built player against the server
 // stand-in in this process, on a level 5 account past the tutorials holding eight cards (the lobby opens
 // at Parameter.OpenLobbyLvLimit).
 using System;
@@ -84,34 +84,51 @@ public class LobbyJobTests
         return output;
     }
 
-    // Job 71: the lobby asks for the cards and lists them; the details of the first shown card (the newest) open.
+    // Job 71: the lobby asks for the cards and lists them; the details of a chosen card (5, the grade-B Mage) open.
     [Fact]
     public void ViewCardsAndDetails()
     {
         using (GameRun run = Lobby())
         {
-            string output = Visit(run, "show BraveLobbyUI\nclick BraveLobbyUI.OnCardInfoTipByTrain\nwait 1\nshow CardInfoUI\n");
+            string output = Visit(run, "show BraveLobbyUI\nclick BraveLobbyUI.OnCardInfoTip 5\nwait 1\nshow CardInfoUI\n");
             Assert.Equal(1, Call(run, "CardsInfo").Result);
             Assert.Contains("m_LoungeLimitUILabel: 8/50", output);
             Assert.Contains("m_RealShowLoungeUIGrid/" + Cell[4] + "/m_BraveLvUILabel: Lv5", output);
-            Assert.Contains("m_TeamItemTemplate/m_BraveNameUILabel: Monk", output);
-            Assert.Contains("m_SkillInfoItemTemplate01/m_SkillNameUILabel: Lv1 Swift Blade", output);
+            Assert.Contains("m_TeamItemTemplate/m_BraveNameUILabel: Mage", output);
+            Assert.Contains("m_TeamItemTemplate/m_StarLabel: 3", output);
+            Assert.Contains("m_SkillInfoItemTemplate03/m_SkillNameUILabel: Lv1 Arcane Bolt", output);
         }
     }
 
-    // Job 72: a lounge card put in an attack-team slot: the team goes to the server and its cost counts.
+    /// <summary>A finger on a team tab (the toggles UIToggle[0..2]: attack, defence, adventure): its panel shows.</summary>
+    private static string TeamTab(int tab, string name)
+    {
+        return "click UIToggle[" + tab + "].OnClick\nclick BraveLobbyUI.OnChangeTab m_TeamGroup/" + name + "\n";
+    }
+
+    // Job 72: a lounge card put in the first slot of each team (the team whose tab is on): each team goes to
+    // the server and the shown team's cost counts.
     [Fact]
     public void ArrangeTeam()
     {
         using (GameRun run = Lobby())
         {
             string output = Visit(run, Tap(6) + "set TeamItemTemplate[1].m_CheckBoxUIToggle on\n"
-                + "click BraveLobbyUI.OnClickCheck m_HitTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n");
-            Assert.Equal(1, Call(run, "CardTeamChange").Result);
+                + "click BraveLobbyUI.OnClickCheck m_HitTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n"
+                + TeamTab(1, "DefensiveTeamTab") + Tap(5) + "set TeamItemTemplate[6].m_CheckBoxUIToggle on\n"
+                + "click BraveLobbyUI.OnClickCheck m_DefensiveTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n"
+                + TeamTab(2, "CrusadersTeamTab") + Tap(7) + "set TeamItemTemplate[11].m_CheckBoxUIToggle on\n"
+                + "click BraveLobbyUI.OnClickCheck m_CrusadersTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\n");
+            RecordedCall[] changes = run.Server.Calls.Where(c => c.Function == "CardTeamChange").ToArray();
+            Assert.Equal(new[] { 1, 1, 1 }, changes.Select(c => c.Result).ToArray());
             Assert.Equal(new[] { 0, 0, 0, 0, 6 }, Me(run).AtkTeam);
+            Assert.Equal(new[] { 0, 0, 0, 0, 5 }, Me(run).DefTeam);
+            Assert.Equal(new[] { 0, 0, 0, 0, 7 }, Me(run).AdvTeam);
             Assert.Contains("m_HitTeamUIGrid/000/m_BraveNameUILabel: Mage", output);
-            // A Mage (2 stars) at grade C (no extra cost) against 20 + 5/5 + 0 bought.
+            Assert.Contains("m_DefensiveTeamUIGrid/000/m_BraveNameUILabel: Mage", output);
+            // A Mage (2 stars) at grade C (no extra cost) against 20 + 5/5 + 0 bought; the grade-B Mage counts 3.
             Assert.Contains("m_StarLimitUILabel: 2/21", output);
+            Assert.Contains("m_StarLimitUILabel: 3/21", output);
         }
     }
 
@@ -216,6 +233,30 @@ public class LobbyJobTests
         }
     }
 
+    // Job 78 (and 105): the Lv5 Knight's equipment view goes to the weapon collection in pick mode; the Fine Axe
+    // picked there comes back to the lobby, and confirming equips it on both sides (one axe fewer in the collection).
+    [Fact]
+    public void EquipWeapon()
+    {
+        using (GameRun run = Lobby(p => p.ArmCollect.Set(101020000, 2)))
+        {
+            string output = Visit(run, Tap(4) + "click BraveLobbyUI.OnClickEquipmentUIButton\nwait 1\n"
+                + "click BraveLobbyEquipmentUI.OnClickSelectWeaponUIButton\nwait 3\nshow WeaponCollectionContent\n"
+                + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStarBG01UISprite\nshow WeaponInfoUI\n"
+                + "click WeaponInfoUI.OnClickYesUIButton\nwait 3\nclick BraveLobbyEquipmentUI.OnClickYesUIButton\nshow EquipmentMsgUI\n"
+                + "click EquipmentMsgUI.OnClickYesUIButton\nwait 2\n");
+            Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 2/1", output);
+            Assert.Contains("m_WeaponNameUILabel: Fine Axe", output.Substring(output.IndexOf("> show WeaponInfoUI", StringComparison.Ordinal)));
+            Assert.Contains("m_WeaponNameUILabel: Fine Axe", output.Substring(output.IndexOf("> show EquipmentMsgUI", StringComparison.Ordinal)));
+            RecordedCall equip = Call(run, "CardEquipArm");
+            Assert.Equal(1, equip.Result);
+            Assert.Equal("4", equip.Fields["target_card"][0]);
+            Assert.Equal("101020000", equip.Fields["weapon"][0]);
+            Assert.StartsWith("101020000,", Me(run).FindCard(4).Weapon);
+            Assert.Equal(1, Me(run).ArmCollect.Get(101020000));
+        }
+    }
+
     // Job 79: the newest card, locked from its details (the last team cell drawn is CardInfoUI's), can't be picked for dismissal.
     [Fact]
     public void LockCard()
@@ -282,4 +323,5 @@ public class LobbyJobTests
             Assert.Contains("stage: TownStage", output.Substring(output.LastIndexOf("> show", StringComparison.Ordinal)));
         }
     }
+
 }

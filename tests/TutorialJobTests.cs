@@ -26,7 +26,8 @@ public class TutorialJobTests
     }
 
     // Job 112: a new account's first story runs over the town; after its taps the shop is named (free), the
-    // naming's flag (bit 1) follows the name's success, and the next story takes the first order to the forge.
+    // naming's flag (DB flag 1, the lowest bit: flags are numbered from 1) follows the name's success, and the
+    // next story takes the first order to the forge.
     [Fact]
     public void FirstStoryNamesTheShopAndTakesTheFirstOrder()
     {
@@ -47,7 +48,7 @@ public class TutorialJobTests
             Assert.True(run.Server.Calls.IndexOf(setName) < run.Server.Calls.IndexOf(teaching));
             Player me = run.Server.FindPlayer(CallsOf(run, "Login").Single().Fields["uid"][0]);
             Assert.Equal("Anvil Hall", me.ShopName);
-            Assert.Equal(1 << 1, me.TeachFlag);
+            Assert.Equal(1 << (1 - 1), me.TeachFlag);
             // The tutorial's order goes to the forge without BeginForgeNpc.
             Assert.Empty(CallsOf(run, "BeginForgeNpc"));
             Assert.Contains("stage: ForgeStage", output);
@@ -68,7 +69,7 @@ public class TutorialJobTests
         }
     }
 
-    // Job 112: a story another screen starts (191, the weapon collection) plays there and sets its flag (bit 4).
+    // Job 112: a story another screen starts (191, the weapon collection) plays there and sets its flag (DB flag 4).
     [Fact]
     public void CollectionStoryPlaysThereAndSetsItsFlag()
     {
@@ -80,7 +81,50 @@ public class TutorialJobTests
             Assert.Contains("Label: Put weapons on the rack and braves will buy them.", output);
             RecordedCall teaching = CallsOf(run, "Teaching").Single();
             Assert.Equal("4", teaching.Fields["teach_id"][0]);
-            Assert.Equal(1 << 4, run.Server.FindPlayer(CallsOf(run, "Login").Single().Fields["uid"][0]).TeachFlag);
+            Assert.Equal(1 << (4 - 1), run.Server.FindPlayer(CallsOf(run, "Login").Single().Fields["uid"][0]).TeachFlag);
+        }
+    }
+
+    // Job 112: the tutorial's order is forged (a brave asks for three or four materials; a drop past the last
+    // slot is refused) and, back in town, the next story (5) plays; the training forge's result is not sent.
+    [Fact]
+    public void TrainingForgeLeadsToTheNextStory()
+    {
+        using (GameRun run = new GameRun())
+        {
+            string drop = "drop ForgeDragDropItem[0] ForgeDragDropSurface\n";
+            string output = run.Play(NewAccount + Tap + Tap + Tap
+                + "set ShopNameInputUI.m_InputUIInput Anvil Hall\nclick ShopNameInputUI.OnClickAcceptUIButton\nwait 2\n"
+                + Tap + "click TrainEffectUI.OnClickMessageNextBtn\nwait 3\n" + Tap + "wait 3\n" + drop + drop + drop + drop
+                + "wait 6\nclick ForgeFinish.OnClickConfirmBtn\nwait 4\n" + Show + Tap + Show + Tap + "quit\n");
+            Assert.Contains("Label: Well forged! Braves pay well for good weapons.", output);
+            Assert.Contains("Label: Your airship takes braves on adventures. Open it from the town when you are ready.", output);
+            int town = output.IndexOf("panel TrainEffectUIPrefab", output.IndexOf("OnClickConfirmBtn"));
+            Assert.EndsWith("stage: TownStage", output.Substring(0, town).TrimEnd());
+            Assert.Empty(CallsOf(run, "VerifyOrder"));
+        }
+    }
+
+    // Job 112: the arena's forge-race tab starts the forge arena's story (201), which sets its flag (DB flag 6).
+    [Fact]
+    public void ForgeRaceTabStartsTheArenaStory()
+    {
+        Player me = null;
+        using (GameRun run = new GameRun(s =>
+        {
+            me = s.CreatePlayer("Anvil & Ember");
+            me.Lv = 5;
+            me.TeachFlag = int.MaxValue & ~(1 << (6 - 1));
+            me.CardRaceGroupType = 1;
+        }))
+        {
+            System.IO.File.WriteAllText(System.IO.Path.Combine(run.PrefsDir, "PlayerPrefs.json"),
+                "{\"PLAYER_ID\":[\"s\",\"" + me.Uid + "\"],\"PLAYER_PASSWORD\":[\"s\",\"" + me.Pwd + "\"]}");
+            string output = run.Play("wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\nclick TownUI.OnClickRoyalArenaUIButton\nwait 2\n"
+                + "click TrainForgeSwitchBtn.OnClick\nwait 1\n" + Show + Tap + "quit\n");
+            Assert.Contains("Label: In the forge arena, smiths race to forge the best weapons of the day.", output);
+            Assert.Equal("6", CallsOf(run, "Teaching").Single().Fields["teach_id"][0]);
+            Assert.Equal(int.MaxValue, me.TeachFlag);
         }
     }
 

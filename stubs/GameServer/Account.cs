@@ -140,7 +140,7 @@ namespace GameServer
                 return Refuse();
             // The naming in the tutorial (before its rename step, tutorial flag 1, is set) is free; a rename from
             // the town's shop-name button costs SetNameCost gems, refused when the player holds fewer.
-            bool tutorial = (p.TeachFlag & (1 << 1)) == 0;
+            bool tutorial = (p.TeachFlag & 1) == 0;
             if (!tutorial)
             {
                 if (p.Gold < P("SetNameCost"))
@@ -154,9 +154,10 @@ namespace GameServer
         private JObject Teaching(Request r, Player p)
         {
             int bit = r.Int("teach_id");
-            if (bit < 0 || bit > 30)
+            // bits are numbered from 1, as the game's Flags reads them (255 = flags 1-8 set)
+            if (bit < 1 || bit > 31)
                 return Refuse();
-            p.TeachFlag |= 1 << bit;
+            p.TeachFlag |= 1 << (bit - 1);
             return Ok();
         }
 
