@@ -2,33 +2,23 @@
 // run by the built player against the server stand-in in this process, on a level 3 account past the
 // tutorials whose adventures, missions and collection are seeded in the server's state.
 using System;
-using System.IO;
 using System.Linq;
 using GameServer;
 using Xunit;
 
 public class AdventureJobTests
 {
-    private const string Login = "wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\n";
-
     /// <summary>A run whose stored account (in the player's prefs) is a level 3 shop past the tutorials.</summary>
     private static GameRun Shop(Action<Server, Player> edit)
     {
-        Player p = null;
-        GameRun run = new GameRun(s =>
+        return GameRun.WithStoredShop("Anvil & Ember", 3, (s, p) =>
         {
-            p = s.CreatePlayer("Anvil & Ember");
-            p.Lv = 3;
             p.Hp = 20;
             p.Gold = 100;
-            p.TeachFlag = int.MaxValue;
             p.GeneralItems.Set(4, 10);
             p.GeneralItems.Set(5, 10);
             edit(s, p);
         });
-        File.WriteAllText(Path.Combine(run.PrefsDir, "PlayerPrefs.json"),
-            "{\"PLAYER_ID\":[\"s\",\"" + p.Uid + "\"],\"PLAYER_PASSWORD\":[\"s\",\"" + p.Pwd + "\"]}");
-        return run;
     }
 
     /// <summary>Aldo's adventure (idx 1), 100 s under way, and Brina's (idx 2), long over; both won every node.</summary>
@@ -37,16 +27,6 @@ public class AdventureJobTests
         p.MyAdv.Add(new Adventure { Idx = 1, NpcId = 1, NpcNeed = "3,2,1,0,1,0,0,0", ForgeAttr = "3,2,1,0,1,0,0,0", Node = new[] { 7, 7, 7, 0, 7, 0, 0, 0 }, Morale = 500, StartTime = s.Now - 100 });
         p.MyAdv.Add(new Adventure { Idx = 2, NpcId = 2, NpcNeed = "4,3,2,1,1,0,0,0", ForgeAttr = "4,3,2,1,1,0,0,0", Node = new[] { 7, 7, 7, 7, 7, 0, 0, 0 }, Morale = 500, StartTime = s.Now - 100000 });
         p.NextAdvIdx = 3;
-    }
-
-    private static Player Me(GameRun run)
-    {
-        return run.Server.Players.Last(p => !p.Npc);
-    }
-
-    private static RecordedCall[] CallsOf(GameRun run, string function)
-    {
-        return run.Server.Calls.Where(c => c.Function == function).ToArray();
     }
 
     // ------------------------------------------------------------------ adventures
@@ -61,8 +41,8 @@ public class AdventureJobTests
             p.FriAdv.Add(new Adventure { Idx = 7, NpcId = 3, NpcNeed = "5,4,3,1,1,0,0,0", ForgeAttr = "5,4,3,1,1,0,0,0", Node = new[] { 7, 7, 7, 7, 7, 0, 0, 0 }, FriendShopName = "Brina Arms", StartTime = s.Now - 60 });
         }))
         {
-            string output = run.Play(Login + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nshow BraveAdventureUI\nquit\n");
-            Assert.Single(CallsOf(run, "AdvBookGet"));
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nshow BraveAdventureUI\nquit\n");
+            Assert.Single(run.CallsOf("AdvBookGet"));
             Assert.Contains("stage: BraveAdventureStage", output);
             Assert.Contains("m_MyBraveUILabel: 2/3", output);
             Assert.Contains("m_BraveCompanoinUILabel: 1/3", output);
@@ -80,11 +60,11 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop(TwoAdventures))
         {
-            string output = run.Play(Login + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureUI.OnClickAddMyBraveUIButton\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureUI.OnClickAddMyBraveUIButton\n"
                 + "click MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\nquit\n");
-            Assert.Equal("1", CallsOf(run, "AdvBookNumAdd").Single().Fields["type"][0]);
-            Assert.Equal(4, Me(run).MyBrave);
-            Assert.Equal(9, Me(run).GeneralItems.Get(4));
+            Assert.Equal("1", run.CallsOf("AdvBookNumAdd").Single().Fields["type"][0]);
+            Assert.Equal(4, run.StoredShop.MyBrave);
+            Assert.Equal(9, run.StoredShop.GeneralItems.Get(4));
             Assert.Contains("m_MyBraveUILabel: 2/4", output);
             Assert.Contains("m_GuildPermitTimeUILabel: x9", output);
         }
@@ -97,15 +77,15 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop(TwoAdventures))
         {
-            string output = run.Play(Login + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\n"
                 + "click BraveAdventureItemTemplate[1].OnClickUseHPButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\n"
                 + "click BraveAdventureItemTemplate[1].OnClickUseTimeHourglassButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\nquit\n");
-            RecordedCall[] calls = CallsOf(run, "AdvBookSpeedUp");
+            RecordedCall[] calls = run.CallsOf("AdvBookSpeedUp");
             Assert.Equal(2, calls.Length);
             Assert.All(calls, c => Assert.Equal(1, c.Result));
             Assert.Equal(new[] { "1", "1" }, new[] { calls[0].Fields["node_idx"][0], calls[0].Fields["hp_use"][0] });
             Assert.Equal(new[] { "2", "0" }, new[] { calls[1].Fields["node_idx"][0], calls[1].Fields["hp_use"][0] });
-            Player me = Me(run);
+            Player me = run.StoredShop;
             Assert.Equal(new[] { 15, 15, 7 }, me.MyAdv.Single(a => a.Idx == 1).Node.Take(3).ToArray());
             Assert.Equal(8, me.GeneralItems.Get(5));
             Assert.Contains("m_MyBraveUIGrid/001/m_RemainingTimeUILabel: 01:58:", output);
@@ -120,11 +100,11 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop(TwoAdventures))
         {
-            string output = run.Play(Login + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureItemTemplate[1].OnClickCancelButton\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureItemTemplate[1].OnClickCancelButton\n"
                 + "show MessageBoxYesNoUI\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\nquit\n");
             Assert.Contains("m_ContentUILabel: NPC_ADVENTURE_CANCEL", output);
-            Assert.Equal("1", CallsOf(run, "AdvBookDel").Single().Fields["idx"][0]);
-            Assert.Equal(new[] { 2 }, Me(run).MyAdv.Select(a => a.Idx).ToArray());
+            Assert.Equal("1", run.CallsOf("AdvBookDel").Single().Fields["idx"][0]);
+            Assert.Equal(new[] { 2 }, run.StoredShop.MyAdv.Select(a => a.Idx).ToArray());
             Assert.Contains("m_MyBraveUILabel: 1/3", output);
             Assert.DoesNotContain("m_MyBraveUIGrid/001/", output.Substring(output.LastIndexOf("> show BraveAdventureUI", StringComparison.Ordinal)));
         }
@@ -137,9 +117,9 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { TwoAdventures(s, p); p.Materials = new PackedList(); }))
         {
-            string output = run.Play(Login + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureItemTemplate[1].OnClickFinishButton\nwait 1\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureItemTemplate[1].OnClickFinishButton\nwait 1\n"
                 + "click BraveAdventureItemTemplate[2].OnClickFinishButton\nwait 1\nshow BraveDialogueUI\nclick BraveDialogueUI.OnClick\nwait 1\nshow RewardUI\nquit\n");
-            RecordedCall[] calls = CallsOf(run, "AdvBookFinish");
+            RecordedCall[] calls = run.CallsOf("AdvBookFinish");
             Assert.Equal(new[] { 2, 1 }, calls.Select(c => c.Result).ToArray());
             Assert.Equal("2", calls[1].Fields["idx"][0]);
             Assert.Contains("m_DialogueContentUILabel: The adventure went well!", output);
@@ -147,7 +127,7 @@ public class AdventureJobTests
             Assert.Contains("m_CountUILabel: x24", output);    // node 1004: 4 + 20
             Assert.Contains("m_NameUILabel: Coin", output);
             Assert.Contains("m_CountUILabel: x220", output);   // Brina's boss reward 200 + 20
-            Player me = Me(run);
+            Player me = run.StoredShop;
             Assert.Equal(new[] { 1 }, me.MyAdv.Select(a => a.Idx).ToArray());
             Assert.Equal(24, me.Materials.Get(1));
             Assert.Equal(23, me.Materials.Get(2));
@@ -161,12 +141,12 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop(TwoAdventures))
         {
-            string output = run.Play(Login + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureUI.OnClickAdvertureMapUIButton\nwait 1\nshow\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureUI.OnClickAdvertureMapUIButton\nwait 1\nshow\n"
                 + "click BraveAdventureUI.OnClickCloseWindowUIButton\nwait 2\nshow\nquit\n");
             int close = output.IndexOf("> click BraveAdventureUI.OnClickCloseWindowUIButton", StringComparison.Ordinal);
             Assert.Contains("stage: BraveAdventureStage", output.Substring(0, close));
             Assert.Contains("stage: TownStage", output.Substring(close));
-            Assert.Single(CallsOf(run, "AdvBookGet"));
+            Assert.Single(run.CallsOf("AdvBookGet"));
         }
     }
 
@@ -179,15 +159,15 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { }))
         {
-            string output = run.Play(Login + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\nshow MissionDialogueUI\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\nshow MissionDialogueUI\n"
                 + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nshow MissionUI\nquit\n");
-            Assert.Equal(new[] { "1001", "2001", "3001", "4001" }, CallsOf(run, "MissionGet").Select(c => c.Fields["mission_id"][0]).ToArray());
-            Assert.True(CallsOf(run, "MissionInfo").Length >= 2);
+            Assert.Equal(new[] { "1001", "2001", "3001", "4001" }, run.CallsOf("MissionGet").Select(c => c.Fields["mission_id"][0]).ToArray());
+            Assert.True(run.CallsOf("MissionInfo").Length >= 2);
             Assert.Contains("m_DialogueContentUILabel: Can you help us?", output);
             Assert.Contains("m_TitleUILabel: Mission 3001", output);
             Assert.Contains("m_MissionUIGrid/31/m_ContentUILabel: Own a workshop", output);
             Assert.Contains("m_MissionUIGrid/31/m_FinishCountUILabel: 0/1", output);
-            Assert.Equal(3001, Me(run).Missions[2].MissionId);
+            Assert.Equal(3001, run.StoredShop.Missions[2].MissionId);
         }
     }
 
@@ -197,49 +177,39 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { p.Missions[2].MissionId = 3001; }))
         {
-            string output = run.Play(Login + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\n"
                 + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionItemTemplate[0].OnClickPayUIButton\nwait 1\nshow TownUI\nquit\n");
-            RecordedCall pay = CallsOf(run, "MissionPay").Single();
+            RecordedCall pay = run.CallsOf("MissionPay").Single();
             Assert.Equal(1, pay.Result);
             Assert.Equal("3001", pay.Fields["mission_id"][0]);
             Assert.Equal("1", pay.Fields["pay"][0]);
-            Assert.Equal(1, Me(run).Missions[2].Pay[0]);
-            Assert.Equal(95, Me(run).Gold);
+            Assert.Equal(1, run.StoredShop.Missions[2].Pay[0]);
+            Assert.Equal(95, run.StoredShop.Gold);
             Assert.Contains("m_GemUILabel: 95", output);
         }
     }
 
-    // Job 39: a done mission pays its reward (200 coin, 20 exp), and the next of its line is accepted.
+    // Jobs 39 and 40: a done mission pays its reward (200 coin, 20 exp), and the next of its line is accepted;
+    // sharing the reward on Facebook: the stand-in is not logged in, so the game says so and posts nothing.
     [Fact]
-    public void ClaimMissionReward()
+    public void ClaimMissionRewardAndShareRefused()
     {
         using (GameRun run = Shop((s, p) => { p.Missions[0].MissionId = 1001; p.Missions[0].Num[0] = 5; }))
         {
-            string output = run.Play(Login + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon01UIButton\nwait 1\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon01UIButton\nwait 1\n"
                 + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionUI.OnClickGetRwardUIButton\nwait 1\n"
-                + "show MissionDialogueUI\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nshow RewardUI\nquit\n");
-            Assert.Equal(1, CallsOf(run, "MissionReward").Single().Result);
-            Assert.Equal("1002", CallsOf(run, "MissionGet").Last().Fields["mission_id"][0]);
+                + "show MissionDialogueUI\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nshow RewardUI\n"
+                + "click RewardUI.OnClickShareToFacebookUIButton\nwait 1\nshow MessageBoxUI\nquit\n");
+            Assert.Equal(1, run.CallsOf("MissionReward").Single().Result);
+            Assert.Equal("1002", run.CallsOf("MissionGet").Last().Fields["mission_id"][0]);
             Assert.Contains("m_DialogueContentUILabel: Well done!", output);
             Assert.Contains("m_RewardUIGrid/01/m_CountUILabel: x200", output);
-            Player me = Me(run);
+            Player me = run.StoredShop;
             Assert.Equal(1001, me.Missions[0].PassMission);
             Assert.Equal(1002, me.Missions[0].MissionId);
             Assert.Equal(20, me.Exp);
-        }
-    }
-
-    // Job 40: sharing the reward on Facebook: the stand-in is not logged in, so the game says so and posts nothing.
-    [Fact]
-    public void ShareMissionRewardRefused()
-    {
-        using (GameRun run = Shop((s, p) => { p.Missions[0].MissionId = 1001; p.Missions[0].Num[0] = 5; }))
-        {
-            string output = run.Play(Login + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon01UIButton\nwait 1\n"
-                + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionUI.OnClickGetRwardUIButton\nwait 1\n"
-                + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick RewardUI.OnClickShareToFacebookUIButton\nwait 1\nshow MessageBoxUI\nquit\n");
             Assert.Contains("m_ContentUILabel: Link your account to Facebook first.", output);
-            Assert.Empty(CallsOf(run, "FBPostReward"));
+            Assert.Empty(run.CallsOf("FBPostReward"));
         }
     }
 
@@ -252,7 +222,7 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { p.ArmCollect.Set(101020000, 1); p.ArmCollect.Set(102020000, 2); p.ArmCollect.Set(102030000, 1); }))
         {
-            string output = run.Play(Login + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nshow WeaponCollectionUI\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nshow WeaponCollectionUI\n"
                 + "set WeaponCollectionUI.m_SwordUIToggle on\nclick WeaponSwitchBtn[1].OnClick\nwait 1\nshow WeaponCollectionContent\n"
                 + "set WeaponCollectionTab.m_Tab02UIToggle on\nwait 1\nshow WeaponCollectionContent\n"
                 + "click WeaponCollectionUI.OnClickCloseWindowUIButton\nwait 2\nshow\nquit\n");
@@ -276,16 +246,16 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { p.ArmCollect.Set(101010102, 8); p.HangSellArm.Set(101010102, 2); p.HangSellTime = s.Now; }))
         {
-            string output = run.Play(Login + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionUI.OnClickWeaponRackItemUIButton m_WeaponRackUI/Template(Clone)\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionUI.OnClickWeaponRackItemUIButton m_WeaponRackUI/Template(Clone)\n"
                 + "show WeaponSellUI\nclick WeaponSellUI.OnClickUseHPUIButton\nwait 1\n"
                 + "click WeaponCollectionUI.OnClickWeaponRackItemUIButton m_WeaponRackUI/Template(Clone)\nclick WeaponSellUI.OnClickUseGemUIButton\nwait 1\nquit\n");
             Assert.Contains("m_WeaponNameUILabel: Sturdy Axe", output);
             Assert.Contains("m_HPNeedCountUILabel: 2", output);
             Assert.Contains("m_GemNeedCountUILabel: 10", output);
-            RecordedCall[] calls = CallsOf(run, "AddSell");
+            RecordedCall[] calls = run.CallsOf("AddSell");
             Assert.Equal(new[] { "2", "1" }, calls.Select(c => c.Fields["sell_type"][0]).ToArray());
             Assert.All(calls, c => Assert.Equal(1, c.Result));
-            Player me = Me(run);
+            Player me = run.StoredShop;
             Assert.Equal(6, me.ArmCollect.Get(101010102));
             Assert.Equal(90, me.Gold);
         }
@@ -297,15 +267,15 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { p.Coin = 1000; p.ArmCollect.Set(101020000, 1); p.ArmCollect.Set(101020102, 3); }))
         {
-            string output = run.Play(Login + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionItemTemplate[1].OnClickRewardUIButton\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionItemTemplate[1].OnClickRewardUIButton\n"
                 + "show WeaponRewardUI\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\nshow WeaponCollectionContent\nquit\n");
             Assert.Contains("m_MaterialNameUILabel: Coin", output);
             Assert.Contains("m_MaterialCountUILabel: 400", output);
-            RecordedCall claim = CallsOf(run, "CollectReward").Single();
+            RecordedCall claim = run.CallsOf("CollectReward").Single();
             Assert.Equal(1, claim.Result);
             Assert.Equal("4", claim.Fields["idx"][0]);
-            Assert.Equal(1400, Me(run).Coin);
-            Assert.Equal(0, Me(run).ArmCollect.Get(101020000));
+            Assert.Equal(1400, run.StoredShop.Coin);
+            Assert.Equal(0, run.StoredShop.ArmCollect.Get(101020000));
             Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 0/1", output.Substring(output.LastIndexOf("> show", StringComparison.Ordinal)));
         }
     }
@@ -324,24 +294,24 @@ public class AdventureJobTests
             p.ArmCollect.Set(201020000, 1);
         }))
         {
-            string output = run.Play(Login + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nset WeaponCollectionUI.m_StaffUIToggle on\nwait 1\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nset WeaponCollectionUI.m_StaffUIToggle on\nwait 1\n"
                 + "click WeaponCollectionContent.OnClicBuffIconUIButton\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\n"
                 + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStarBG01UISprite\nshow WeaponSellUI\n"
                 + "click WeaponSellUI.OnClickUseHPUIButton\nwait 1\n"
                 + "set WeaponCollectionUI.m_GiantSwordUIToggle on\nwait 1\nshow WeaponCollectionGiantSwordContent\n"
                 + "click WeaponCollectionGiantSwordContent.OnClicBuffIconUIButton\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\n"
                 + "set WeaponCollectionUI.m_GiantSwordUIToggle on\nwait 1\nclick WeaponCollectionGiantSwordContent.OnClicBuffIconUIButton\nwait 1\nquit\n");
-            RecordedCall[] buffs = CallsOf(run, "CollectBuff");
+            RecordedCall[] buffs = run.CallsOf("CollectBuff");
             Assert.Equal(new[] { "14:1", "9:1", "9:0" }, buffs.Select(c => c.Fields["idx"][0] + ":" + c.Fields["close"][0]).ToArray());
             Assert.All(buffs, c => Assert.Equal(1, c.Result));
             Assert.Contains("m_WeaponNameUILabel: Fine Staff", output);
             Assert.Contains("m_UseHPProduceWeaponCountCountUILabel: 2", output);
             Assert.Contains("m_GiantSwordBuffProportionUILabel: 1/10", output);
-            Player me = Me(run);
+            Player me = run.StoredShop;
             Assert.Equal(1, me.ArmsBuff.Get(14));
             Assert.Equal(0, me.ArmsBuff.Get(9));
             Assert.True(me.ArmsBuff.Has(9));
-            Assert.Equal(1, CallsOf(run, "AddSell").Single().Result);
+            Assert.Equal(1, run.CallsOf("AddSell").Single().Result);
             Assert.Equal(2, me.HangSellArm.Get(104020000));
             Assert.Equal(0, me.ArmCollect.Get(104020000));
         }

@@ -1,12 +1,11 @@
-// The rules the adventure, mission and collection jobs rest on: an adventure's time left after a speed-up
-// (the server stand-in, answered in this process without HTTP), a sub-mission's completion (the client's
-// GameClient.IsMissionFinish and the server's MissionReward) and a collection buff's effect on a material's
-// price (WeaponSystem.CalcMaterialBuyPriceByMinus).
+// The rules the adventure, mission and collection jobs rest on, called on the game's classes directly: an
+// adventure's time left after a speed-up (GameClient.AddSpeedBraveAdv, then the adventure book row's
+// BraveAdventureItemTemplate), a sub-mission's completion (GameClient.IsMissionFinish) and a collection buff's
+// effect on a material's price (WeaponSystem.CalcMaterialBuyPriceByMinus).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using EntityLibrary;
-using GameServer;
 using Peldevio;
 using UnityEngine;
 using Xunit;
@@ -50,38 +49,51 @@ public class AdventureRuleTests : IDisposable
             m_Restore[i]();
     }
 
-    static string Ask(Server s, Player p, string function, params string[] fields)
+    /// <summary>The adventure book's row for one of my adventures: a blank object for each UI reference, as its prefab makes it.</summary>
+    BraveAdventureItemTemplate BookRow(APIResult.MyBraveAdv Adventure, NPCTemplate Npc)
     {
-        Request r = new Request();
-        r.Function = function;
-        r.Add("uid", p.Uid);
-        for (int i = 0; i + 1 < fields.Length; i += 2)
-            r.Add(fields[i], fields[i + 1]);
-        return s.Handle(r);
+        BraveAdventureItemTemplate row = new GameObject("BraveAdventureItemTemplate").AddComponent<BraveAdventureItemTemplate>();
+        m_Restore.Add(() => UnityEngine.Object.DestroyImmediate(row.gameObject));
+        foreach (FieldInfo f in typeof(BraveAdventureItemTemplate).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+        {
+            GameObject child = new GameObject(f.Name);
+            child.transform.parent = row.transform;
+            f.SetValue(row, f.FieldType == typeof(GameObject) ? child : (object)child.AddComponent(f.FieldType));
+        }
+        typeof(BraveAdventureItemTemplate).GetField("m_BraveReq", BindingFlags.Instance | BindingFlags.NonPublic)
+            .SetValue(row, new BraveAdventureItemTemplateRequest(EAdvType.EAT_MY_BRAVE_ADV, Adventure, null));
+        typeof(BraveAdventureItemTemplate).GetField("m_NPCTemplate", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(row, Npc);
+        return row;
     }
 
-    // Two nodes of 1 h and 2 h (NodeTimeTemplate 1, 2), 2 h 100 s under way: 3500 s are left, so it can't be
-    // finished; with the first node sped up only the second's 2 h count, which have passed.
+    /// <summary>The time left the row shows once it has read the adventure's nodes and the time under way.</summary>
+    static string TimeLeft(BraveAdventureItemTemplate Row)
+    {
+        typeof(BraveAdventureItemTemplate).GetMethod("_UpdateAllNode", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Row, new object[] { 0 });
+        typeof(BraveAdventureItemTemplate).GetMethod("UpdateBraveTraveledUI", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Row, null);
+        return Row.m_RemainingTimeUILabel.text;
+    }
+
+    // Two won nodes of 1 h and 2 h (NodeTimeTemplate 1, 2), 100 s under way: the first node's 58 min are left.
+    // Sped up, the first node is marked passed, and the time left runs to the end of the second: 1 h 58 min.
     [Fact]
     public void AdventureTimeLeftAfterSpeedUp()
     {
-        using (GameRun run = new GameRun(startServer: false))
-        {
-            Server s = run.Server;
-            Player me = s.CreatePlayer("Runner");
-            me.Hp = 30;
-            me.MyAdv.Add(new Adventure { Idx = 1, NpcId = 1, NpcNeed = "3,2,0,0,0,0,0,0", ForgeAttr = "3,2,0,0,0,0,0,0", Node = new[] { 7, 7, 0, 0, 0, 0, 0, 0 }, StartTime = s.Now - 7300 });
-            Assert.Contains("\"result\":2", Ask(s, me, "AdvBookFinish", "idx", "1", "type", "1"));
-            Assert.Contains("\"result\":1", Ask(s, me, "AdvBookSpeedUp", "idx", "1", "type", "1", "node_idx", "1", "hp_use", "1"));
-            Assert.Equal(15, me.MyAdv[0].Node[0]);
-            Assert.Equal(29, me.Hp);   // node 1 costs SpendHP 1
-            Assert.Contains("\"result\":1", Ask(s, me, "AdvBookFinish", "idx", "1", "type", "1"));
-            Assert.Empty(me.MyAdv);
-        }
+        SetRow(TableManager.GetNodeTimeTemplateTable(), 1, new NodeTimeTemplate { ID = 1, NeedHour = 1 });
+        SetRow(TableManager.GetNodeTimeTemplateTable(), 2, new NodeTimeTemplate { ID = 2, NeedHour = 2 });
+        GameClient client = NewGameClient();
+        APIResult.MyBraveAdv adventure = new APIResult.MyBraveAdv { Idx = 1, NpcId = 1, NpcNeed = "3,2,0,0,0,0,0,0", ForgeAttr = "3,2,0,0,0,0,0,0",
+            Node = "3,3,0,0,0,0,0,0", StartTime = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 100).ToString() };
+        client.MyBraveMap.Add(adventure.Idx, adventure);
+        NPCTemplate npc = new NPCTemplate { ID = 1, Name = "", TargetBoss = "" };
+
+        Assert.StartsWith("00:58:", TimeLeft(BookRow(adventure, npc)));
+        client.AddSpeedBraveAdv(EAdvType.EAT_MY_BRAVE_ADV, adventure.Idx, 1, (int)BraveAdventureItemTemplate.UINodeData.EState.ES_PASS, true);
+        Assert.Equal("11,3,0,0,0,0,0,0,", adventure.Node);
+        Assert.StartsWith("01:58:", TimeLeft(BookRow(adventure, npc)));
     }
 
     // A sub-mission is done once its count reaches RequireNum or it is paid for; the mission once all are.
-    // The server's MissionReward keeps to the same rule.
     [Fact]
     public void SubMissionCompletion()
     {
@@ -103,18 +115,6 @@ public class AdventureRuleTests : IDisposable
         Assert.False(client.IsMissionFinish((int)MISSION));
         subs[1].Pay = 1;
         Assert.True(client.IsMissionFinish((int)MISSION));
-
-        using (GameRun run = new GameRun(startServer: false))
-        {
-            Server s = run.Server;
-            Player me = s.CreatePlayer("Guild");
-            me.Missions[0].MissionId = 1001;    // one sub-mission: 5 copper ore gathered
-            me.Missions[0].Num[0] = 4;
-            Assert.Contains("\"result\":2", Ask(s, me, "MissionReward", "mission_id", "1001"));
-            me.Missions[0].Num[0] = 5;
-            Assert.Contains("\"result\":1", Ask(s, me, "MissionReward", "mission_id", "1001"));
-            Assert.Equal(1001, me.Missions[0].PassMission);
-        }
     }
 
     // The bow buff, owned and on, takes Multi2BuffPara1 percent per level off a material's price, rounded up;

@@ -2,7 +2,6 @@
 // by the built player against the server stand-in in this process, on a level 5 account past the
 // tutorials whose attack team holds five cards; the server's seeded shops hold the defence teams.
 using System;
-using System.IO;
 using System.Linq;
 using GameServer;
 using Xunit;
@@ -12,18 +11,14 @@ public class ArenaJobTests
     private const long RaceSeconds = 3 * 86400;
 
     // The login that opens the town with the stored account, then the arena.
-    private const string Open = "wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\nclick TownUI.OnClickRoyalArenaUIButton\nwait 2\n";
+    private const string Open = GameRun.LoginWithStoredAccount + "click TownUI.OnClickRoyalArenaUIButton\nwait 2\n";
 
     /// <summary>A run whose stored account is a level 5 shop past the tutorials, five cards in its attack team,
     /// a card-race group chosen (unless edit clears it).</summary>
     private static GameRun Arena(Action<Server, Player> edit = null)
     {
-        GameRun run = new GameRun(s =>
+        return GameRun.WithStoredShop("Anvil & Ember", 5, (s, p) =>
         {
-            Player p = s.CreatePlayer("Anvil & Ember");
-            p.Lv = 5;
-            p.Hp = s.MaxHp(p);
-            p.TeachFlag = int.MaxValue;
             p.CardRaceCount = 3;
             p.CardRaceGroupType = 1;
             for (int i = 0; i < 5; i++)
@@ -35,25 +30,11 @@ public class ArenaJobTests
             if (edit != null)
                 edit(s, p);
         });
-        Player me = Me(run);
-        File.WriteAllText(Path.Combine(run.PrefsDir, "PlayerPrefs.json"),
-            "{\"PLAYER_ID\":[\"s\",\"" + me.Uid + "\"],\"PLAYER_PASSWORD\":[\"s\",\"" + me.Pwd + "\"]}");
-        return run;
-    }
-
-    private static Player Me(GameRun run)
-    {
-        return run.Server.Players.Last(p => !p.Npc);
     }
 
     private static Player Rival(Server s)
     {
         return s.Players.First(p => p.Npc);
-    }
-
-    private static int Count(GameRun run, string function)
-    {
-        return run.Server.Calls.Count(c => c.Function == function);
     }
 
     /// <summary>The start of the running three-day race period (the server's clock).</summary>
@@ -79,7 +60,7 @@ public class ArenaJobTests
             Assert.Contains("panel CardRaceSelectGroupUI (CardRaceSelectGroupUI)", output);
             Assert.Contains("panel ArenaCardGroupUI (ArenaCardGroupUI)", output);
             Assert.Equal("2", run.Server.Calls.Single(c => c.Function == "CardRaceSelectGroup").Fields["group_type"][0]);
-            Assert.Equal(2, Me(run).CardRaceGroupType);
+            Assert.Equal(2, run.StoredShop.CardRaceGroupType);
         }
     }
 
@@ -90,7 +71,7 @@ public class ArenaJobTests
         using (GameRun run = Arena())
         {
             string output = run.Play(Open + "show ArenaUI\nquit\n");
-            Assert.Equal(0, Count(run, "CardRaceSelectGroup"));
+            Assert.Empty(run.CallsOf("CardRaceSelectGroup"));
             foreach (string f in new[] { "CardRaceLogin", "ForgeRaceLogin", "IncomeRaceLogin", "AssetRaceLogin" })
                 Assert.Equal(1, run.Server.Calls.Count(c => c.Function == f && c.Result == 1));
             string leader = run.Server.Players.Where(p => p.Npc).OrderByDescending(p => p.Lv).First().ShopName;
@@ -113,33 +94,23 @@ public class ArenaJobTests
             Assert.DoesNotContain(output.Split('\n'), l => l.Trim() == "EnemyBattleInfoFrame/AttackLabel: 0");
             Assert.Equal(5, output.Split('\n').Count(l => l.Contains("BattleFightState OnEnter")));
             Assert.Contains("BattleShowVictory OnEnter", output);
-            Assert.Equal(2, Me(run).CardRaceCount);
-            Assert.Single(Me(run).Records);
+            Assert.Equal(2, run.StoredShop.CardRaceCount);
+            Assert.Single(run.StoredShop.Records);
         }
     }
 
-    // Job 44: with the quick toggle on, the fight ends in the quick result dialog without the battle stage.
+    // Jobs 59, 61 and 60: the battle is skipped to its result; sharing it is refused (no Facebook); then it is
+    // left: the town and the arena come back.
     [Fact]
-    public void QuickFightShowsResultDialog()
-    {
-        using (GameRun run = Arena())
-        {
-            string output = run.Play(Open + "set ArenaUI.FastBattleToggle on\nclick ArenaUI.OnClickFightOrRewardBtn\nwait 2\nshow FastBattleFinishDialog\nquit\n");
-            Assert.Equal(1, Count(run, "CardRaceFight"));
-            Assert.DoesNotContain("stage: BattleStage", output);
-            Assert.Contains("panel FastBattleFinishUIPrefab (FastBattleFinishDialog)", output);
-            Assert.Contains("CompetitorName: " + Me(run).Records.Single().RivalName, output);
-        }
-    }
-
-    // Jobs 59 and 60: the battle is skipped to its result, then left: the town and the arena come back.
-    [Fact]
-    public void BattleIsSkippedAndLeft()
+    public void BattleIsSkippedSharedAndLeft()
     {
         using (GameRun run = Arena())
         {
             string output = run.Play(Open + "click ArenaStartButton.OnClickBtn\nwait 5\nclick BattleUI.OnClickFastFinishBtn\nwait 3\n"
+                + "click BattleUI.OnClickFBPostBtn\nwait 1\nshow MessageBoxUI\nclick MessageBoxUI.OnClickUIButton\nwait 1\n"
                 + "click BattleUI.OnClickCancelBtn\nwait 3\nshow ArenaUI\nquit\n");
+            Assert.Contains("Link your account to Facebook first.", output);
+            Assert.Empty(run.CallsOf("FBPostReward"));
             Assert.Contains("BattleFinish OnEnter", output);
             Assert.DoesNotContain("BattleFightState OnEnter", output);
             Assert.Contains("BattleStage OnLeave", output);
@@ -154,39 +125,21 @@ public class ArenaJobTests
     {
         using (GameRun run = Arena((s, p) => p.CardRaceCount = 0))
         {
-            int gold = Me(run).Gold;
+            int gold = run.StoredShop.Gold;
             string output = run.Play(Open + "set ArenaUI.FastBattleToggle on\nclick ArenaStartButton.OnClickBtn\nshow MessageBoxYesNoUI\n"
                 + "click MessageBoxYesNoUI.OnClickYesUIButton\nwait 2\nquit\n");
             Assert.Contains("No fights left today. Buy one more for 5?", output);
             Assert.Equal(1, run.Server.Calls.Count(c => c.Function == "BuyCardRaceCount" && c.Result == 1));
             Assert.Equal(1, run.Server.Calls.Count(c => c.Function == "CardRaceFight" && c.Result == 1));
-            Assert.Equal(gold - 5, Me(run).Gold);
-            Assert.Equal(1, Me(run).BuyCardRace);
+            Assert.Equal(gold - 5, run.StoredShop.Gold);
+            Assert.Equal(1, run.StoredShop.BuyCardRace);
         }
     }
 
-    // Jobs 48 and 46: the battle log lists a lost defence with its revenge button; revenge is fought.
+    // Jobs 48 and 46: the battle log lists a lost defence with its revenge button and a won attack, and
+    // filters wins and losses locally; the defeat is avenged.
     [Fact]
-    public void DefeatIsListedAndAvenged()
-    {
-        using (GameRun run = Arena(AddDefeat))
-        {
-            string rival = Rival(run.Server).ShopName;
-            string output = run.Play(Open + "click ArenaUI.UpdateCardRaceRecordList m_Toggle2Click\nwait 1\nshow ArenaUI\n"
-                + "click ArenaAvenge.OnClick\nwait 5\nshow BattleUI\nquit\n");
-            Assert.Equal(1, Count(run, "CardRaceRecordList"));
-            Assert.Contains("Report0/ReportLable: " + rival + " (rank 1) defeated your defence team", output);
-            RecordedCall revenge = run.Server.Calls.Single(c => c.Function == "CardRaceRevenge");
-            Assert.Equal(1, revenge.Result);
-            Assert.Equal("900", revenge.Fields["revenge_id"][0]);
-            Assert.Contains("stage: BattleStage", output);
-            Assert.True(Me(run).Records.Single(r => r.Id == 900).Avenged);
-        }
-    }
-
-    // Job 48: the log filters wins and losses locally.
-    [Fact]
-    public void BattleLogFiltersWinsAndLosses()
+    public void DefeatIsListedFilteredAndAvenged()
     {
         using (GameRun run = Arena((s, p) =>
         {
@@ -194,29 +147,45 @@ public class ArenaJobTests
             p.Records.Add(new FightRecord { Id = 901, RivalUid = Rival(s).Uid, RivalName = "Bellows & Co", RivalRank = 3, Win = true, Attacker = true, Score = 10 });
         }))
         {
-            string output = run.Play(Open + "click ArenaUI.UpdateCardRaceRecordList m_Toggle2Click\nwait 1\n"
-                + "click ArenaBattleReportGrid.ShowWin\nshow ArenaUI\nclick ArenaBattleReportGrid.ShowLose\nshow ArenaUI\nquit\n");
+            string rival = Rival(run.Server).ShopName;
+            string output = run.Play(Open + "click ArenaUI.UpdateCardRaceRecordList m_Toggle2Click\nwait 1\nshow ArenaUI\n"
+                + "click ArenaBattleReportGrid.ShowWin\nshow ArenaUI\nclick ArenaBattleReportGrid.ShowLose\nshow ArenaUI\n"
+                + "click ArenaAvenge.OnClick\nwait 5\nshow BattleUI\nquit\n");
+            Assert.Single(run.CallsOf("CardRaceRecordList"));
             string[] shows = output.Split(new[] { "> show ArenaUI" }, StringSplitOptions.None);
-            Assert.Contains("You beat Bellows & Co (rank 3): +10 points", shows[1]);
-            Assert.DoesNotContain("defeated your defence team", shows[1]);
-            Assert.Contains("defeated your defence team", shows[2]);
-            Assert.DoesNotContain("You beat", shows[2]);
+            Assert.Contains("ReportLable: " + rival + " (rank 1) defeated your defence team", shows[1]);
+            Assert.Contains("You beat Bellows & Co (rank 3): +10 points", shows[2]);
+            Assert.DoesNotContain("defeated your defence team", shows[2]);
+            Assert.Contains("defeated your defence team", shows[3]);
+            Assert.DoesNotContain("You beat", shows[3]);
+            RecordedCall revenge = run.Server.Calls.Single(c => c.Function == "CardRaceRevenge");
+            Assert.Equal(1, revenge.Result);
+            Assert.Equal("900", revenge.Fields["revenge_id"][0]);
+            Assert.Contains("stage: BattleStage", output);
+            Assert.True(run.StoredShop.Records.Single(r => r.Id == 900).Avenged);
         }
     }
 
-    // Job 47: a recorded battle is replayed in the battle stage.
+    // Jobs 44 and 47: with the quick toggle on, the fight ends in the quick result dialog without the battle
+    // stage; the recorded battle is then replayed in the battle stage.
     [Fact]
-    public void RecordedBattleIsReplayed()
+    public void QuickFightShowsResultDialogAndIsReplayed()
     {
         using (GameRun run = Arena())
         {
-            string output = run.Play(Open + "set ArenaUI.FastBattleToggle on\nclick ArenaUI.OnClickFightOrRewardBtn\nwait 2\nclick FastBattleFinishDialog.OnClickCloseBtn\nwait 1\n"
+            string output = run.Play(Open + "set ArenaUI.FastBattleToggle on\nclick ArenaUI.OnClickFightOrRewardBtn\nwait 2\nshow FastBattleFinishDialog\n"
+                + "click FastBattleFinishDialog.OnClickCloseBtn\nwait 1\n"
                 + "click ArenaUI.UpdateCardRaceRecordList m_Toggle2Click\nwait 1\nclick ArenaReviewBattle.OnClick\nwait 5\nshow BattleUI\nquit\n");
+            Assert.Single(run.CallsOf("CardRaceFight"));
+            string quick = output.Substring(0, output.IndexOf("> click FastBattleFinishDialog.OnClickCloseBtn", StringComparison.Ordinal));
+            Assert.DoesNotContain("stage: BattleStage", quick);
+            Assert.Contains("panel FastBattleFinishUIPrefab (FastBattleFinishDialog)", quick);
+            Assert.Contains("CompetitorName: " + run.StoredShop.Records.Single().RivalName, quick);
             RecordedCall replay = run.Server.Calls.Single(c => c.Function == "CardRaceRecord");
             Assert.Equal(1, replay.Result);
-            Assert.Equal(Me(run).Records.Single().Id.ToString(), replay.Fields["record_id"][0]);
+            Assert.Equal(run.StoredShop.Records.Single().Id.ToString(), replay.Fields["record_id"][0]);
             Assert.Contains("stage: BattleStage", output);
-            Assert.Contains("EnemyBattleInfoFrame/NameLabel: " + Me(run).Records.Single().RivalName, output);
+            Assert.Contains("EnemyBattleInfoFrame/NameLabel: " + run.StoredShop.Records.Single().RivalName, output);
         }
     }
 
@@ -226,16 +195,16 @@ public class ArenaJobTests
     {
         using (GameRun run = Arena((s, p) => p.CardRace = new RaceState { StartTime = PeriodStart(s) - RaceSeconds, GroupId = 1 }))
         {
-            int coin = Me(run).Coin;
+            int coin = run.StoredShop.Coin;
             string output = run.Play(Open + "click ArenaUI.OnClickFightOrRewardBtn\nwait 2\nshow ArenaCardRewardUI\n"
                 + "click ArenaCardRewardUI.OnClickFBPostBtn\nshow MessageBoxUI\nclick MessageBoxUI.OnClickUIButton\nclick ArenaCardRewardUI.OnClickConfirmBtn\nwait 2\nshow ArenaUI\nquit\n");
-            Assert.Equal(0, Count(run, "CardRaceFight"));
+            Assert.Empty(run.CallsOf("CardRaceFight"));
             Assert.Equal(1, run.Server.Calls.Count(c => c.Function == "CardRaceReward" && c.Result == 1));
             Assert.Contains("panel ArenaCardRewardUI (ArenaCardRewardUI)", output);
             Assert.Contains("RewardLabelList: 2000", output);   // ranks 2-10 (the seeded shops lead)
             Assert.Contains("Link your account to Facebook first.", output);
-            Assert.Equal(0, Count(run, "FBPostReward"));
-            Assert.Equal(coin + 2000, Me(run).Coin);
+            Assert.Empty(run.CallsOf("FBPostReward"));
+            Assert.Equal(coin + 2000, run.StoredShop.Coin);
             Assert.Contains("panel ArenaUI (ArenaUI)", output);
         }
     }
@@ -253,7 +222,7 @@ public class ArenaJobTests
             Assert.Equal(1, run.Server.Calls.Count(c => c.Function == "ForgeRaceStart" && c.Result == 1));
             Assert.Contains("stage: ForgeStage", output);
             Assert.Equal(1, run.Server.Calls.Count(c => c.Function == "ForgeRaceVerify" && c.Result == 1));
-            Assert.NotEqual(0, Me(run).ForgeRace.DailyForge);
+            Assert.NotEqual(0, run.StoredShop.ForgeRace.DailyForge);
         }
     }
 
@@ -270,12 +239,12 @@ public class ArenaJobTests
             p.ForgeRace.Total = 40;
         }))
         {
-            int gold = Me(run).Gold;
+            int gold = run.StoredShop.Gold;
             string output = run.Play(Open + "click ForgeButton.OnClickBtn\nshow MessageBoxYesNoUI\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 2\nshow ArenaForgeBeginUI\nquit\n");
             Assert.Contains("Forge today's race again for 5 Gold?", output);
             Assert.Equal(1, run.Server.Calls.Count(c => c.Function == "ForgeRaceRefresh" && c.Result == 1));
-            Assert.Equal(gold - 5, Me(run).Gold);
-            Assert.Equal(0, Me(run).ForgeRace.DailyForge);
+            Assert.Equal(gold - 5, run.StoredShop.Gold);
+            Assert.Equal(0, run.StoredShop.ForgeRace.DailyForge);
             Assert.Contains("panel ArenaForgeBeginUI (ArenaForgeBeginUI)", output);
         }
     }
@@ -298,8 +267,8 @@ public class ArenaJobTests
             Assert.Equal(new[] { "ForgeRaceReward1", "IncomeRaceReward1", "AssetRaceReward1" }, order);
             Assert.Contains("panel ArenaForgeRewardUI (ArenaForgeRewardUI)", output);
             Assert.Contains("Link your account to Facebook first.", output);
-            Assert.Equal(0, Count(run, "FBPostReward"));
-            Assert.Equal(PeriodStart(run.Server), Me(run).ForgeRace.StartTime);
+            Assert.Empty(run.CallsOf("FBPostReward"));
+            Assert.Equal(PeriodStart(run.Server), run.StoredShop.ForgeRace.StartTime);
         }
     }
 

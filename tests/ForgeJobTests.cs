@@ -1,54 +1,23 @@
 // The forge jobs (reference jobs.md §R 13, 15-17, 54-57, 99, 100), each run by the built player against the
 // server stand-in in this process, on a level 5 account past the tutorials.
 using System;
-using System.IO;
 using System.Linq;
 using GameServer;
 using Xunit;
 
 public class ForgeJobTests
 {
-    // The login that opens the town with the stored account.
-    private const string Login = "wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\n";
-
     /// <summary>A run whose stored account (in the player's prefs) is a level 5 shop past the tutorials.</summary>
     private static GameRun Forge(Action<Player> edit = null)
     {
-        Player p = null;
-        GameRun run = new GameRun(s =>
-        {
-            p = s.CreatePlayer("Anvil & Ember");
-            p.Lv = 5;
-            p.Hp = s.MaxHp(p);
-            p.TeachFlag = int.MaxValue;
-            if (edit != null)
-                edit(p);
-        });
-        File.WriteAllText(Path.Combine(run.PrefsDir, "PlayerPrefs.json"),
-            "{\"PLAYER_ID\":[\"s\",\"" + p.Uid + "\"],\"PLAYER_PASSWORD\":[\"s\",\"" + p.Pwd + "\"]}");
-        return run;
-    }
-
-    private static Player Me(GameRun run)
-    {
-        return run.Server.Players.Last(p => !p.Npc);
-    }
-
-    private static int Count(GameRun run, string function)
-    {
-        return run.Server.Calls.Count(c => c.Function == function);
-    }
-
-    private static RecordedCall Call(GameRun run, string function)
-    {
-        return run.Server.Calls.Single(c => c.Function == function);
+        return GameRun.WithStoredShop("Anvil & Ember", 5, (s, p) => { if (edit != null) edit(p); });
     }
 
     // Brina's order: the searched brave's talk, then the order panel.
     private const string OpenOrder = "click TownUI.OnClickBraveOrderUIButton\nwait 1\nclick BraveDialogueUI.OnClick\nwait 1\n";
 
     // Accepting, the ready-go, and three Copper Ore (hardness only) dropped on the anvil one after the other.
-    private const string ForgeThreeOres = "click BraveOrderUI.OnClickAcceptUIButton\nwait 3\n"
+    private const string ForgeThreeOres = "click BraveOrderUI.OnClickAcceptUIButton\nwait 3\nshow ForgeMaterial\n"
         + "drop ForgeDragDropItem[0] ForgeDragDropSurface\ndrop ForgeDragDropItem[0] ForgeDragDropSurface\n"
         + "drop ForgeDragDropItem[0] ForgeDragDropSurface\nwait 6\n";
 
@@ -59,35 +28,19 @@ public class ForgeJobTests
     {
         using (GameRun run = Forge())
         {
-            string output = run.Play(Login + "click TownUI.OnClickBraveSearchUIButton\nwait 2\nshow BraveSearchItemTemplate\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveSearchUIButton\nwait 2\nshow BraveSearchItemTemplate\n"
                 + "click BraveSearchItemTemplate[2].OnClickUseHPUIButton\nwait 1\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 3\nshow TownUI\n"
                 + "click TownUI.OnClickBraveSearchUIButton\nwait 2\nclick BraveSearchUI.OnClickCloseWindowUIButton\nwait 3\nshow TownUI\nquit\n");
             Assert.Contains("stage: BraveSearchStage", output);
             Assert.Contains("m_BraveNameUILabel: Brina", output);
-            RecordedCall search = Call(run, "AddSearch");
+            RecordedCall search = run.CallsOf("AddSearch").Single();
             Assert.Equal("2", search.Fields["npc_id"][0]);
             Assert.Equal(1, search.Result);
-            Player me = Me(run);
+            Player me = run.StoredShop;
             Assert.Equal(2, me.SearchNpc);
             Assert.Equal(run.Server.MaxHp(me) - 5, me.Hp);
             Assert.Contains("m_HPUILabel: " + me.Hp + "/" + run.Server.MaxHp(me), output);
             Assert.EndsWith("stage: TownStage", output.Substring(0, output.LastIndexOf("panel TownUIPrefab")).TrimEnd());
-        }
-    }
-
-    // Job 15: the searched brave's order is accepted: BeginForgeNpc, then the forge opens with its materials.
-    [Fact]
-    public void AcceptSearchedBraveOrder()
-    {
-        using (GameRun run = Forge(p => p.SearchNpc = 2))
-        {
-            string output = run.Play(Login + OpenOrder + "show BraveOrderUI\nclick BraveOrderUI.OnClickAcceptUIButton\nwait 3\nshow ForgeMaterial\nquit\n");
-            Assert.Contains("m_HeroUILabel: Brina Lv2", output);
-            RecordedCall begin = Call(run, "BeginForgeNpc");
-            Assert.Equal("2", begin.Fields["npc_id"][0]);
-            Assert.Contains("\"decrease_buff\":[0,0,0]", begin.Reply);
-            Assert.Contains("stage: ForgeStage", output);
-            Assert.Contains("m_NameLabel: Copper Ore", output);
         }
     }
 
@@ -97,9 +50,9 @@ public class ForgeJobTests
     {
         using (GameRun run = Forge(p => p.SearchNpc = 2))
         {
-            string output = run.Play(Login + OpenOrder + "click BraveOrderUI.OnClickRefuseUIButton\nwait 1\nshow BraveDialogueUI\nquit\n");
+            string output = run.Play(GameRun.LoginWithStoredAccount + OpenOrder + "click BraveOrderUI.OnClickRefuseUIButton\nwait 1\nshow BraveDialogueUI\nquit\n");
             Assert.Contains("m_DialogueContentUILabel: Maybe next time.", output);
-            Assert.Equal(0, Count(run, "BeginForgeNpc"));
+            Assert.Empty(run.CallsOf("BeginForgeNpc"));
             Assert.DoesNotContain("stage: ForgeStage", output);
         }
     }
@@ -110,18 +63,19 @@ public class ForgeJobTests
     {
         using (GameRun run = Forge())
         {
-            string output = run.Play(Login + "wait 2\nclick BraveWalkUI.OnClick m_BraveNameUILabel\nwait 1\nclick BraveDialogueUI.OnClick\nwait 1\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "wait 2\nclick BraveWalkUI.OnClick m_BraveNameUILabel\nwait 1\nclick BraveDialogueUI.OnClick\nwait 1\n"
                 + "show BraveOrderUI\nclick BraveOrderUI.OnClickAcceptUIButton\nwait 3\nshow\nquit\n");
-            RecordedCall begin = Call(run, "BeginForgeNpc");
+            RecordedCall begin = run.CallsOf("BeginForgeNpc").Single();
             Row npc = run.Server.Tables["NPCTemplate"].Find(long.Parse(begin.Fields["npc_id"][0]));
             Assert.Contains("m_HeroUILabel: " + npc.Str("Name") + " Lv" + npc.Str("Lv"), output);
             Assert.Contains("stage: ForgeStage", output);
         }
     }
 
-    // Jobs 54, 57, 56 and 13: three ores forged on the anvil make an axe; sharing it is refused (no Facebook);
-    // back in town the result is sent (VerifyOrder) and the server pays the order, counts the weapon,
-    // takes the HP and the ores, and moves the brave's morale.
+    // Jobs 15, 54, 57, 56 and 13: the searched brave's order is accepted (BeginForgeNpc, then the forge opens with
+    // its materials); three ores forged on the anvil make an axe; sharing it is refused (no Facebook); back in
+    // town the result is sent (VerifyOrder) and the server pays the order, counts the weapon, takes the HP and
+    // the ores, and moves the brave's morale.
     [Fact]
     public void ForgeShareFinishAndSendResult()
     {
@@ -132,14 +86,20 @@ public class ForgeJobTests
                 p.ArmCollect.Set(101000000 + star * 10000, 1);
         }))
         {
-            Player me = Me(run);
+            Player me = run.StoredShop;
             int coin = me.Coin, hp = me.Hp;
             long morale = me.NpcMorale.Get(1);
-            string output = run.Play(Login + OpenOrder + ForgeThreeOres + "show ForgeFinish\nclick ForgeFinish.OnClickFBPostBtn\nwait 1\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + OpenOrder + "show BraveOrderUI\n" + ForgeThreeOres + "show ForgeFinish\nclick ForgeFinish.OnClickFBPostBtn\nwait 1\n"
                 + "click ForgeFinish.OnClickConfirmBtn\nwait 4\nshow BraveDialogueUI\nquit\n");
+            Assert.Contains("m_HeroUILabel: Aldo Lv1", output);
+            RecordedCall begin = run.CallsOf("BeginForgeNpc").Single();
+            Assert.Equal("1", begin.Fields["npc_id"][0]);
+            Assert.Contains("\"decrease_buff\":[0,0,0]", begin.Reply);
+            Assert.Contains("stage: ForgeStage", output);
+            Assert.Contains("m_NameLabel: Copper Ore", output);
             Assert.Contains("WeaponName: ", output);
-            Assert.Equal(0, Count(run, "FBPostReward"));
-            RecordedCall verify = Call(run, "VerifyOrder");
+            Assert.Empty(run.CallsOf("FBPostReward"));
+            RecordedCall verify = run.CallsOf("VerifyOrder").Single();
             Assert.Equal(1, verify.Result);
             Assert.Equal(new[] { "1", "1", "1" }, verify.Fields["material_arr[]"]);
             Assert.Equal(3, verify.Fields["hit_arr[]"].Count);
@@ -166,14 +126,14 @@ public class ForgeJobTests
     {
         using (GameRun run = Forge(p => p.SearchNpc = 1))
         {
-            string output = run.Play(Login + OpenOrder + "click BraveOrderUI.OnClickAcceptUIButton\nwait 3\nclick ForgePause.OnClick\nshow ForgePauseUI\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + OpenOrder + "click BraveOrderUI.OnClickAcceptUIButton\nwait 3\nclick ForgePause.OnClick\nshow ForgePauseUI\n"
                 + "click ForgePauseUI.Return\ndrop ForgeDragDropItem[0] ForgeDragDropSurface\nclick ForgePause.OnClick\nclick ForgePauseUI.Exit\nwait 4\nshow TownUI\nquit\n");
             Assert.Contains("panel ForgePauseUI (ForgePauseUI)", output);
-            RecordedCall verify = Call(run, "VerifyOrder");
+            RecordedCall verify = run.CallsOf("VerifyOrder").Single();
             Assert.Equal(new[] { "1" }, verify.Fields["material_arr[]"]);
             Assert.Equal("100000000", verify.Fields["weapon"][0]);
             Assert.Equal(new[] { "0", "0", "0", "0", "0", "0", "0", "0" }, verify.Fields["forge_attr[]"]);
-            Assert.Equal(9, Me(run).Materials.Get(1));
+            Assert.Equal(9, run.StoredShop.Materials.Get(1));
             Assert.Contains("stage: TownStage", output);
         }
     }

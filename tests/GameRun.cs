@@ -53,6 +53,44 @@ public sealed class GameRun : IDisposable
         Directory.CreateDirectory(PrefsDir);
     }
 
+    /// <summary>The typed commands that log in with the account stored in the prefs and let the town open.</summary>
+    public const string LoginWithStoredAccount = "wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\n";
+
+    /// <summary>The shop made by WithStoredShop (null in a run made otherwise).</summary>
+    public GameServer.Player StoredShop { get; private set; }
+
+    /// <summary>
+    /// A run whose server holds a new shop of the given level, its HP full and every tutorial flag set (a level 1
+    /// login starts the first tutorial story instead), stored in the player's prefs as the account the login screen
+    /// reads (as LoginUIEvent.SetConfigForIDPasswd keeps it).
+    /// </summary>
+    /// <param name="setup">more state, set on the server after the shop is made</param>
+    /// <param name="morePrefs">more stored prefs, as JSON members of the prefs file (e.g. "\"KEY\":[\"i\",\"1\"]")</param>
+    public static GameRun WithStoredShop(string shopName, int level, Action<GameServer.Server, GameServer.Player> setup = null, string morePrefs = null)
+    {
+        GameServer.Player shop = null;
+        GameRun run = new GameRun(s =>
+        {
+            shop = s.CreatePlayer(shopName);
+            shop.Lv = level;
+            shop.Hp = s.MaxHp(shop);
+            shop.TeachFlag = int.MaxValue;
+            if (setup != null)
+                setup(s, shop);
+        });
+        run.StoredShop = shop;
+        File.WriteAllText(Path.Combine(run.PrefsDir, "PlayerPrefs.json"),
+            "{\"PLAYER_ID\":[\"s\",\"" + shop.Uid + "\"],\"PLAYER_PASSWORD\":[\"s\",\"" + shop.Pwd + "\"]"
+            + (morePrefs != null ? "," + morePrefs : string.Empty) + "}");
+        return run;
+    }
+
+    /// <summary>The calls the server answered for one API function, oldest first.</summary>
+    public GameServer.RecordedCall[] CallsOf(string function)
+    {
+        return Server.Calls.Where(c => c.Function == function).ToArray();
+    }
+
     /// <summary>The built player.dll (its folder holds data/).</summary>
     public static string PlayerPath
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 public class LobbyJobTests
 {
-    private const string Open = "wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\nclick TownUI.OnClickLobbyUIButton\nwait 3\n";
+    private const string Open = GameRun.LoginWithStoredAccount + "click TownUI.OnClickLobbyUIButton\nwait 3\n";
 
     // The lounge cells in base mode, named by the lobby's sort (newest first); cell n holds card id n.
     private static readonly string[] Cell =
@@ -24,13 +24,8 @@ public class LobbyJobTests
     /// </summary>
     private static GameRun Lobby(Action<Player> edit = null)
     {
-        Player p = null;
-        GameRun run = new GameRun(s =>
+        return GameRun.WithStoredShop("Anvil & Ember", 5, (s, p) =>
         {
-            p = s.CreatePlayer("Anvil & Ember");
-            p.Lv = 5;
-            p.Hp = s.MaxHp(p);
-            p.TeachFlag = int.MaxValue;
             p.Coin = 100000;
             p.Gold = 500;
             p.CardNum = 50;
@@ -45,24 +40,11 @@ public class LobbyJobTests
             if (edit != null)
                 edit(p);
         });
-        File.WriteAllText(Path.Combine(run.PrefsDir, "PlayerPrefs.json"),
-            "{\"PLAYER_ID\":[\"s\",\"" + p.Uid + "\"],\"PLAYER_PASSWORD\":[\"s\",\"" + p.Pwd + "\"]}");
-        return run;
     }
 
     private static void Add(Player p, int cardId, int lvType, int lv, string s1, string s2, string s3)
     {
         p.Cards.Add(new Card { Id = p.NextCardId++, CardId = cardId, LvType = lvType, CardLv = lv, Skill1 = s1, Skill2 = s2, Skill3 = s3 });
-    }
-
-    private static Player Me(GameRun run)
-    {
-        return run.Server.Players.Last(p => !p.Npc);
-    }
-
-    private static RecordedCall Call(GameRun run, string function)
-    {
-        return run.Server.Calls.Single(c => c.Function == function);
     }
 
     /// <summary>
@@ -91,7 +73,7 @@ public class LobbyJobTests
         using (GameRun run = Lobby())
         {
             string output = Visit(run, "show BraveLobbyUI\nclick BraveLobbyUI.OnCardInfoTip 5\nwait 1\nshow CardInfoUI\n");
-            Assert.Equal(1, Call(run, "CardsInfo").Result);
+            Assert.Equal(1, run.CallsOf("CardsInfo").Single().Result);
             Assert.Contains("m_LoungeLimitUILabel: 8/50", output);
             Assert.Contains("m_RealShowLoungeUIGrid/" + Cell[4] + "/m_BraveLvUILabel: Lv5", output);
             Assert.Contains("m_TeamItemTemplate/m_BraveNameUILabel: Mage", output);
@@ -121,9 +103,9 @@ public class LobbyJobTests
                 + "click BraveLobbyUI.OnClickCheck m_CrusadersTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\n");
             RecordedCall[] changes = run.Server.Calls.Where(c => c.Function == "CardTeamChange").ToArray();
             Assert.Equal(new[] { 1, 1, 1 }, changes.Select(c => c.Result).ToArray());
-            Assert.Equal(new[] { 0, 0, 0, 0, 6 }, Me(run).AtkTeam);
-            Assert.Equal(new[] { 0, 0, 0, 0, 5 }, Me(run).DefTeam);
-            Assert.Equal(new[] { 0, 0, 0, 0, 7 }, Me(run).AdvTeam);
+            Assert.Equal(new[] { 0, 0, 0, 0, 6 }, run.StoredShop.AtkTeam);
+            Assert.Equal(new[] { 0, 0, 0, 0, 5 }, run.StoredShop.DefTeam);
+            Assert.Equal(new[] { 0, 0, 0, 0, 7 }, run.StoredShop.AdvTeam);
             Assert.Contains("m_HitTeamUIGrid/000/m_BraveNameUILabel: Mage", output);
             Assert.Contains("m_DefensiveTeamUIGrid/000/m_BraveNameUILabel: Mage", output);
             // A Mage (2 stars) at grade C (no extra cost) against 20 + 5/5 + 0 bought; the grade-B Mage counts 3.
@@ -160,9 +142,9 @@ public class LobbyJobTests
             string output = Visit(run, "click BraveLobbyUI.OnClickExpansionUIButton\nwait 1\nshow StarLimitMsgUI\n"
                 + "click StarLimitMsgUI.OnClickYesUIButton\nwait 1\nshow BraveLobbyUI\n");
             Assert.Contains("m_PayCountUILabel: 10", output);
-            Assert.Equal(1, Call(run, "BuyExtraCardCost").Result);
-            Assert.Equal(1, Me(run).CardCostExtraBuy);
-            Assert.Equal(490, Me(run).Gold);
+            Assert.Equal(1, run.CallsOf("BuyExtraCardCost").Single().Result);
+            Assert.Equal(1, run.StoredShop.CardCostExtraBuy);
+            Assert.Equal(490, run.StoredShop.Gold);
             Assert.Contains("m_StarLimitUILabel: 0/22", output);
         }
     }
@@ -182,13 +164,13 @@ public class LobbyJobTests
             // The coin: RequireCoin of Lv5 (250) x 1.01, rounded up, for each Lv1 card.
             Assert.Contains("m_TrainingUIPayCountUILabel: 506", output);
             Assert.Contains("m_TrainingUITargetLVUILabel: 6", output);
-            RecordedCall mix = Call(run, "CardMix");
+            RecordedCall mix = run.CallsOf("CardMix").Single();
             Assert.Equal(1, mix.Result);
             Assert.Equal(new[] { "1", "3" }, mix.Fields["mix_cards[]"]);
-            Card trained = Me(run).FindCard(4);
-            Assert.Equal(100000 - 506, Me(run).Coin);
-            Assert.Null(Me(run).FindCard(1));
-            Assert.Null(Me(run).FindCard(3));
+            Card trained = run.StoredShop.FindCard(4);
+            Assert.Equal(100000 - 506, run.StoredShop.Coin);
+            Assert.Null(run.StoredShop.FindCard(1));
+            Assert.Null(run.StoredShop.FindCard(3));
             Assert.True(trained.CardLv >= 6, "level " + trained.CardLv);
         }
     }
@@ -203,12 +185,12 @@ public class LobbyJobTests
                 + "set BraveLobbyEvolutionUI.m_ProtectionUICheckbox on\nclick BraveLobbyEvolutionUI.OnClickEvolutionYesUIButton\nwait 1\n"
                 + "show EvolutionMsgUI\nclick EvolutionMsgUI.OnClickYesUIButton\nwait 4\nshow EvolutionGetSkillMsgUI\n");
             Assert.Contains("m_SuccessUILabel: 100%", output);
-            RecordedCall evolution = Call(run, "CardEvolution");
+            RecordedCall evolution = run.CallsOf("CardEvolution").Single();
             Assert.Equal("1", evolution.Fields["protectFlag"][0]);
             Assert.Contains("\"evoiution_res\":1", evolution.Reply);
-            Assert.Equal(2, Me(run).FindCard(1).LvType);
-            Assert.Null(Me(run).FindCard(7));
-            Assert.Equal(480, Me(run).Gold);
+            Assert.Equal(2, run.StoredShop.FindCard(1).LvType);
+            Assert.Null(run.StoredShop.FindCard(7));
+            Assert.Equal(480, run.StoredShop.Gold);
             // Grade C opens the first skill slot's announcement.
             Assert.Contains("m_SkillNameUILabel: Power Strike", output);
         }
@@ -226,10 +208,10 @@ public class LobbyJobTests
                 + "click SkillLearningMsgUI.OnClickYesUIButton\nwait 5\n");
             Assert.Contains("m_NewSkillNameUILabel: Swift Blade", output);
             Assert.Contains("m_SuccessUILabel: 100%", output);
-            RecordedCall transfer = Call(run, "CardSkillTransfer");
+            RecordedCall transfer = run.CallsOf("CardSkillTransfer").Single();
             Assert.Contains("\"transfer_res\":1", transfer.Reply);
-            Assert.Equal("1005,1,0", Me(run).FindCard(6).Skill1);
-            Assert.Null(Me(run).FindCard(8));
+            Assert.Equal("1005,1,0", run.StoredShop.FindCard(6).Skill1);
+            Assert.Null(run.StoredShop.FindCard(8));
         }
     }
 
@@ -248,12 +230,12 @@ public class LobbyJobTests
             Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 2/1", output);
             Assert.Contains("m_WeaponNameUILabel: Fine Axe", output.Substring(output.IndexOf("> show WeaponInfoUI", StringComparison.Ordinal)));
             Assert.Contains("m_WeaponNameUILabel: Fine Axe", output.Substring(output.IndexOf("> show EquipmentMsgUI", StringComparison.Ordinal)));
-            RecordedCall equip = Call(run, "CardEquipArm");
+            RecordedCall equip = run.CallsOf("CardEquipArm").Single();
             Assert.Equal(1, equip.Result);
             Assert.Equal("4", equip.Fields["target_card"][0]);
             Assert.Equal("101020000", equip.Fields["weapon"][0]);
-            Assert.StartsWith("101020000,", Me(run).FindCard(4).Weapon);
-            Assert.Equal(1, Me(run).ArmCollect.Get(101020000));
+            Assert.StartsWith("101020000,", run.StoredShop.FindCard(4).Weapon);
+            Assert.Equal(1, run.StoredShop.ArmCollect.Get(101020000));
         }
     }
 
@@ -266,10 +248,10 @@ public class LobbyJobTests
             string output = Visit(run, "click BraveLobbyUI.OnCardInfoTipByTrain\nwait 1\n"
                 + "click TeamItemTemplate[17].OnClickLockUIButton\nwait 1\nclick CardInfoUI.OnClickCloseWindowUIButton\n"
                 + "click BraveLobbyUI.OnClickFireUIButton\nwait 1\nshow BraveLobbyFireUI\n");
-            RecordedCall protect = Call(run, "CardProtect");
+            RecordedCall protect = run.CallsOf("CardProtect").Single();
             Assert.Equal("8", protect.Fields["target_card"][0]);
             Assert.Equal("1", protect.Fields["protectFlag"][0]);
-            Assert.Equal(1, Me(run).FindCard(8).ProtectFlag);
+            Assert.Equal(1, run.StoredShop.FindCard(8).ProtectFlag);
             // Seven of the eight cards can be dismissed.
             Assert.Contains("m_FireUISelectCountUILabel: 0/7", output);
         }
@@ -285,10 +267,10 @@ public class LobbyJobTests
                 + "click BraveLobbyFireUI.OnClickFireYesUIButton\nwait 1\nshow FireMsgUI\nclick FireMsgUI.OnClickYesUIButton\nwait 2\nshow BraveLobbyUI\n");
             Assert.Contains("m_PayCountUILabel: 2220", output);
             Assert.Contains("m_FireCountUILabel: 2", output);
-            RecordedCall sell = Call(run, "CardSell");
+            RecordedCall sell = run.CallsOf("CardSell").Single();
             Assert.Equal(new[] { "1", "3" }, sell.Fields["sell_cards[]"]);
-            Assert.Equal(102220, Me(run).Coin);
-            Assert.Equal(6, Me(run).Cards.Count);
+            Assert.Equal(102220, run.StoredShop.Coin);
+            Assert.Equal(6, run.StoredShop.Cards.Count);
             Assert.Contains("m_LoungeLimitUILabel: 6/50", output);
         }
     }
@@ -306,8 +288,8 @@ public class LobbyJobTests
             RecordedCall[] draws = run.Server.Calls.Where(c => c.Function == "DrawCard").ToArray();
             Assert.Equal(new[] { "6", "2" }, draws.Select(d => d.Fields["draw_id"][0]).ToArray());
             Assert.All(draws, d => Assert.Equal(1, d.Result));
-            Assert.Equal(8 + 1 + 10, Me(run).Cards.Count);
-            Assert.Equal(10, Me(run).GeneralItems.Get(11));
+            Assert.Equal(8 + 1 + 10, run.StoredShop.Cards.Count);
+            Assert.Equal(10, run.StoredShop.GeneralItems.Get(11));
             Assert.Contains("m_TeamItemTemplate/m_BraveNameUILabel:", output);
             Assert.Contains("m_SilverSummonedUILabel: 10", output);
         }

@@ -1,47 +1,25 @@
-// The market jobs (reference jobs.md §R 36, 62-70), each run by the built player against the server
-// stand-in in this process, on an account past the tutorials (a level 1 login starts the first tutorial
+// The market jobs (reference jobs.md §R 36, 62-69; leaving, 70, is run by TownJobTests.GoToEachStageAndBack),
+// each run by the built player against the server stand-in in this process, on an account past the tutorials (a level 1 login starts the first tutorial
 // story instead). Real-money rows go to the billing stand-in, which answers unpaid.
 using System;
-using System.IO;
 using System.Linq;
 using GameServer;
 using Xunit;
 
 public class MarketJobTests
 {
-    // The login that opens the town with the stored account, then the market.
-    private const string Login = "wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\n";
     private const string Market = "click TownUI.OnClickMarketPlaceUIButton\nwait 2\n";
 
     /// <summary>A run whose stored account (in the player's prefs) is a level 5 shop past the tutorials.</summary>
     private static GameRun Shop(Action<Server, Player> edit = null)
     {
-        Player p = null;
-        GameRun run = new GameRun(s =>
+        return GameRun.WithStoredShop("Copper Kettle", 5, (s, p) =>
         {
-            p = s.CreatePlayer("Copper Kettle");
-            p.Lv = 5;
-            p.Hp = s.MaxHp(p);
-            p.TeachFlag = int.MaxValue;
             p.Coin = 10000;
             p.Gold = 100;
             if (edit != null)
                 edit(s, p);
         });
-        // The account the login screen reads, as LoginUIEvent.SetConfigForIDPasswd keeps it.
-        File.WriteAllText(Path.Combine(run.PrefsDir, "PlayerPrefs.json"),
-            "{\"PLAYER_ID\":[\"s\",\"" + p.Uid + "\"],\"PLAYER_PASSWORD\":[\"s\",\"" + p.Pwd + "\"]}");
-        return run;
-    }
-
-    private static Player Me(GameRun run)
-    {
-        return run.Server.Players.Last(p => !p.Npc);
-    }
-
-    private static RecordedCall[] CallsOf(GameRun run, string function)
-    {
-        return run.Server.Calls.Where(c => c.Function == function).ToArray();
     }
 
     private static string Field(RecordedCall call, string name)
@@ -51,7 +29,7 @@ public class MarketJobTests
 
     private static string Visit(GameRun run, string commands)
     {
-        return run.Play(Login + commands + "\nquit\n");
+        return run.Play(GameRun.LoginWithStoredAccount + commands + "\nquit\n");
     }
 
     // Job 66: three Copper Ore bought at 20 coin each, one sold back for 5; 999 Gold Ore are more than
@@ -71,14 +49,14 @@ public class MarketJobTests
                 + "click SetCountUI.OnClickYesUIButton\nwait 1\nshow MessageBoxUI");
             Assert.Contains("m_PriceUILabel: 60", output);
             Assert.Contains("m_ContentUILabel: SHOP_BUY", output);
-            RecordedCall buy = CallsOf(run, "MaterialBuy").Single();
+            RecordedCall buy = run.CallsOf("MaterialBuy").Single();
             Assert.Equal(("1", "3", 1), (Field(buy, "item_id"), Field(buy, "num"), buy.Result));
-            RecordedCall sell = CallsOf(run, "MaterialSell").Single();
+            RecordedCall sell = run.CallsOf("MaterialSell").Single();
             Assert.Equal(("1", "1", 1), (Field(sell, "item_id"), Field(sell, "num"), sell.Result));
             // 10 to start, +3, -1, on both sides
             Assert.Contains("m_BuyUIGrid/0001/m_CountUILabel: x12", output);
-            Assert.Equal(12, Me(run).Materials.Get(1));
-            Assert.Equal(10000 - 60 + 5, Me(run).Coin);
+            Assert.Equal(12, run.StoredShop.Materials.Get(1));
+            Assert.Equal(10000 - 60 + 5, run.StoredShop.Coin);
             // the refused 999 x 160
             Assert.Contains("m_PriceUILabel: 159,840", output);
             Assert.Contains("m_ContentUILabel: WARNING_NO_ENOUGH", output.Substring(output.LastIndexOf("> show MessageBoxUI", StringComparison.Ordinal)));
@@ -102,8 +80,8 @@ public class MarketJobTests
             Assert.All(run.Server.Calls.Where(c => c.Function.StartsWith("Facility", StringComparison.Ordinal)),
                 c => Assert.Equal(("2", "4", 1), (Field(c, "item_id"), Field(c, "item_type"), c.Result)));
             Assert.Contains("m_ContentUILabel: SHOP_BUY", output);
-            Assert.Equal(2, Me(run).NowWeaponRank);
-            Assert.Equal((10000 - 3000, 100 - 5), (Me(run).Coin, Me(run).Gold));
+            Assert.Equal(2, run.StoredShop.NowWeaponRank);
+            Assert.Equal((10000 - 3000, 100 - 5), (run.StoredShop.Coin, run.StoredShop.Gold));
             Assert.Contains("m_WeaponRackUI/CollectMoneyLable: X 0/500", output);
             // the rack's label keeps its cap until its next sale; the next start shows the Oak Rack's
             Assert.Contains("m_WeaponRackUI/CollectMoneyLable: X 0/1000", Visit(run, "show TownUI"));
@@ -120,9 +98,9 @@ public class MarketJobTests
             string output = Visit(run, Market + "click MarketUI.OnClickGoldUIButton\nshow MarketGoldUI\nclick MarketGoldItemTemplate[6].OnClickUIButton\n"
                 + "show MessageBoxYesNoUI\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nclick MarketUI.OnClickCloseUIButton\nwait 2\nshow TownUI");
             Assert.Contains("m_CoinUIGrid/002/m_CountUILabel: x1000", output);
-            RecordedCall buy = CallsOf(run, "ShopBuy").Single();
+            RecordedCall buy = run.CallsOf("ShopBuy").Single();
             Assert.Equal(("2", 1), (Field(buy, "item_id"), buy.Result));
-            Assert.Equal((11000, 90), (Me(run).Coin, Me(run).Gold));
+            Assert.Equal((11000, 90), (run.StoredShop.Coin, run.StoredShop.Gold));
             Assert.Contains("m_CoinUILabel: 11,000", output);
             Assert.Contains("m_GemUILabel: 90", output);
         }
@@ -139,9 +117,9 @@ public class MarketJobTests
             string output = Visit(run, Market + "click MarketUI.OnClickGoldUIButton\nshow MarketGoldUI\nclick MarketGoldItemTemplate[2].OnClickUIButton\nwait 1");
             Assert.Contains("m_GoldUIGrid/005/m_PriceUILabel: SHOP_CURRENCIES", output);
             Assert.Contains("purchaseFailedEvent: Billing service unavailable on device", output);
-            Assert.Empty(CallsOf(run, "PurchasesVerify"));
-            Assert.Empty(CallsOf(run, "ShopBuy"));
-            Assert.Equal((10000, 100), (Me(run).Coin, Me(run).Gold));
+            Assert.Empty(run.CallsOf("PurchasesVerify"));
+            Assert.Empty(run.CallsOf("ShopBuy"));
+            Assert.Equal((10000, 100), (run.StoredShop.Coin, run.StoredShop.Gold));
         }
     }
 
@@ -158,16 +136,16 @@ public class MarketJobTests
                 + "click MarketActiveItemTemplate[1].OnClickUIButton\nwait 1");
             Assert.Contains("m_MarketActiveUIGrid/001/m_TitleUILabel: Starter Pack", output);
             Assert.Contains("m_ContentUILabel: SP_BUYPACKET", output);
-            Assert.Equal(2, CallsOf(run, "PacketBuyInfo").Length);
-            RecordedCall buy = CallsOf(run, "PacketBuy").Single();
+            Assert.Equal(2, run.CallsOf("PacketBuyInfo").Length);
+            RecordedCall buy = run.CallsOf("PacketBuy").Single();
             Assert.Equal(("1", 1), (Field(buy, "item_id"), buy.Result));
             string after = output.Substring(output.LastIndexOf("> show MarketActiveUI", StringComparison.Ordinal));
             Assert.DoesNotContain("Starter Pack", after);
             Assert.Contains("m_MarketActiveUIGrid/002/m_TitleUILabel: Weekly Pack", after);
             Assert.Contains("purchaseFailedEvent: Billing service unavailable on device", after);
-            Assert.Empty(CallsOf(run, "PurchasesVerify"));
-            Assert.Equal((10000 + 5000, 100 - 50), (Me(run).Coin, Me(run).Gold));
-            Assert.Equal(1, Me(run).GeneralItems.Get(12));
+            Assert.Empty(run.CallsOf("PurchasesVerify"));
+            Assert.Equal((10000 + 5000, 100 - 50), (run.StoredShop.Coin, run.StoredShop.Gold));
+            Assert.Equal(1, run.StoredShop.GeneralItems.Get(12));
         }
     }
 
@@ -181,10 +159,10 @@ public class MarketJobTests
             string output = Visit(run, Market + "click MarketUI.OnClickOtherUIButton\nshow MarketOtherUI\nclick MarketOtherItemTemplate[1].OnClickUIButton\n"
                 + "click MessageBoxYesNoUI.OnClickYesUIButton\nwait 1");
             Assert.Contains("m_GuildPermitUIGrid/004/m_PriceUILabel: 5", output);
-            RecordedCall buy = CallsOf(run, "ShopBuy").Single();
+            RecordedCall buy = run.CallsOf("ShopBuy").Single();
             Assert.Equal(("4", 1), (Field(buy, "item_id"), buy.Result));
-            Assert.Equal(1, Me(run).GeneralItems.Get(4));
-            Assert.Equal(95, Me(run).Gold);
+            Assert.Equal(1, run.StoredShop.GeneralItems.Get(4));
+            Assert.Equal(95, run.StoredShop.Gold);
         }
     }
 
@@ -203,7 +181,7 @@ public class MarketJobTests
             Assert.Equal(new[] { "BuyFriendNum", "BuyCardNum", "BuyCardRaceCount" },
                 run.Server.Calls.Where(c => c.Function.StartsWith("Buy", StringComparison.Ordinal)).Select(c => c.Function).ToArray());
             Assert.All(run.Server.Calls.Where(c => c.Function.StartsWith("Buy", StringComparison.Ordinal)), c => Assert.Equal(1, c.Result));
-            Player me = Me(run);
+            Player me = run.StoredShop;
             Assert.Equal((10, 10, 1), (me.FriendNum, me.CardNum, me.BuyCardRace));
             Assert.Equal((10000 - 500, 100 - 10 - 5), (me.Coin, me.Gold));
             string after = output.Substring(output.LastIndexOf("> show MarketExpansionUI", StringComparison.Ordinal));
@@ -222,23 +200,9 @@ public class MarketJobTests
             string output = Visit(run, Market + "click MarketUI.OnClickHPUIButton\nshow MessageBoxYesNoUI\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\n"
                 + "click MarketUI.OnClickCloseUIButton\nwait 2\nshow TownUI");
             Assert.Contains("m_ContentUILabel: SHOP_HP_ADD", output);
-            Assert.Equal(1, CallsOf(run, "BuyHPfull").Single().Result);
-            Assert.Equal((38, 90), (Me(run).Hp, Me(run).Gold));
+            Assert.Equal(1, run.CallsOf("BuyHPfull").Single().Result);
+            Assert.Equal((38, 90), (run.StoredShop.Hp, run.StoredShop.Gold));
             Assert.Contains("m_HPUILabel: 38/38", output);
-        }
-    }
-
-    // Job 70: leaving the market goes back to town.
-    [Fact]
-    public void LeaveMarket()
-    {
-        using (GameRun run = Shop())
-        {
-            string output = Visit(run, Market + "show MarketUI\nclick MarketUI.OnClickCloseUIButton\nwait 2\nshow");
-            Assert.Contains("stage: MarketStage", output);
-            string after = output.Substring(output.LastIndexOf("> show", StringComparison.Ordinal));
-            Assert.Contains("stage: TownStage", after);
-            Assert.DoesNotContain("MarketUIPrefab", after);
         }
     }
 
@@ -260,7 +224,7 @@ public class MarketJobTests
             Assert.Contains("m_TargetMaterial/m_TargetNameLabel: Iron Ore", output);
             Assert.Contains("m_AfterMaterial/m_AttribGrid/0/m_ValueLabel: 3~2", output);
             Assert.Contains("m_PaySlot1/m_PayCountLabel: 100", output);
-            RecordedCall[] strengthen = CallsOf(run, "MaterialStrengthen");
+            RecordedCall[] strengthen = run.CallsOf("MaterialStrengthen");
             Assert.Equal(new[] { "0", "1" }, strengthen.Select(c => Field(c, "ensure_max")).ToArray());
             Assert.All(strengthen, c => Assert.Equal(("2", 1), (Field(c, "item_id"), c.Result)));
             // step 1 gave buff 1 (Hardness +1) or 2 (Keen +1); the gem gives step 2's best grade, buff 3
@@ -271,11 +235,11 @@ public class MarketJobTests
             string info = output.Substring(output.IndexOf("> show MaterialInfoUI", output.IndexOf("m_UseGemCheckbox", StringComparison.Ordinal), StringComparison.Ordinal));
             Assert.Contains("m_TargetMaterial/m_AttribGrid/0/m_ValueLabel: " + (hardness ? 4 : 3), info);
             Assert.Contains("m_TargetMaterial/m_AttribGrid/1/m_ValueLabel: " + (hardness ? 2 : 3), info);
-            Assert.Equal(1, CallsOf(run, "MaterialReverse").Single().Result);
-            Assert.Equal(1, CallsOf(run, "MaterialInitial").Single().Result);
-            Assert.Empty(Me(run).MaterialUpgrades[2]);
+            Assert.Equal(1, run.CallsOf("MaterialReverse").Single().Result);
+            Assert.Equal(1, run.CallsOf("MaterialInitial").Single().Result);
+            Assert.Empty(run.StoredShop.MaterialUpgrades[2]);
             // 100 + 200 (the steps) + 100 (step 2 reversed) + 50 (step 1 reset) coin, 5 gems for the gem
-            Assert.Equal((10000 - 450, 95), (Me(run).Coin, Me(run).Gold));
+            Assert.Equal((10000 - 450, 95), (run.StoredShop.Coin, run.StoredShop.Gold));
             string last = output.Substring(output.LastIndexOf("> show MaterialInfoUI", StringComparison.Ordinal));
             Assert.Contains("m_TargetMaterial/m_AttribGrid/0/m_ValueLabel: 2", last);
             Assert.Contains("m_TargetMaterial/m_AttribGrid/1/m_ValueLabel: 1", last);

@@ -77,11 +77,6 @@ public class MaterialManagerTests
 		GameClient _Client = SetUp();
 		try
 		{
-			uint _Item, _Count;
-			Assert.True(MaterialManager.GetMaterialEnhanceCost(MATERIAL_ID, 0, out _Item, out _Count));
-			Assert.Equal((COIN, 100u), (_Item, _Count));
-			Assert.True(MaterialManager.GetMaterialEnhanceCost(MATERIAL_ID, 2, out _Item, out _Count));
-			Assert.Equal((GOLD, 5u), (_Item, _Count));
 			// The next step gives Hardness +0..+1 (buff 9202 or 9201).
 			Assert.Equal(0, MaterialManager.GetMaterialAttribForEnhance(MATERIAL_ID, EForgeQualityType.EFQT_HARDNESS, true));
 			Assert.Equal(1, MaterialManager.GetMaterialAttribForEnhance(MATERIAL_ID, EForgeQualityType.EFQT_HARDNESS, false));

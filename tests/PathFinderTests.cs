@@ -1,9 +1,9 @@
-using System.Collections.Generic;
 using MelriZo.Utils;
 using MelriZo.Utils.AStarPathFinder;
 using Xunit;
 
-// The A* path finder over the byte map NavNodeManager builds (1 walkable, 0 blocked).
+// The A* path finder over the byte map NavNodeManager builds (1 walkable, 0 blocked); a path found is
+// job 115's test (SampleTests).
 public class PathFinderTests
 {
 	static byte[,] OpenGrid(int Side)
@@ -13,29 +13,6 @@ public class PathFinderTests
 			for (int y = 0; y < Side; ++y)
 				grid[x, y] = 1;
 		return grid;
-	}
-
-	[Fact]
-	public void FindsAShortestPathOnASmallGrid()
-	{
-		byte[,] grid = OpenGrid(4);
-		grid[1, 0] = 0;
-		grid[1, 1] = 0;
-
-		List<PathFinderNode> path = new PathFinderFast(grid).FindPath(new Point(0, 0), new Point(3, 0));
-
-		Assert.NotNull(path);
-		Assert.Equal(0, path[0].X);
-		Assert.Equal(0, path[0].Y);
-		Assert.Equal(3, path[path.Count - 1].X);
-		Assert.Equal(0, path[path.Count - 1].Y);
-		// Around the two blocked cells: down to row 2, across, and back up: 7 steps.
-		Assert.Equal(8, path.Count);
-		for (int i = 1; i < path.Count; ++i)
-		{
-			Assert.Equal(1, System.Math.Abs(path[i].X - path[i - 1].X) + System.Math.Abs(path[i].Y - path[i - 1].Y));
-			Assert.Equal(1, grid[path[i].X, path[i].Y]);
-		}
 	}
 
 	[Fact]

@@ -1,7 +1,7 @@
-// The social and mail jobs (reference jobs.md §R 83-92), each run by the built player against the server
-// stand-in in this process, on a level 5 account past the tutorials with a friend, friend requests and mail.
+// The social and mail jobs (reference jobs.md §R 83-88, 90, 91; leaving, 89 and 92, is run by
+// TownJobTests.GoToEachStageAndBack), each run by the built player against the server stand-in in this
+// process, on a level 5 account past the tutorials with a friend, friend requests and mail.
 using System;
-using System.IO;
 using System.Linq;
 using GameServer;
 using Xunit;
@@ -9,8 +9,7 @@ using Xunit;
 public class SocialJobTests
 {
     // The login that opens the town with the stored account, then the social screen.
-    private const string Login = "wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\n";
-    private const string Social = Login + "click TownUI.OnClickCompanionUIButton\nwait 2\n";
+    private const string Social = GameRun.LoginWithStoredAccount + "click TownUI.OnClickCompanionUIButton\nwait 2\n";
 
     // The seeded shops (Server.SeedNpcPlayers): Aldo's Forge is the friend, Brina Arms and Corvo Smithy ask to be friends.
     private const string Aldo = "100000001", Brina = "100000002", Corvo = "100000003", Dalla = "100000004";
@@ -18,13 +17,8 @@ public class SocialJobTests
     /// <summary>A run whose stored account (in the player's prefs) is a level 5 shop with a friend, two requests and two mails.</summary>
     private static GameRun Run(Action<Server, Player> edit = null)
     {
-        Player p = null;
-        GameRun run = new GameRun(s =>
+        return GameRun.WithStoredShop("Tester", 5, (s, p) =>
         {
-            p = s.CreatePlayer("Tester");
-            p.Lv = 5;
-            p.Hp = s.MaxHp(p);
-            p.TeachFlag = int.MaxValue;
             s.MakeFriends(p.Uid, Aldo);
             s.AddFriendRequest(Brina, p.Uid);
             s.AddFriendRequest(Corvo, p.Uid);
@@ -33,19 +27,6 @@ public class SocialJobTests
             if (edit != null)
                 edit(s, p);
         });
-        File.WriteAllText(Path.Combine(run.PrefsDir, "PlayerPrefs.json"),
-            "{\"PLAYER_ID\":[\"s\",\"" + p.Uid + "\"],\"PLAYER_PASSWORD\":[\"s\",\"" + p.Pwd + "\"]}");
-        return run;
-    }
-
-    private static Player Me(GameRun run)
-    {
-        return run.Server.Players.Last(p => !p.Npc);
-    }
-
-    private static RecordedCall[] Calls(GameRun run, string function)
-    {
-        return run.Server.Calls.Where(c => c.Function == function).ToArray();
     }
 
     // Job 83: the friend list shows the seeded friend and the counts.
@@ -55,7 +36,7 @@ public class SocialJobTests
         using (GameRun run = Run())
         {
             string output = run.Play(Social + "click SocialUI.OnClickFriendListUIButton\nwait 1\nshow FriendListUI\nquit\n");
-            Assert.Equal(1, Calls(run, "SociaList").Single().Result);
+            Assert.Equal(1, run.CallsOf("SociaList").Single().Result);
             Assert.Contains("m_FriendCountLabel: SOCIAL_FRIEND_LIST_CURRENT_COUNT 1/5", output);
             Assert.Contains("m_FriendGrid/0/m_FriendNameLabel: SOCIAL_FRIEND_LIST_LVAldo's Forge", output);
             Assert.Contains("m_VisitCountLabel: SOCIAL_TODAY_VISIT 0/5", output);
@@ -70,12 +51,12 @@ public class SocialJobTests
         {
             string output = run.Play(Social + "click SocialUI.OnClickFriendListUIButton\nwait 1\n"
                 + "click FriendSlotTemplate[1].OnClickDeleteBtn\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow FriendListUI\nquit\n");
-            RecordedCall del = Calls(run, "SocialDelFriend").Single();
+            RecordedCall del = run.CallsOf("SocialDelFriend").Single();
             Assert.Equal(Aldo, del.Fields["friend_uid"][0]);
             Assert.Equal(1, del.Result);
             Assert.Contains("SOCIAL_FRIEND_LIST_CURRENT_COUNT 0/5", output);
             Assert.DoesNotContain("Aldo's Forge", output.Substring(output.LastIndexOf("> show FriendListUI", StringComparison.Ordinal)));
-            Assert.Empty(Me(run).Friends);
+            Assert.Empty(run.StoredShop.Friends);
             Assert.Empty(run.Server.FindPlayer(Aldo).Friends);
         }
     }
@@ -94,10 +75,10 @@ public class SocialJobTests
             Assert.Contains("m_ContentUILabel: SOCIAL_ASK_FRIEND_SUCCESS", output);
             Assert.Contains("m_FriendCountLabel: SOCIAL_ASK_FRIEND_COUNT 0", output);
             Assert.Contains("m_FriendGrid/1/m_FriendNameLabel: SOCIAL_FRIEND_LIST_LVBrina Arms", output);
-            RecordedCall[] actions = Calls(run, "SocialMailAction");
+            RecordedCall[] actions = run.CallsOf("SocialMailAction");
             Assert.Equal(new[] { "2", "1" }, actions.Select(c => c.Fields["action_type"][0]));
             Assert.All(actions, c => Assert.Equal(1, c.Result));
-            Player me = Me(run);
+            Player me = run.StoredShop;
             Assert.True(me.Friends.ContainsKey(Brina));
             Assert.False(me.Friends.ContainsKey(Corvo));
             Assert.Empty(me.SocialMails);
@@ -115,15 +96,15 @@ public class SocialJobTests
                 + "set SearchFriendUI.m_TargetIDInput " + Dalla + "\nclick SearchFriendUI.OnClickSearchFriendBtn\nwait 1\nshow SearchFriendUI\n"
                 + "click SearchFriendUI.OnClickInviteSearchFriendBtn\nwait 1\nclick MessageBoxUI.OnClickUIButton\n"
                 + "click RecommandFriendItemTemplate[1].OnClickInviteFriendBtn\nwait 1\nquit\n");
-            Assert.Equal(3, Calls(run, "SocialStrangerList").Single().Reply.Split("stranger_id").Length - 1);
+            Assert.Equal(3, run.CallsOf("SocialStrangerList").Single().Reply.Split("stranger_id").Length - 1);
             Assert.Contains("m_FriendGrid/0/m_FriendNameLabel: Brina Arms", output);
             Assert.Contains("m_ContentUILabel: SOCIAL_SEARCH_NOT_FOUND", output);
             Assert.Contains("m_FriendNameLabel: Dalla Steelworks", output);
-            RecordedCall[] search = Calls(run, "SocialSearchFriend");
+            RecordedCall[] search = run.CallsOf("SocialSearchFriend");
             Assert.Contains("\"find_res\":0", search[0].Reply);
             Assert.Contains("\"find_res\":1", search[1].Reply);
-            Assert.Equal(new[] { Dalla, Brina }, Calls(run, "SocialMailSend").Select(c => c.Fields["invite_uid"][0]));
-            string me = Me(run).Uid;
+            Assert.Equal(new[] { Dalla, Brina }, run.CallsOf("SocialMailSend").Select(c => c.Fields["invite_uid"][0]));
+            string me = run.StoredShop.Uid;
             Assert.Contains(run.Server.FindPlayer(Dalla).SocialMails, m => m.FromUid == me);
             Assert.Contains(run.Server.FindPlayer(Brina).SocialMails, m => m.FromUid == me);
         }
@@ -138,11 +119,11 @@ public class SocialJobTests
             string output = run.Play(Social + "click SocialUI.OnClickInviteFriendUIButton\nwait 1\nclick SocialNoticeUI.OnClickYesButton\nwait 1\n"
                 + "click InviteFriendUI.OnClickInviteSMSBtn\nclick InviteFriendUI.OnClickInviteEMailBtn\nclick InviteFriendUI.OnClickInviteLineBtn\n"
                 + "click InviteFriendUI.OnClickInviteFBBtn\nwait 1\nshow MessageBoxUI\nquit\n");
-            string link = run.Url + "invite?uid=" + Me(run).Uid;
+            string link = run.Url + "invite?uid=" + run.StoredShop.Uid;
             Assert.Contains("Application.OpenURL: sms:?body=SOCIAL_INVITE_SEND_SMS_CONTENT\n" + link, output);
             Assert.Contains("Application.OpenURL: mailto:?subject=SOCIAL_INVITE_SEND_EMAIL_SUBJECT&body=SOCIAL_INVITE_SEND_EMAIL_CONTENT\n" + link, output);
             Assert.Contains("Application.OpenURL: line://msg/text/SOCIAL_INVITE_SEND_LINE_CONTENT%0D%0A" + link, output);
-            Assert.Equal(new[] { 1, 1, 1, 2 }, Calls(run, "InviteLink").Select(c => c.Result));
+            Assert.Equal(new[] { 1, 1, 1, 2 }, run.CallsOf("InviteLink").Select(c => c.Result));
             Assert.Contains("m_ContentUILabel: ERROR_INVITELINK2", output);
         }
     }
@@ -154,7 +135,7 @@ public class SocialJobTests
     {
         using (GameRun run = Run())
         {
-            Player me = Me(run);
+            Player me = run.StoredShop;
             int coin = me.Coin;
             string drop = "drop ForgeDragDropItem[0] ForgeDragDropSurface\nwait 1\n";
             string output = run.Play(Social + "click SocialUI.OnClickFriendListUIButton\nwait 1\nclick FriendSlotTemplate[1].OnClickVisitBtn\nwait 3\n"
@@ -162,8 +143,8 @@ public class SocialJobTests
                 + drop + drop + drop + drop + "wait 5\nclick ForgeFinish.OnClickConfirmBtn\nwait 4\nclick BraveDialogueUI.OnClick\nwait 4\n"
                 + "click SocialUI.OnClickFriendListUIButton\nwait 1\nshow FriendListUI\nclick FriendSlotTemplate[1].OnClickVisitBtn\nwait 2\nshow SocialUI\nquit\n");
             Assert.Contains("m_HeroUILabel: Corin Lv3", output);
-            Assert.Equal(Aldo, Calls(run, "SocialVisit").Single().Fields["friend_uid"][0]);
-            RecordedCall forge = Calls(run, "FriendForge").Single();
+            Assert.Equal(Aldo, run.CallsOf("SocialVisit").Single().Fields["friend_uid"][0]);
+            RecordedCall forge = run.CallsOf("FriendForge").Single();
             Assert.Equal(1, forge.Result);
             Assert.Equal(Aldo, forge.Fields["friend_uid"][0]);
             Assert.Equal("3", forge.Fields["npc_id"][0]);
@@ -176,61 +157,28 @@ public class SocialJobTests
         }
     }
 
-    // Job 89: leaving the social screen returns to the town.
+    // Jobs 90 and 91: the mail box lists the system mails by name; one attachment is claimed, then all the rest:
+    // the items arrive and the mails go.
     [Fact]
-    public void LeaveSocial()
+    public void ReadMailAndClaimAttachments()
     {
         using (GameRun run = Run())
         {
-            string output = run.Play(Social + "show SocialUI\nclick SocialUI.OnClickCloseUIButton\nwait 2\nshow TownUI\nquit\n");
-            Assert.Contains("stage: SocialStage", output);
-            Assert.Contains("stage: TownStage\npanel TownUIPrefab (TownUI)", output.Substring(output.LastIndexOf("> show TownUI", StringComparison.Ordinal)));
-        }
-    }
-
-    // Job 90: the mail box lists the system mails with their names and time left.
-    [Fact]
-    public void ReadSystemMail()
-    {
-        using (GameRun run = Run())
-        {
-            string output = run.Play(Login + "click TownUI.OnClickMailUIButton\nwait 2\nshow MailUI\nquit\n");
-            Assert.Equal(1, Calls(run, "SystemMailInfo").Single().Result);
-            Assert.Contains("m_MailUIGrid/1/m_ContentUILabel: Welcome gift", output);
-            Assert.Contains("m_MailUIGrid/2/m_ContentUILabel: Forge support", output);
-        }
-    }
-
-    // Job 91: one attachment claimed, then all the rest: the items arrive and the mails go.
-    [Fact]
-    public void ClaimMailAttachments()
-    {
-        using (GameRun run = Run())
-        {
-            Player me = Me(run);
+            Player me = run.StoredShop;
             int coin = me.Coin, gold = me.Gold;
-            string output = run.Play(Login + "click TownUI.OnClickMailUIButton\nwait 2\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickMailUIButton\nwait 2\nshow MailUI\n"
                 + "click MailItemTemplate[1].OnClickGetRewardUIButton\nwait 1\nshow GetInviteRewardMessageBoxUI\n"
                 + "click MailUI.OnClickGetAllUIButton\nwait 1\nshow MailUI\nquit\n");
-            Assert.Equal(new[] { "1", "2" }, Calls(run, "SystemMailGet").Select(c => c.Fields["mail_arr[]"][0]));
-            Assert.All(Calls(run, "SystemMailGet"), c => Assert.Equal(1, c.Result));
+            Assert.Equal(1, run.CallsOf("SystemMailInfo").First().Result);
+            Assert.Contains("m_MailUIGrid/1/m_ContentUILabel: Welcome gift", output);
+            Assert.Contains("m_MailUIGrid/2/m_ContentUILabel: Forge support", output);
+            Assert.Equal(new[] { "1", "2" }, run.CallsOf("SystemMailGet").Select(c => c.Fields["mail_arr[]"][0]));
+            Assert.All(run.CallsOf("SystemMailGet"), c => Assert.Equal(1, c.Result));
             Assert.Contains("m_ItemCountLabel: x500", output);
             Assert.DoesNotContain("m_MailUIGrid/", output.Substring(output.LastIndexOf("> show MailUI", StringComparison.Ordinal)));
             Assert.Equal(coin + 500, me.Coin);
             Assert.Equal(gold + 20, me.Gold);
             Assert.Empty(me.SystemMails);
-        }
-    }
-
-    // Job 92: leaving the mail box returns to the town.
-    [Fact]
-    public void LeaveMail()
-    {
-        using (GameRun run = Run())
-        {
-            string output = run.Play(Login + "click TownUI.OnClickMailUIButton\nwait 2\nshow MailUI\nclick MailUI.OnClickCloseWindowUIButton\nwait 2\nshow TownUI\nquit\n");
-            Assert.Contains("stage: MailStage", output);
-            Assert.Contains("stage: TownStage\npanel TownUIPrefab (TownUI)", output.Substring(output.LastIndexOf("> show TownUI", StringComparison.Ordinal)));
         }
     }
 }

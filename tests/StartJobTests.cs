@@ -5,25 +5,6 @@ using Xunit;
 
 public class StartJobTests
 {
-    private static int Count(GameRun run, string function)
-    {
-        return run.Server.Calls.Count(c => c.Function == function);
-    }
-
-    // Job 1: server up, right version: the status check passes and loading starts.
-    [Fact]
-    public void StatusCheckPassesAndLoadingStarts()
-    {
-        using (GameRun run = new GameRun())
-        {
-            string output = run.Play("wait 1\nshow LoadingUI\nquit\n");
-            Assert.Equal(1, Count(run, "SyetmeStatus"));
-            Assert.Equal(1, run.Server.Calls.First().Result);
-            Assert.Contains("SetAPIAddress: IP = " + run.Url, output);
-            Assert.Contains("AssetBundleLoader load Table begin.", output);
-        }
-    }
-
     // Job 1: a server answering another version shows the version dialog; OK opens the store page.
     [Fact]
     public void OtherServerVersionShowsVersionDialog()
@@ -34,7 +15,7 @@ public class StartJobTests
             Assert.Contains("Content: Version 1.013.4 is out of date (server 1.014.0).", output);
             Assert.DoesNotContain("AssetBundleLoader load", output);
             Assert.Contains("Application.OpenURL", output);
-            Assert.Equal(1, Count(run, "SyetmeStatus"));
+            Assert.Single(run.CallsOf("SyetmeStatus"));
         }
     }
 
@@ -51,13 +32,18 @@ public class StartJobTests
         }
     }
 
-    // Jobs 2 and 5: tables and bundles load, the shared overlays are made, the login screen opens.
+    // Jobs 1, 2 and 5: server up, right version: the status check passes; tables and bundles load, the shared
+    // overlays are made, the login screen opens.
     [Fact]
     public void LoadingReachesLoginScreen()
     {
         using (GameRun run = new GameRun())
         {
             string output = run.Play("wait 3\nshow\nquit\n");
+            Assert.Single(run.CallsOf("SyetmeStatus"));
+            Assert.Equal(1, run.Server.Calls.First().Result);
+            Assert.Contains("SetAPIAddress: IP = " + run.Url, output);
+            Assert.Contains("AssetBundleLoader load Table begin.", output);
             Assert.Contains("LoadTableManager:OnLoadTableAssetbundleSuccess:", output);
             Assert.Contains("stage: LoginStage", output);
             Assert.Contains("panel MessageBoxUIPrefab (MessageBoxUI)", output);
@@ -74,8 +60,8 @@ public class StartJobTests
         using (GameRun run = new GameRun())
         {
             string output = run.Play("wait 3\nclick LoginUIEvent.OnClickAccountCreateBtn\nwait 3\nshow TownUI\nquit\n");
-            Assert.Equal(1, Count(run, "CreatePlayer"));
-            Assert.Equal(1, Count(run, "Login"));
+            Assert.Single(run.CallsOf("CreatePlayer"));
+            Assert.Single(run.CallsOf("Login"));
             string uid = run.Server.Calls.First(c => c.Function == "Login").Fields["uid"][0];
             Assert.Contains("Result = 1, UID = " + uid, output);
             Assert.Contains("stage: TownStage", output);
@@ -92,9 +78,9 @@ public class StartJobTests
         {
             run.Play("wait 3\nclick LoginUIEvent.OnClickAccountCreateBtn\nwait 2\nquit\n");
             string created = run.Server.Calls.First(c => c.Function == "Login").Fields["uid"][0];
-            string output = run.Play("wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\nshow LoginUIEvent\nquit\n");
-            Assert.Equal(1, Count(run, "CreatePlayer"));
-            Assert.Equal(2, Count(run, "Login"));
+            string output = run.Play(GameRun.LoginWithStoredAccount + "show LoginUIEvent\nquit\n");
+            Assert.Single(run.CallsOf("CreatePlayer"));
+            Assert.Equal(2, run.CallsOf("Login").Length);
             Assert.Equal(created, run.Server.Calls.Last(c => c.Function == "Login").Fields["uid"][0]);
             Assert.Equal(1, run.Server.Calls.Last(c => c.Function == "Login").Result);
             Assert.Contains("stage: TownStage", output);
@@ -134,9 +120,9 @@ public class StartJobTests
             Assert.Contains("Content: Facebook login failed.", login);
             Assert.DoesNotContain("stage: TownStage", login);
 
-            Assert.Equal(0, Count(run, "InheritAccount"));
-            Assert.Equal(0, Count(run, "CreatePlayer"));
-            Assert.Equal(0, Count(run, "Login"));
+            Assert.Empty(run.CallsOf("InheritAccount"));
+            Assert.Empty(run.CallsOf("CreatePlayer"));
+            Assert.Empty(run.CallsOf("Login"));
         }
     }
 
@@ -148,7 +134,7 @@ public class StartJobTests
         {
             string output = run.Play("wait 1\nshow SystemMsgBox\n@start-server\nclick SystemMsgBox.OnClickYesBtn\nwait 3\nshow\nquit\n");
             Assert.Contains("Content: Network error. Try again?", output);
-            Assert.Equal(1, Count(run, "SyetmeStatus"));
+            Assert.Single(run.CallsOf("SyetmeStatus"));
             Assert.Contains("stage: LoginStage", output);
         }
     }

@@ -11,37 +11,11 @@ using Xunit;
 
 public class TownJobTests
 {
-    // The login that opens the town with the stored account.
-    private const string Login = "wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\n";
-
     /// <summary>A run whose stored account (in the player's prefs) is a level 5 shop past the tutorials.</summary>
     /// <param name="prefs">more stored prefs, as JSON members of the prefs file (e.g. "\"KEY\":[\"i\",\"1\"]")</param>
     private static GameRun Town(Action<Server, Player> edit = null, string prefs = null)
     {
-        Player p = null;
-        GameRun run = new GameRun(s =>
-        {
-            p = s.CreatePlayer("Anvil & Ember");
-            p.Lv = 5;
-            p.Hp = s.MaxHp(p);
-            p.TeachFlag = int.MaxValue;
-            if (edit != null)
-                edit(s, p);
-        });
-        // The account the login screen reads, as LoginUIEvent.SetConfigForIDPasswd keeps it.
-        File.WriteAllText(Path.Combine(run.PrefsDir, "PlayerPrefs.json"),
-            "{\"PLAYER_ID\":[\"s\",\"" + p.Uid + "\"],\"PLAYER_PASSWORD\":[\"s\",\"" + p.Pwd + "\"]" + (prefs != null ? "," + prefs : string.Empty) + "}");
-        return run;
-    }
-
-    private static Player Me(GameRun run)
-    {
-        return run.Server.Players.Last(p => !p.Npc);
-    }
-
-    private static RecordedCall[] CallsOf(GameRun run, string function)
-    {
-        return run.Server.Calls.Where(c => c.Function == function).ToArray();
+        return GameRun.WithStoredShop("Anvil & Ember", 5, edit, prefs);
     }
 
     /// <summary>A value the game keeps in PlayerPrefs (the engine stand-in's file: key -> [kind, value]), or null.</summary>
@@ -55,7 +29,7 @@ public class TownJobTests
 
     private static string Visit(GameRun run, string commands)
     {
-        return run.Play(Login + commands + "\nquit\n");
+        return run.Play(GameRun.LoginWithStoredAccount + commands + "\nquit\n");
     }
 
     // Job 14: a paid rename: the name goes to the server, the gems fall by SetNameCost (10) on both sides.
@@ -66,11 +40,11 @@ public class TownJobTests
         {
             string output = Visit(run, "click TownUI.OnClickShopNameUIButton\nset ShopNameInputUI.m_InputUIInput Iron Lotus\n"
                 + "click ShopNameInputUI.OnClickAcceptUIButton\nshow MessageBoxYesNoUI\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow TownUI");
-            RecordedCall call = CallsOf(run, "SetName").Single();
+            RecordedCall call = run.CallsOf("SetName").Single();
             Assert.Equal("Iron Lotus", call.Fields["name"][0]);
             Assert.Equal(1, call.Result);
-            Assert.Equal("Iron Lotus", Me(run).ShopName);
-            Assert.Equal(40, Me(run).Gold);
+            Assert.Equal("Iron Lotus", run.StoredShop.ShopName);
+            Assert.Equal(40, run.StoredShop.Gold);
             Assert.Contains("m_ShopNameUILabel: Iron Lotus", output);
             Assert.Contains("m_GemUILabel: 40", output);
         }
@@ -86,8 +60,8 @@ public class TownJobTests
             string output = Visit(run, "click TownUI.OnClickShopNameUIButton\nset ShopNameInputUI.m_InputUIInput badword\n"
                 + "click ShopNameInputUI.OnSubmitUIInput\nclick ShopNameInputUI.OnClickAcceptUIButton\nshow MessageBoxUI");
             Assert.Contains("Enter a name for your shop.", output);
-            Assert.Empty(CallsOf(run, "SetName"));
-            Assert.Equal("Anvil & Ember", Me(run).ShopName);
+            Assert.Empty(run.CallsOf("SetName"));
+            Assert.Equal("Anvil & Ember", run.StoredShop.ShopName);
         }
     }
 
@@ -103,10 +77,10 @@ public class TownJobTests
         }))
         {
             string output = Visit(run, "show WeaponRackUI\nclick WeaponRackUI.OnClick\nwait 1\nshow TownUI");
-            RecordedCall call = CallsOf(run, "GatherArms").Single();
+            RecordedCall call = run.CallsOf("GatherArms").Single();
             Assert.Contains("\"coin\":150", call.Reply);
-            Assert.Equal(1150, Me(run).Coin);
-            Assert.Equal(2, Me(run).HangSellArm.Get(101010000));
+            Assert.Equal(1150, run.StoredShop.Coin);
+            Assert.Equal(2, run.StoredShop.HangSellArm.Get(101010000));
             Assert.Contains("CollectMoneyLable: X 150/500", output);
             Assert.Contains("CollectMoneyLable: X 0/500", output);
             Assert.Contains("m_CoinUILabel: 1,150", output);
@@ -124,16 +98,16 @@ public class TownJobTests
         }))
         {
             string output = Visit(run, "click TownUI.OnClickWeaponRackUIButton\nwait 1\nclick TownUI.OnClickWeaponRackUIButton\nwait 2\nshow WeaponCollectionUI");
-            RecordedCall call = CallsOf(run, "UnloadSell").Single();
+            RecordedCall call = run.CallsOf("UnloadSell").Single();
             Assert.Equal("101010000", call.Fields["idx"][0]);
             Assert.Equal(1, call.Result);
-            Assert.Equal(0, Me(run).HangSellArm.Count);
+            Assert.Equal(0, run.StoredShop.HangSellArm.Count);
             Assert.Contains("stage: WeaponCollectionStage", output);
         }
     }
 
-    // Jobs 20-22: from the town to brave search, adventures (after AdvBookGet), the lobby, the market,
-    // the social screen and the mail, each time back to the town by that screen's own close button.
+    // Jobs 20-22 (and the leaving of 70, 89, 92, 100): from the town to brave search, adventures (after AdvBookGet),
+    // the lobby, the market, the social screen and the mail, each time back to the town by that screen's own close button.
     [Fact]
     public void GoToEachStageAndBack()
     {
@@ -149,7 +123,7 @@ public class TownJobTests
             string[] stages = output.Split('\n').Where(l => l.StartsWith("stage: ")).Select(l => l.Substring(7)).ToArray();
             Assert.Equal(new string[] { "BraveSearchStage", "TownStage", "BraveAdventureStage", "TownStage", "LobbyStage", "TownStage",
                 "MarketStage", "TownStage", "SocialStage", "TownStage", "MailStage", "TownStage" }, stages);
-            Assert.Equal(1, CallsOf(run, "AdvBookGet").Single().Result);
+            Assert.Equal(1, run.CallsOf("AdvBookGet").Single().Result);
         }
     }
 
@@ -206,11 +180,11 @@ public class TownJobTests
         using (GameRun run = Town((s, p) => p.Exp = 520))
         {
             string output = Visit(run, "click LevelUpUI.OnClickConfirmBtn\nwait 1\nshow TownUI");
-            Assert.Equal(1, CallsOf(run, "Lvup").Single().Result);
-            Assert.Equal(6, Me(run).Lv);
-            Assert.Equal(20, Me(run).Exp);
-            Assert.Equal(1600, Me(run).Coin);
-            Assert.Equal(55, Me(run).Gold);
+            Assert.Equal(1, run.CallsOf("Lvup").Single().Result);
+            Assert.Equal(6, run.StoredShop.Lv);
+            Assert.Equal(20, run.StoredShop.Exp);
+            Assert.Equal(1600, run.StoredShop.Coin);
+            Assert.Equal(55, run.StoredShop.Gold);
             Assert.Contains("m_PlayerLevelUILabel: 6", output);
             Assert.Contains("m_ExperienceUILabel: 20/720", output);
             Assert.Contains("m_HPUILabel: 40/40", output);
@@ -226,8 +200,8 @@ public class TownJobTests
         {
             string output = Visit(run, "click LevelUpUI.OnClickFBPostBtn\nshow MessageBoxUI");
             Assert.Contains("Link your account to Facebook first.", output);
-            Assert.Empty(CallsOf(run, "FBPostReward"));
-            Assert.Empty(CallsOf(run, "Lvup"));
+            Assert.Empty(run.CallsOf("FBPostReward"));
+            Assert.Empty(run.CallsOf("Lvup"));
         }
     }
 
@@ -240,12 +214,12 @@ public class TownJobTests
         {
             string output = Visit(run, "show LoginRewardUI\nclick LoginRewardUI.OnClickGetRewardBtn\nwait 1\nshow GetInviteRewardMessageBoxUI");
             Assert.Contains("m_DayCountLabel: 1", output);
-            Assert.Equal(1, CallsOf(run, "LoginReward").Single().Result);
-            Assert.Equal(1100, Me(run).Coin);
-            Assert.Equal(1, Me(run).LoginReward);
+            Assert.Equal(1, run.CallsOf("LoginReward").Single().Result);
+            Assert.Equal(1100, run.StoredShop.Coin);
+            Assert.Equal(1, run.StoredShop.LoginReward);
             string again = Visit(run, "show LoginRewardUI");
             Assert.DoesNotContain("m_DayCountLabel", again);
-            Assert.Single(CallsOf(run, "LoginReward"));
+            Assert.Single(run.CallsOf("LoginReward"));
         }
     }
 
@@ -286,13 +260,13 @@ public class TownJobTests
         using (GameRun run = Town((s, p) => p.InviteNum = 1))
         {
             string output = Visit(run, "show GetInviteRewardMessageBoxUI");
-            Assert.Equal(1, CallsOf(run, "CardsInfo").First().Result);
-            Assert.Equal(1, CallsOf(run, "MissionInfo").First().Result);
-            Assert.Equal(1, CallsOf(run, "InviteCountInfo").Single().Result);
-            RecordedCall reward = CallsOf(run, "InviteCountReward").Single();
+            Assert.Equal(1, run.CallsOf("CardsInfo").First().Result);
+            Assert.Equal(1, run.CallsOf("MissionInfo").First().Result);
+            Assert.Equal(1, run.CallsOf("InviteCountInfo").Single().Result);
+            RecordedCall reward = run.CallsOf("InviteCountReward").Single();
             Assert.Equal("1", reward.Fields["reward_id"][0]);
             Assert.Equal(1, reward.Result);
-            Assert.Equal(60, Me(run).Gold);
+            Assert.Equal(60, run.StoredShop.Gold);
         }
     }
 
@@ -354,11 +328,11 @@ public class TownJobTests
         {
             string output = Visit(run, "click TownUI.OnClickOptionUIButton\nclick OptionUI.OnClickSystemSettingsUIButton\n"
                 + "click SystemSettingsUI.OnClickFBLinkUIButton\nwait 1\nshow MessageBoxUI");
-            RecordedCall bind = CallsOf(run, "BindingAccount").Single();
+            RecordedCall bind = run.CallsOf("BindingAccount").Single();
             Assert.Equal("", bind.Fields["fbid"][0]);
             Assert.NotEqual(1, bind.Result);
             Assert.Contains("m_ContentUILabel: Binding to Facebook failed.", output);
-            Assert.Equal("-1", Me(run).ConnectId);
+            Assert.Equal("-1", run.StoredShop.ConnectId);
         }
     }
 
@@ -382,7 +356,7 @@ public class TownJobTests
         using (GameRun run = Town((s, p) => s.SetBroadcast("BROADCAST_S_FORGE", "Brina Arms")))
         {
             string output = Visit(run, "show BroadcastUI");
-            Assert.Single(CallsOf(run, "GetBroadcast"));
+            Assert.Single(run.CallsOf("GetBroadcast"));
             Assert.Contains("m_ContentLbl: Brina Arms just forged an S-grade weapon!", output);
         }
     }

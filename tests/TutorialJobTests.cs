@@ -12,11 +12,6 @@ public class TutorialJobTests
     private const string Tap = "click TrainEffectUI.OnClickScreenEventBoard\nwait 1\n";
     private const string Show = "show TrainEffectUI\n";
 
-    private static RecordedCall[] CallsOf(GameRun run, string function)
-    {
-        return run.Server.Calls.Where(c => c.Function == function).ToArray();
-    }
-
     private static string Repeat(string command, int times)
     {
         StringBuilder sb = new StringBuilder();
@@ -27,32 +22,41 @@ public class TutorialJobTests
 
     // Job 112: a new account's first story runs over the town; after its taps the shop is named (free), the
     // naming's flag (DB flag 1, the lowest bit: flags are numbered from 1) follows the name's success, and the
-    // next story takes the first order to the forge.
+    // next story takes the first order to the forge. The order is forged (a brave asks for three or four
+    // materials; a drop past the last slot is refused) and, back in town, the next story (5) plays; the
+    // training forge's result is not sent.
     [Fact]
     public void FirstStoryNamesTheShopAndTakesTheFirstOrder()
     {
         using (GameRun run = new GameRun())
         {
+            string drop = "drop ForgeDragDropItem[0] ForgeDragDropSurface\n";
             string output = run.Play(NewAccount + Show + Tap + Show + Tap + Show + Tap
                 + "set ShopNameInputUI.m_InputUIInput Anvil Hall\nclick ShopNameInputUI.OnClickAcceptUIButton\nwait 2\n"
-                + Show + Tap + Show + "click TrainEffectUI.OnClickMessageNextBtn\nwait 3\n" + Show + "quit\n");
+                + Show + Tap + Show + "click TrainEffectUI.OnClickMessageNextBtn\nwait 3\n" + Show + Tap + "wait 3\n" + drop + drop + drop + drop
+                + "wait 6\nclick ForgeFinish.OnClickConfirmBtn\nwait 4\n" + Show + Tap + Show + Tap + "quit\n");
             Assert.Contains("Label: Welcome, young smith! This town needs weapons.", output);
             Assert.Contains("Label: Braves will come to your shop. Forge what they ask for!", output);
             Assert.Contains("Label: First, give your shop a name.", output);
             Assert.Contains("Label: What a fine name! Your shop is open.", output);
-            RecordedCall setName = CallsOf(run, "SetName").Single();
+            RecordedCall setName = run.CallsOf("SetName").Single();
             Assert.Equal("Anvil Hall", setName.Fields["name"][0]);
             Assert.Equal(1, setName.Result);
-            RecordedCall teaching = CallsOf(run, "Teaching").Single();
+            RecordedCall teaching = run.CallsOf("Teaching").Single();
             Assert.Equal("1", teaching.Fields["teach_id"][0]);
             Assert.True(run.Server.Calls.IndexOf(setName) < run.Server.Calls.IndexOf(teaching));
-            Player me = run.Server.FindPlayer(CallsOf(run, "Login").Single().Fields["uid"][0]);
+            Player me = run.Server.FindPlayer(run.CallsOf("Login").Single().Fields["uid"][0]);
             Assert.Equal("Anvil Hall", me.ShopName);
             Assert.Equal(1 << (1 - 1), me.TeachFlag);
             // The tutorial's order goes to the forge without BeginForgeNpc.
-            Assert.Empty(CallsOf(run, "BeginForgeNpc"));
+            Assert.Empty(run.CallsOf("BeginForgeNpc"));
             Assert.Contains("stage: ForgeStage", output);
             Assert.Contains("Label: Drag the materials onto the anvil to forge.", output);
+            Assert.Contains("Label: Well forged! Braves pay well for good weapons.", output);
+            Assert.Contains("Label: Your airship takes braves on adventures. Open it from the town when you are ready.", output);
+            int town = output.IndexOf("panel TrainEffectUIPrefab", output.IndexOf("OnClickConfirmBtn"));
+            Assert.EndsWith("stage: TownStage", output.Substring(0, town).TrimEnd());
+            Assert.Empty(run.CallsOf("VerifyOrder"));
         }
     }
 
@@ -79,29 +83,9 @@ public class TutorialJobTests
             Assert.Contains("stage: WeaponCollectionStage", output);
             Assert.Contains("Label: Every weapon you forge is kept in your collection.", output);
             Assert.Contains("Label: Put weapons on the rack and braves will buy them.", output);
-            RecordedCall teaching = CallsOf(run, "Teaching").Single();
+            RecordedCall teaching = run.CallsOf("Teaching").Single();
             Assert.Equal("4", teaching.Fields["teach_id"][0]);
-            Assert.Equal(1 << (4 - 1), run.Server.FindPlayer(CallsOf(run, "Login").Single().Fields["uid"][0]).TeachFlag);
-        }
-    }
-
-    // Job 112: the tutorial's order is forged (a brave asks for three or four materials; a drop past the last
-    // slot is refused) and, back in town, the next story (5) plays; the training forge's result is not sent.
-    [Fact]
-    public void TrainingForgeLeadsToTheNextStory()
-    {
-        using (GameRun run = new GameRun())
-        {
-            string drop = "drop ForgeDragDropItem[0] ForgeDragDropSurface\n";
-            string output = run.Play(NewAccount + Tap + Tap + Tap
-                + "set ShopNameInputUI.m_InputUIInput Anvil Hall\nclick ShopNameInputUI.OnClickAcceptUIButton\nwait 2\n"
-                + Tap + "click TrainEffectUI.OnClickMessageNextBtn\nwait 3\n" + Tap + "wait 3\n" + drop + drop + drop + drop
-                + "wait 6\nclick ForgeFinish.OnClickConfirmBtn\nwait 4\n" + Show + Tap + Show + Tap + "quit\n");
-            Assert.Contains("Label: Well forged! Braves pay well for good weapons.", output);
-            Assert.Contains("Label: Your airship takes braves on adventures. Open it from the town when you are ready.", output);
-            int town = output.IndexOf("panel TrainEffectUIPrefab", output.IndexOf("OnClickConfirmBtn"));
-            Assert.EndsWith("stage: TownStage", output.Substring(0, town).TrimEnd());
-            Assert.Empty(CallsOf(run, "VerifyOrder"));
+            Assert.Equal(1 << (4 - 1), run.Server.FindPlayer(run.CallsOf("Login").Single().Fields["uid"][0]).TeachFlag);
         }
     }
 
@@ -109,22 +93,17 @@ public class TutorialJobTests
     [Fact]
     public void ForgeRaceTabStartsTheArenaStory()
     {
-        Player me = null;
-        using (GameRun run = new GameRun(s =>
+        using (GameRun run = GameRun.WithStoredShop("Anvil & Ember", 5, (s, p) =>
         {
-            me = s.CreatePlayer("Anvil & Ember");
-            me.Lv = 5;
-            me.TeachFlag = int.MaxValue & ~(1 << (6 - 1));
-            me.CardRaceGroupType = 1;
+            p.TeachFlag = int.MaxValue & ~(1 << (6 - 1));
+            p.CardRaceGroupType = 1;
         }))
         {
-            System.IO.File.WriteAllText(System.IO.Path.Combine(run.PrefsDir, "PlayerPrefs.json"),
-                "{\"PLAYER_ID\":[\"s\",\"" + me.Uid + "\"],\"PLAYER_PASSWORD\":[\"s\",\"" + me.Pwd + "\"]}");
-            string output = run.Play("wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 3\nclick TownUI.OnClickRoyalArenaUIButton\nwait 2\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickRoyalArenaUIButton\nwait 2\n"
                 + "click TrainForgeSwitchBtn.OnClick\nwait 1\n" + Show + Tap + "quit\n");
             Assert.Contains("Label: In the forge arena, smiths race to forge the best weapons of the day.", output);
-            Assert.Equal("6", CallsOf(run, "Teaching").Single().Fields["teach_id"][0]);
-            Assert.Equal(int.MaxValue, me.TeachFlag);
+            Assert.Equal("6", run.CallsOf("Teaching").Single().Fields["teach_id"][0]);
+            Assert.Equal(int.MaxValue, run.StoredShop.TeachFlag);
         }
     }
 
