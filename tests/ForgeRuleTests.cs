@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
 using EntityLibrary;
 using Peldevio;
 using Xunit;
 
 // The forge's own rules the forge jobs rest on: the weapon id the materials make, the grade from the
-// strikes, and a strike with a material the tables don't hold.
+// strikes, a strike with a material the tables don't hold, and the content holding every weapon its materials make.
 public class ForgeRuleTests : IDisposable
 {
 	const uint ORE = 9301;      // hardness 3
@@ -139,5 +142,63 @@ public class ForgeRuleTests : IDisposable
 		Assert.False(_Stage.IsForgeFinish());
 		Assert.Equal(0, Strike(9399).GetQualityValue(EForgeQualityType.EFQT_HARDNESS));
 		Assert.Equal(100000000u, _Stage.GetForger().GenerateWeaponID().GetHashValue());
+	}
+
+	// A table of the content in data/tables as text rows: the header's column names to each row's cells.
+	static List<Dictionary<string, string>> ContentRows(string Table, [CallerFilePath] string SourceFile = "")
+	{
+		string[] _Lines = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(SourceFile), "..", "data", "tables", Table + ".txt"))
+			.Where(l => l.Trim().Length > 0).ToArray();
+		string[] _Header = _Lines[0].Split('\t');
+		return _Lines.Skip(1).Select(l => { string[] c = l.TrimEnd('\r').Split('\t'); return _Header.Select((h, i) => (h, i)).ToDictionary(x => x.h, x => c[x.i]); }).ToList();
+	}
+
+	// Every weapon the content's materials make, struck as plain hits (the material alone, no grade or
+	// hammer bonus) or misses up to the most slots an order gives, has a WeaponTemplate row: the finish
+	// screen reads the row unchecked.
+	[Fact]
+	public void ContentMaterialsMakeOnlyWeaponsTheContentHolds()
+	{
+		HashSet<uint> _Weapons = new HashSet<uint>(ContentRows("WeaponTemplate").Select(r => uint.Parse(r["ID"])));
+		int _Slots = ContentRows("NPCTemplate").Max(r => int.Parse(r["ForgingBox"]));
+		List<ForgeResult> _Strikes = new List<ForgeResult>();
+		uint _ID = 9310;
+		foreach (Dictionary<string, string> r in ContentRows("MaterialTemplate"))
+		{
+			SetRow(TableManager.GetMaterialTemplateTable(), _ID, new MaterialTemplate { ID = _ID, Name = r["Name"], Pic = "",
+				Hardness = uint.Parse(r["Hardness"]), Keen = uint.Parse(r["Keen"]), Destructive = uint.Parse(r["Destructive"]), Mag = uint.Parse(r["Mag"]),
+				Good = uint.Parse(r["Good"]), Evil = uint.Parse(r["Evil"]), Luxury = uint.Parse(r["Luxury"]), Legendry = uint.Parse(r["Legendry"]) });
+			_Strikes.Add(Strike(_ID));
+			ForgeResult _Miss = new ForgeResult();
+			_Miss.MinusMaterial((int)_ID);
+			_Strikes.Add(_Miss);
+			_ID++;
+		}
+
+		// Strikes kept per distinct sum (a sum decides every later one), one slot more each round.
+		HashSet<uint> _Missing = new HashSet<uint>();
+		Dictionary<string, List<ForgeResult>> _Sums = new Dictionary<string, List<ForgeResult>> { { "", new List<ForgeResult>() } };
+		for (int _Slot = 0; _Slot <= _Slots; _Slot++)
+		{
+			Dictionary<string, List<ForgeResult>> _NextSums = new Dictionary<string, List<ForgeResult>>();
+			foreach (List<ForgeResult> _Done in _Sums.Values)
+			{
+				Forger _Forger = new Forger();
+				foreach (ForgeResult _Step in _Done)
+					_Forger.Add(_Step);
+				if (!_Weapons.Contains(_Forger.GenerateWeaponID().GetHashValue()))
+					_Missing.Add(_Forger.GenerateWeaponID().GetHashValue());
+				foreach (ForgeResult _Step in _Slot < _Slots ? _Strikes : new List<ForgeResult>())
+				{
+					Forger _Then = new Forger();
+					List<ForgeResult> _More = new List<ForgeResult>(_Done) { _Step };
+					foreach (ForgeResult _Each in _More)
+						_Then.Add(_Each);
+					_NextSums[string.Join(",", Enum.GetValues<EForgeQualityType>().Where(t => t < EForgeQualityType.EFQT_MAX).Select(t => _Then.GetQuality(t).Value))] = _More;
+				}
+			}
+			_Sums = _NextSums;
+		}
+		Assert.Empty(_Missing);
 	}
 }
