@@ -2,7 +2,7 @@ using UnityEngine;
 using EntityLibrary;
 
 /// <summary>
-/// Speeds up one node of an adventure map, paying either stamina or gold, and then marks the node
+/// Speeds up one node of an adventure map, paying either stamina or hourglasses, and then marks the node
 /// as sped up locally.
 /// </summary>
 public class AdvBookSpeedUpWebClientRequest : WebClientRequest
@@ -30,7 +30,7 @@ public class AdvBookSpeedUpWebClientRequest : WebClientRequest
     /// </summary>
     int                                 m_NodeIdx;
     /// <summary>
-    /// This is the cost to deduct. It is applied as stamina when hp_use is true, and as the gold
+    /// This is the cost to deduct. It is applied as stamina when hp_use is true, and as the hourglass
     /// item otherwise.
     /// </summary>
     int                                 m_Count;

@@ -1180,7 +1180,7 @@ public class TownUI : QuamezoRootUI
 		InviteCountInfoWebClientRequest _Req = (InviteCountInfoWebClientRequest)Req;		
 		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
 		{
-			// Reward types from invite through invite friend are checked in enum order and only
+			// Reward types from ERT_FRIEND_5 through ERT_FRIEND_50 are checked in enum order and only
 			// the first that can be claimed is requested; the next one is only claimed when invite
 			// info is fetched again.
 			for(int i = (int)InviteFriendUI.ERewardType.ERT_FRIEND_5; i <= (int)InviteFriendUI.ERewardType.ERT_FRIEND_50; i ++)

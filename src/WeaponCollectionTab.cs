@@ -215,7 +215,7 @@ public class WeaponCollectionTab : QuamezoItemUI
         //設定武器種類
         m_EWeaponType = WeaponType;
 
-        // The weapon type is stored before this return, so m_EWeaponType reads None after a None
+        // The weapon type is stored before this return, so m_EWeaponType reads EWT_OTHER after an EWT_OTHER
         // call and no tab is redrawn.
         if (WeaponType == EWeaponType.EWT_OTHER)
         {

@@ -16,15 +16,7 @@ public class AdventureRuleTests : IDisposable
     const uint BOW_BUFF = 9521, MATERIAL = 9531;
 
     // Rows and statics put in place for one test and taken out again after it.
-    readonly List<Action> m_Restore = new List<Action>();
-
-    void SetRow<T>(GenericTable<T> Table, uint Key, T Row) where T : TableEntry
-    {
-        T _Old;
-        bool _HadOld = Table.m_Container.TryGetValue(new TableKey(Key), out _Old);
-        Table.m_Container[new TableKey(Key)] = Row;
-        m_Restore.Add(() => { if (_HadOld) Table.m_Container[new TableKey(Key)] = _Old; else Table.m_Container.Remove(new TableKey(Key)); });
-    }
+    readonly Restore m_Restore = new Restore();
 
     void SetStatic(Type Owner, string Field, object Value)
     {
@@ -45,8 +37,7 @@ public class AdventureRuleTests : IDisposable
 
     public void Dispose()
     {
-        for (int i = m_Restore.Count - 1; i >= 0; i--)
-            m_Restore[i]();
+        m_Restore.Undo();
     }
 
     /// <summary>The adventure book's row for one of my adventures: a blank object for each UI reference, as its prefab makes it.</summary>
@@ -79,8 +70,8 @@ public class AdventureRuleTests : IDisposable
     [Fact]
     public void AdventureTimeLeftAfterSpeedUp()
     {
-        SetRow(TableManager.GetNodeTimeTemplateTable(), 1, new NodeTimeTemplate { ID = 1, NeedHour = 1 });
-        SetRow(TableManager.GetNodeTimeTemplateTable(), 2, new NodeTimeTemplate { ID = 2, NeedHour = 2 });
+        m_Restore.SetRow(TableManager.GetNodeTimeTemplateTable(), 1, new NodeTimeTemplate { ID = 1, NeedHour = 1 });
+        m_Restore.SetRow(TableManager.GetNodeTimeTemplateTable(), 2, new NodeTimeTemplate { ID = 2, NeedHour = 2 });
         GameClient client = NewGameClient();
         APIResult.MyBraveAdv adventure = new APIResult.MyBraveAdv { Idx = 1, NpcId = 1, NpcNeed = "3,2,0,0,0,0,0,0", ForgeAttr = "3,2,0,0,0,0,0,0",
             Node = "3,3,0,0,0,0,0,0", StartTime = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 100).ToString() };
@@ -97,9 +88,9 @@ public class AdventureRuleTests : IDisposable
     [Fact]
     public void SubMissionCompletion()
     {
-        SetRow(TableManager.GetMissionPathTemplateTable(), MISSION, new MissionPathTemplate { ID = MISSION, Type = 1, MissionIdx1 = SUB_GATHER, MissionIdx2 = SUB_HANDIN, Name = "", Pic = "", LittlePic = "", BeginTalk = "", AcessTalk = "", FinishTalk = "" });
-        SetRow(TableManager.GetSubMissionTemplateTable(), SUB_GATHER, new SubMissionTemplate { ID = SUB_GATHER, Type = 1, RequireItem = 1001, RequireNum = 5, Name = "" });
-        SetRow(TableManager.GetSubMissionTemplateTable(), SUB_HANDIN, new SubMissionTemplate { ID = SUB_HANDIN, Type = 2, RequireItem = 1002, RequireNum = 3, Name = "" });
+        m_Restore.SetRow(TableManager.GetMissionPathTemplateTable(), MISSION, new MissionPathTemplate { ID = MISSION, Type = 1, MissionIdx1 = SUB_GATHER, MissionIdx2 = SUB_HANDIN, Name = "", Pic = "", LittlePic = "", BeginTalk = "", AcessTalk = "", FinishTalk = "" });
+        m_Restore.SetRow(TableManager.GetSubMissionTemplateTable(), SUB_GATHER, new SubMissionTemplate { ID = SUB_GATHER, Type = 1, RequireItem = 1001, RequireNum = 5, Name = "" });
+        m_Restore.SetRow(TableManager.GetSubMissionTemplateTable(), SUB_HANDIN, new SubMissionTemplate { ID = SUB_HANDIN, Type = 2, RequireItem = 1002, RequireNum = 3, Name = "" });
         GameClient client = NewGameClient();
         APIResult.SubMission[] subs = new APIResult.SubMission[4];
         for (int i = 0; i < 4; i++)
@@ -123,13 +114,13 @@ public class AdventureRuleTests : IDisposable
     public void BowBuffLowersMaterialPrice()
     {
         SetStatic(typeof(TableManager), "s_Parameter", new Parameter { Multi2BuffPara1 = 10 });
-        SetRow(TableManager.GetMaterialTemplateTable(), MATERIAL, new MaterialTemplate { ID = MATERIAL, Name = "Test Ore", Pic = "", CostNum = 55 });
+        m_Restore.SetRow(TableManager.GetMaterialTemplateTable(), MATERIAL, new MaterialTemplate { ID = MATERIAL, Name = "Test Ore", Pic = "", CostNum = 55 });
         foreach (KeyValuePair<TableKey, WeaponBuffTemplate> row in new List<KeyValuePair<TableKey, WeaponBuffTemplate>>(TableManager.GetWeaponBuffTemplateTable().m_Container))
         {
             if (row.Value.Type == 2 && row.Value.ArmAttr == 2)
-                SetRow(TableManager.GetWeaponBuffTemplateTable(), row.Value.ID, new WeaponBuffTemplate { ID = row.Value.ID, Type = 1, ArmAttr = 99, BuffInco = "" });
+                m_Restore.SetRow(TableManager.GetWeaponBuffTemplateTable(), row.Value.ID, new WeaponBuffTemplate { ID = row.Value.ID, Type = 1, ArmAttr = 99, BuffInco = "" });
         }
-        SetRow(TableManager.GetWeaponBuffTemplateTable(), BOW_BUFF, new WeaponBuffTemplate { ID = BOW_BUFF, Type = 2, ArmAttr = 2, ArmStar = 1, BuffInco = "" });
+        m_Restore.SetRow(TableManager.GetWeaponBuffTemplateTable(), BOW_BUFF, new WeaponBuffTemplate { ID = BOW_BUFF, Type = 2, ArmAttr = 2, ArmStar = 1, BuffInco = "" });
         WeaponSystem system = WeaponSystem.GetInstance();
         system.m_WeaponBuffMap.Clear();
         m_Restore.Add(() => system.m_WeaponBuffMap.Clear());

@@ -16,31 +16,21 @@ public class ForgeRuleTests : IDisposable
 	const uint NPC = 9303;      // needs hardness 10 and mag 10
 
 	// Rows put into the shared tables for one test and taken out again after it.
-	readonly List<Action> m_Restore = new List<Action>();
-
-	void SetRow<T>(GenericTable<T> Table, uint Key, T Row) where T : TableEntry
-	{
-		TableKey _Key = new TableKey(Key);
-		T _Old;
-		bool _HadOld = Table.m_Container.TryGetValue(_Key, out _Old);
-		Table.m_Container[_Key] = Row;
-		m_Restore.Add(() => { if (_HadOld) Table.m_Container[new TableKey(Key)] = _Old; else Table.m_Container.Remove(new TableKey(Key)); });
-	}
+	readonly Restore m_Restore = new Restore();
 
 	public ForgeRuleTests()
 	{
-		SetRow(TableManager.GetMaterialTemplateTable(), ORE, new MaterialTemplate { ID = ORE, Name = "Test Ore", Pic = "", Hardness = 3 });
-		SetRow(TableManager.GetMaterialTemplateTable(), CRYSTAL, new MaterialTemplate { ID = CRYSTAL, Name = "Test Crystal", Pic = "", Keen = 1, Mag = 2 });
-		SetRow(TableManager.GetNPCTemplateTable(), NPC, new NPCTemplate { ID = NPC, Name = "Tester", TargetBoss = "", Hardness = 10, Mag = 10, ForgingBox = 3 });
+		m_Restore.SetRow(TableManager.GetMaterialTemplateTable(), ORE, new MaterialTemplate { ID = ORE, Name = "Test Ore", Pic = "", Hardness = 3 });
+		m_Restore.SetRow(TableManager.GetMaterialTemplateTable(), CRYSTAL, new MaterialTemplate { ID = CRYSTAL, Name = "Test Crystal", Pic = "", Keen = 1, Mag = 2 });
+		m_Restore.SetRow(TableManager.GetNPCTemplateTable(), NPC, new NPCTemplate { ID = NPC, Name = "Tester", TargetBoss = "", Hardness = 10, Mag = 10, ForgingBox = 3 });
 		uint[] _Scores = { 0, 26, 56, 81, 100 };
 		for (uint Grade = 1; Grade <= 5; Grade++)
-			SetRow(TableManager.GetForgeScoreTemplateTable(), Grade, new ForgeScoreTemplate { ID = Grade, Score = _Scores[Grade - 1] });
+			m_Restore.SetRow(TableManager.GetForgeScoreTemplateTable(), Grade, new ForgeScoreTemplate { ID = Grade, Score = _Scores[Grade - 1] });
 	}
 
 	public void Dispose()
 	{
-		for (int i = m_Restore.Count - 1; i >= 0; i--)
-			m_Restore[i]();
+		m_Restore.Undo();
 		ForgeStage.GetInstance().NpcID = -1;
 		ForgeStage.GetInstance().GetForger().Clear();
 	}
@@ -165,7 +155,7 @@ public class ForgeRuleTests : IDisposable
 		uint _ID = 9310;
 		foreach (Dictionary<string, string> r in ContentRows("MaterialTemplate"))
 		{
-			SetRow(TableManager.GetMaterialTemplateTable(), _ID, new MaterialTemplate { ID = _ID, Name = r["Name"], Pic = "",
+			m_Restore.SetRow(TableManager.GetMaterialTemplateTable(), _ID, new MaterialTemplate { ID = _ID, Name = r["Name"], Pic = "",
 				Hardness = uint.Parse(r["Hardness"]), Keen = uint.Parse(r["Keen"]), Destructive = uint.Parse(r["Destructive"]), Mag = uint.Parse(r["Mag"]),
 				Good = uint.Parse(r["Good"]), Evil = uint.Parse(r["Evil"]), Luxury = uint.Parse(r["Luxury"]), Legendry = uint.Parse(r["Legendry"]) });
 			_Strikes.Add(Strike(_ID));

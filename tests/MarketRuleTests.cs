@@ -16,15 +16,7 @@ public class MarketRuleTests
 	const uint HOURGLASS = 5;
 
 	// Rows and statics put in place for one test and taken out again after it.
-	readonly List<Action> m_Restore = new List<Action>();
-
-	void SetRow<T>(GenericTable<T> Table, uint Key, T Row) where T : TableEntry
-	{
-		T _Old;
-		bool _HadOld = Table.m_Container.TryGetValue(new TableKey(Key), out _Old);
-		Table.m_Container[new TableKey(Key)] = Row;
-		m_Restore.Add(() => { if (_HadOld) Table.m_Container[new TableKey(Key)] = _Old; else Table.m_Container.Remove(new TableKey(Key)); });
-	}
+	readonly Restore m_Restore = new Restore();
 
 	static void SetStatic(Type Owner, string Field, object Value)
 	{
@@ -34,8 +26,8 @@ public class MarketRuleTests
 	// A client holding 7 of the test material, nothing enhanced.
 	GameClient SetUp()
 	{
-		SetRow(TableManager.GetMaterialTemplateTable(), MATERIAL_ID, new MaterialTemplate { ID = MATERIAL_ID, Name = "Test Ore", Pic = "", CostIdx = COIN, CostNum = 30, SellPrice = 8, MaxLv = 5, LvToStar = 1 });
-		SetRow(TableManager.GetMaterialUpgradeConfTable(), 1, new MaterialUpgradeConf { ID = 1, BuffIDList = "",
+		m_Restore.SetRow(TableManager.GetMaterialTemplateTable(), MATERIAL_ID, new MaterialTemplate { ID = MATERIAL_ID, Name = "Test Ore", Pic = "", CostIdx = COIN, CostNum = 30, SellPrice = 8, MaxLv = 5, LvToStar = 1 });
+		m_Restore.SetRow(TableManager.GetMaterialUpgradeConfTable(), 1, new MaterialUpgradeConf { ID = 1, BuffIDList = "",
 			CostItemID1 = COIN, CostItemCount1 = 100, CostItemID2 = HOURGLASS, CostItemCount2 = 1, MaximunItemID = GOLD, MaximunItemCount = 5,
 			ReverseCostItemID1 = COIN, ReverseCostItemCount1 = 50, InitialCostItemID1 = COIN, InitialCostItemCount1 = 40 });
 		GameClient _Client = new GameObject("GameClient").AddComponent<GameClient>();
@@ -49,8 +41,7 @@ public class MarketRuleTests
 
 	void TearDown()
 	{
-		for (int i = m_Restore.Count - 1; i >= 0; --i)
-			m_Restore[i]();
+		m_Restore.Undo();
 	}
 
 	// The picker's private count (wrapping setter) and total, as its buttons and labels use them.

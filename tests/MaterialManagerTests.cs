@@ -14,16 +14,7 @@ public class MaterialManagerTests
 	const uint GOLD = 2;    // ESIT_GOLD, the gem of a guaranteed enhance
 
 	// Rows put into the shared tables for one test and taken out again after it.
-	readonly List<Action> m_Restore = new List<Action>();
-
-	void SetRow<T>(GenericTable<T> Table, uint Key, T Row) where T : TableEntry
-	{
-		TableKey _Key = new TableKey(Key);
-		T _Old;
-		bool _HadOld = Table.m_Container.TryGetValue(_Key, out _Old);
-		Table.m_Container[_Key] = Row;
-		m_Restore.Add(() => { if (_HadOld) Table.m_Container[new TableKey(Key)] = _Old; else Table.m_Container.Remove(new TableKey(Key)); });
-	}
+	readonly Restore m_Restore = new Restore();
 
 	static MaterialUpgradeBuff Buff(uint ID, uint Hardness, uint Keen, uint Mag)
 	{
@@ -32,17 +23,17 @@ public class MaterialManagerTests
 
 	GameClient SetUp()
 	{
-		SetRow(TableManager.GetItemTemplateTable(), COIN, new ItemTemplate { ID = COIN, Type = (int)EItemType.EIT_SPECIAL_ITEM, Idx = "", Name = "Coin", Pic = "" });
-		SetRow(TableManager.GetItemTemplateTable(), GOLD, new ItemTemplate { ID = GOLD, Type = (int)EItemType.EIT_SPECIAL_ITEM, Idx = "", Name = "Gold", Pic = "" });
+		m_Restore.SetRow(TableManager.GetItemTemplateTable(), COIN, new ItemTemplate { ID = COIN, Type = (int)EItemType.EIT_SPECIAL_ITEM, Idx = "", Name = "Coin", Pic = "" });
+		m_Restore.SetRow(TableManager.GetItemTemplateTable(), GOLD, new ItemTemplate { ID = GOLD, Type = (int)EItemType.EIT_SPECIAL_ITEM, Idx = "", Name = "Gold", Pic = "" });
 		// Two levels a star, one star: two enhance steps in all.
-		SetRow(TableManager.GetMaterialTemplateTable(), MATERIAL_ID, new MaterialTemplate { ID = MATERIAL_ID, Name = "Test Ore", Pic = "", MaxLv = 2, LvToStar = 1, Hardness = 10 });
-		SetRow(TableManager.GetMaterialUpgradeBuffTable(), 9201, Buff(9201, 1, 0, 0));
-		SetRow(TableManager.GetMaterialUpgradeBuffTable(), 9202, Buff(9202, 0, 2, 0));
-		SetRow(TableManager.GetMaterialUpgradeBuffTable(), 9203, Buff(9203, 3, 3, 3));
-		SetRow(TableManager.GetMaterialUpgradeConfTable(), 1, new MaterialUpgradeConf { ID = 1, BuffIDList = "9201,9202",
+		m_Restore.SetRow(TableManager.GetMaterialTemplateTable(), MATERIAL_ID, new MaterialTemplate { ID = MATERIAL_ID, Name = "Test Ore", Pic = "", MaxLv = 2, LvToStar = 1, Hardness = 10 });
+		m_Restore.SetRow(TableManager.GetMaterialUpgradeBuffTable(), 9201, Buff(9201, 1, 0, 0));
+		m_Restore.SetRow(TableManager.GetMaterialUpgradeBuffTable(), 9202, Buff(9202, 0, 2, 0));
+		m_Restore.SetRow(TableManager.GetMaterialUpgradeBuffTable(), 9203, Buff(9203, 3, 3, 3));
+		m_Restore.SetRow(TableManager.GetMaterialUpgradeConfTable(), 1, new MaterialUpgradeConf { ID = 1, BuffIDList = "9201,9202",
 			CostItemID1 = COIN, CostItemCount1 = 100, MaximunItemID = GOLD, MaximunItemCount = 5, MaximunBuffID = 9203,
 			ReverseCostItemID1 = COIN, ReverseCostItemCount1 = 50, InitialCostItemID1 = COIN, InitialCostItemCount1 = 30 });
-		SetRow(TableManager.GetMaterialUpgradeConfTable(), 2, new MaterialUpgradeConf { ID = 2, BuffIDList = "9201,9202",
+		m_Restore.SetRow(TableManager.GetMaterialUpgradeConfTable(), 2, new MaterialUpgradeConf { ID = 2, BuffIDList = "9201,9202",
 			CostItemID1 = COIN, CostItemCount1 = 200, MaximunItemID = GOLD, MaximunItemCount = 10, MaximunBuffID = 9203,
 			ReverseCostItemID1 = COIN, ReverseCostItemCount1 = 70, InitialCostItemID1 = COIN, InitialCostItemCount1 = 90 });
 
@@ -66,8 +57,7 @@ public class MaterialManagerTests
 
 	void TearDown()
 	{
-		for (int i = m_Restore.Count - 1; i >= 0; --i)
-			m_Restore[i]();
+		m_Restore.Undo();
 		MaterialManager.Instance.InitPredictEnhanceBuffMap();
 	}
 

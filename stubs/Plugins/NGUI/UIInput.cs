@@ -1,12 +1,10 @@
-// Stand-in for NGUI's UIInput: a text field. Setting the text runs onChange when it changes; Submit()
-// is the Enter key and runs onSubmit.
+// Stand-in for NGUI's UIInput: a text field. Setting the text runs onChange when it changes.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
     public int characterLimit = 0;
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     string mValue = "";
@@ -21,10 +19,5 @@ public class UIInput : MonoBehaviour
             mValue = value;
             EventDelegate.Execute(onChange);
         }
-    }
-
-    public void Submit()
-    {
-        EventDelegate.Execute(onSubmit);
     }
 }

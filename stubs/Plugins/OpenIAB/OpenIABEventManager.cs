@@ -1,7 +1,6 @@
 // Stand-in for OpenIAB's (OnePF) OpenIABEventManager: the component on which the native store reports
-// back, and the static events it raises for the game. The stand-in's OpenIAB raises the failures; a
-// purchase is only ever reported when a caller sends this component's object the store's message
-// "OnPurchaseSucceeded" with the purchase JSON, as the native store would (a test does this).
+// back, and the static events it raises for the game. There is no native store here: the stand-in's
+// OpenIAB raises the failures, and nothing ever reports a purchase.
 using System;
 using UnityEngine;
 
@@ -18,11 +17,6 @@ namespace OnePF
         public static event Action<Purchase> consumePurchaseSucceededEvent;
         public static event Action<string> consumePurchaseSucceededEventByString;
         public static event Action<string> consumePurchaseFailedEvent;
-
-        void OnPurchaseSucceeded(string json)
-        {
-            if (purchaseSucceededEvent != null) purchaseSucceededEvent(new Purchase(json));
-        }
 
         internal static void RaiseBillingNotSupported(string error)
         {

@@ -96,21 +96,6 @@ namespace UnityEngine
         {
             m_GameObject.SendMessage(methodName, value, options);
         }
-
-        public void BroadcastMessage(string methodName)
-        {
-            m_GameObject.BroadcastMessage(methodName);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            m_GameObject.BroadcastMessage(methodName, parameter);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            m_GameObject.BroadcastMessage(methodName, parameter, options);
-        }
     }
 
     public class Behaviour : Component
@@ -127,11 +112,6 @@ namespace UnityEngine
                 m_Enabled = value;
                 Lifecycle.Refresh(this);
             }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return m_Running; }
         }
     }
 }

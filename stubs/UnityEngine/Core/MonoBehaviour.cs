@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            return Coroutines.Start(this, routine, null);
+            return Coroutines.Start(this, routine);
         }
 
         public Coroutine StartCoroutine(string methodName)
@@ -26,27 +26,7 @@ namespace UnityEngine
             }
             object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
             IEnumerator routine = (IEnumerator)m.Invoke(this, args);
-            return Coroutines.Start(this, routine, methodName);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            Coroutines.Stop(routine);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Coroutines.Stop(this, routine);
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            Coroutines.Stop(this, methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Coroutines.StopAll(this);
+            return Coroutines.Start(this, routine);
         }
 
         public static void print(object message)

@@ -1,5 +1,5 @@
 // Stand-in of Unity's engine: UnityEngine.Object, the base of every engine object
-// (fake null after Destroy, name, Destroy/DestroyImmediate, Instantiate, FindObjectOfType).
+// (fake null after Destroy, name, Destroy/DestroyImmediate, Instantiate).
 using System;
 using System.Collections.Generic;
 
@@ -27,11 +27,6 @@ namespace UnityEngine
         {
             get { return m_Name; }
             set { m_Name = value; }
-        }
-
-        public int GetInstanceID()
-        {
-            return m_InstanceID;
         }
 
         internal static bool IsNull(Object o)
@@ -99,31 +94,6 @@ namespace UnityEngine
         public static Object Instantiate(Object original)
         {
             return Cloner.Instantiate(original);
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (Object o in Scene.FindObjects(type))
-                return o;
-            return null;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return new List<Object>(Scene.FindObjects(type)).ToArray();
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> list = new List<T>();
-            foreach (Object o in Scene.FindObjects(typeof(T)))
-                list.Add((T)o);
-            return list.ToArray();
         }
     }
 }

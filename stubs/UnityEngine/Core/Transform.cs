@@ -54,23 +54,16 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
+        /// <summary>Moves in world space (the only Space here).</summary>
         public void Translate(Vector3 translation, Space relativeTo)
         {
-            if (relativeTo == Space.World)
-                position = position + translation;
-            else
-                localPosition = localPosition + m_LocalRotation * translation;
+            position = position + translation;
         }
 
         public Transform parent
         {
             get { return m_Parent; }
             set { SetParent(value, true); }
-        }
-
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
         }
 
         public void SetParent(Transform parent, bool worldPositionStays)

@@ -91,11 +91,6 @@ namespace UnityEngine
                 Values.Remove(key);
         }
 
-        public static void DeleteAll()
-        {
-            Values.Clear();
-        }
-
         public static void Save()
         {
             string dir = Path.GetDirectoryName(FilePath);

@@ -6,16 +6,8 @@ namespace UnityEngine
         private static float s_TimeScale = 1f;
 
         public static float deltaTime { get; internal set; }
-        internal static float unscaledDeltaTime { get; set; }
         public static float time { get; internal set; }
-        internal static float unscaledTime { get; set; }
         public static int frameCount { get; internal set; }
-
-        /// <summary>Seconds of frames stepped so far, unscaled (the frame loop's clock, so runs repeat).</summary>
-        public static float realtimeSinceStartup
-        {
-            get { return unscaledTime; }
-        }
 
         public static float timeScale
         {
@@ -25,8 +17,6 @@ namespace UnityEngine
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
-            unscaledTime += dt;
             deltaTime = dt * s_TimeScale;
             time += deltaTime;
             frameCount++;

@@ -15,8 +15,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_Owner;
-        internal IEnumerator m_Routine;
-        internal string m_MethodName;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal object m_Waiting;
         internal int m_WaitFrame;
@@ -42,7 +40,7 @@ namespace UnityEngine
     {
         private static readonly List<Coroutine> s_Running = new List<Coroutine>();
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null)
                 return null;
@@ -53,8 +51,6 @@ namespace UnityEngine
             }
             Coroutine co = new Coroutine();
             co.m_Owner = owner;
-            co.m_Routine = routine;
-            co.m_MethodName = methodName;
             co.m_Stack.Push(routine);
             s_Running.Add(co);
             Advance(co);
@@ -159,30 +155,6 @@ namespace UnityEngine
                 if (co.m_WaitFrame >= Time.frameCount || !IsReady(co))
                     continue;
                 Advance(co);
-            }
-        }
-
-        internal static void Stop(Coroutine co)
-        {
-            if (co != null && !co.m_Done)
-                Finish(co);
-        }
-
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in s_Running.ToArray())
-            {
-                if (ReferenceEquals(co.m_Owner, owner) && ReferenceEquals(co.m_Routine, routine))
-                    Finish(co);
-            }
-        }
-
-        internal static void Stop(MonoBehaviour owner, string methodName)
-        {
-            foreach (Coroutine co in s_Running.ToArray())
-            {
-                if (ReferenceEquals(co.m_Owner, owner) && co.m_MethodName == methodName)
-                    Finish(co);
             }
         }
 

@@ -6,12 +6,9 @@
 //   build the scene with new GameObject(...), AddComponent<T>() (Awake/OnEnable run at once), tag the
 //   main camera's object "MainCamera";
 //   then call FrameLoop.Step(seconds) once per frame. A frame is: Time advances (deltaTime = seconds *
-//   Time.timeScale), pending Start calls, Update, coroutine resumption, LateUpdate, deferred Destroy,
-//   then one-frame key presses are cleared.
-//   FrameLoop.Frame is the number of frames stepped; FrameLoop.Roots() / FrameLoop.Objects() list the live
-//   GameObjects in creation order; FrameLoop.QuitRequested turns true after Application.Quit();
-//   FrameLoop.PressKey(key) / ReleaseKey(key) / ReleaseMouseButton(n) feed Input for the next frame;
-//   FrameLoop.ApplicationPause(paused) sends OnApplicationPause(paused) to every active script;
+//   Time.timeScale), pending Start calls, Update, coroutine resumption, LateUpdate, deferred Destroy.
+//   FrameLoop.Roots() / FrameLoop.Objects() list the live GameObjects in creation order;
+//   FrameLoop.QuitRequested turns true after Application.Quit();
 //   FrameLoop.SeedRandom(seed) makes Random.Range repeatable;
 //   FrameLoop.Shutdown() saves PlayerPrefs as Unity does on quit.
 using System.Collections.Generic;
@@ -31,12 +28,6 @@ namespace UnityEngine
             PlayerPrefs.Forget();
         }
 
-        /// <summary>Frames stepped so far (Time.frameCount).</summary>
-        public static int Frame
-        {
-            get { return Time.frameCount; }
-        }
-
         public static bool QuitRequested
         {
             get { return Application.s_QuitRequested; }
@@ -51,7 +42,6 @@ namespace UnityEngine
             Coroutines.ResumeAll();
             Lifecycle.CallEveryScript("LateUpdate");
             Lifecycle.RunPendingDestroys();
-            Input.EndFrame();
         }
 
         /// <summary>Live root GameObjects (no parent) in creation order.</summary>
@@ -64,26 +54,6 @@ namespace UnityEngine
         public static List<GameObject> Objects()
         {
             return Scene.All();
-        }
-
-        public static void PressKey(KeyCode key)
-        {
-            Input.s_KeysDown.Add(key);
-        }
-
-        public static void ReleaseKey(KeyCode key)
-        {
-            Input.s_KeysUp.Add(key);
-        }
-
-        public static void ReleaseMouseButton(int button)
-        {
-            Input.s_MouseUp.Add(button);
-        }
-
-        public static void ApplicationPause(bool paused)
-        {
-            Lifecycle.SendToEveryScript("OnApplicationPause", paused);
         }
 
         /// <summary>Makes Random.Range repeat the same sequence from run to run.</summary>

@@ -48,7 +48,7 @@ namespace UnityEngine
             object result = Invoke(mb, m, null);
             IEnumerator routine = result as IEnumerator;
             if (routine != null)
-                Coroutines.Start(mb, routine, name);
+                Coroutines.Start(mb, routine);
         }
 
         internal static object Invoke(object target, MethodInfo m, object[] args)
@@ -178,18 +178,6 @@ namespace UnityEngine
                     continue;
                 if (FindMessage(mb.GetType(), message) != null)
                     Call(mb, message);
-            }
-        }
-
-        internal static void SendToEveryScript(string message, object value)
-        {
-            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-            {
-                if (mb.m_Destroyed || !mb.m_GameObject.activeInHierarchy)
-                    continue;
-                MethodInfo m = Messages.FindMethod(mb.GetType(), message, value, true);
-                if (m != null)
-                    Invoke(mb, m, m.GetParameters().Length == 0 ? null : new object[] { value });
             }
         }
 

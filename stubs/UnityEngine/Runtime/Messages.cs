@@ -1,4 +1,4 @@
-// Stand-in of Unity's engine: SendMessage/BroadcastMessage by method name (every script of the
+// Stand-in of Unity's engine: SendMessage by method name (every script of the
 // object, public or private methods, zero or one parameter; a receiver's exception is logged).
 using System;
 using System.Collections.Generic;
@@ -117,20 +117,6 @@ namespace UnityEngine
                 received = Deliver(go, methodName, value, hasValue);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        internal static void Broadcast(GameObject root, string methodName, object value, bool hasValue, SendMessageOptions options)
-        {
-            if (Object.IsNull(root) || methodName == null)
-                return;
-            bool received = false;
-            if (root.activeInHierarchy && !root.m_IsAsset)
-            {
-                foreach (GameObject go in Scene.Subtree(root, false))
-                    received |= Deliver(go, methodName, value, hasValue);
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
     }
 }
