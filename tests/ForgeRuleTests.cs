@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using EntityLibrary;
 using Peldevio;
 using Xunit;
@@ -134,30 +132,21 @@ public class ForgeRuleTests : IDisposable
 		Assert.Equal(100000000u, _Stage.GetForger().GenerateWeaponID().GetHashValue());
 	}
 
-	// A table of the content in data/tables as text rows: the header's column names to each row's cells.
-	static List<Dictionary<string, string>> ContentRows(string Table, [CallerFilePath] string SourceFile = "")
-	{
-		string[] _Lines = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(SourceFile), "..", "data", "tables", Table + ".txt"))
-			.Where(l => l.Trim().Length > 0).ToArray();
-		string[] _Header = _Lines[0].Split('\t');
-		return _Lines.Skip(1).Select(l => { string[] c = l.TrimEnd('\r').Split('\t'); return _Header.Select((h, i) => (h, i)).ToDictionary(x => x.h, x => c[x.i]); }).ToList();
-	}
-
 	// Every weapon the content's materials make, struck as plain hits (the material alone, no grade or
 	// hammer bonus) or misses up to the most slots an order gives, has a WeaponTemplate row: the finish
 	// screen reads the row unchecked.
 	[Fact]
 	public void ContentMaterialsMakeOnlyWeaponsTheContentHolds()
 	{
-		HashSet<uint> _Weapons = new HashSet<uint>(ContentRows("WeaponTemplate").Select(r => uint.Parse(r["ID"])));
-		int _Slots = ContentRows("NPCTemplate").Max(r => int.Parse(r["ForgingBox"]));
+		HashSet<uint> _Weapons = new HashSet<uint>(GameRun.ContentTable<WeaponTemplate>().m_Container.Values.Select(r => r.ID));
+		int _Slots = GameRun.ContentTable<NPCTemplate>().m_Container.Values.Max(r => (int)r.ForgingBox);
 		List<ForgeResult> _Strikes = new List<ForgeResult>();
 		uint _ID = 9310;
-		foreach (Dictionary<string, string> r in ContentRows("MaterialTemplate"))
+		foreach (MaterialTemplate r in GameRun.ContentTable<MaterialTemplate>().m_Container.Values)
 		{
-			m_Restore.SetRow(TableManager.GetMaterialTemplateTable(), _ID, new MaterialTemplate { ID = _ID, Name = r["Name"], Pic = "",
-				Hardness = uint.Parse(r["Hardness"]), Keen = uint.Parse(r["Keen"]), Destructive = uint.Parse(r["Destructive"]), Mag = uint.Parse(r["Mag"]),
-				Good = uint.Parse(r["Good"]), Evil = uint.Parse(r["Evil"]), Luxury = uint.Parse(r["Luxury"]), Legendry = uint.Parse(r["Legendry"]) });
+			m_Restore.SetRow(TableManager.GetMaterialTemplateTable(), _ID, new MaterialTemplate { ID = _ID, Name = r.Name, Pic = "",
+				Hardness = r.Hardness, Keen = r.Keen, Destructive = r.Destructive, Mag = r.Mag,
+				Good = r.Good, Evil = r.Evil, Luxury = r.Luxury, Legendry = r.Legendry });
 			_Strikes.Add(Strike(_ID));
 			ForgeResult _Miss = new ForgeResult();
 			_Miss.MinusMaterial((int)_ID);

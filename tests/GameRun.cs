@@ -97,6 +97,24 @@ public sealed class GameRun : IDisposable
         get { return Metadata("PlayerPath"); }
     }
 
+    /// <summary>
+    /// The content's rows of EntityLibrary.T (data/tables/T.txt), written by the build's table writer and
+    /// read back through the game's own binary load, in a table of their own.
+    /// </summary>
+    public static Peldevio.GenericTable<T> ContentTable<T>() where T : Peldevio.TableEntry, new()
+    {
+        Peldevio.GenericTable<T> table = new Peldevio.GenericTable<T>();
+        if (!table.Load(new MemoryStream(ContentTableBytes(typeof(T).Name)), new T()))
+            throw new InvalidDataException(typeof(T).Name + ": the game refused the content's table");
+        return table;
+    }
+
+    /// <summary>The binary form of data/tables/Name.txt, as the build writes it.</summary>
+    public static byte[] ContentTableBytes(string name)
+    {
+        return TableWriter.ToBinary(name, File.ReadAllLines(Path.Combine(Metadata("TablesDir"), name + ".txt"), Encoding.UTF8), name);
+    }
+
     private static string Metadata(string key)
     {
         foreach (AssemblyMetadataAttribute a in typeof(GameRun).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>())

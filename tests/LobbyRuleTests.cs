@@ -12,31 +12,11 @@ using Xunit;
 
 public class LobbyRuleTests
 {
-    private static string TablesDir
-    {
-        get
-        {
-            return typeof(LobbyRuleTests).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "TablesDir").Value;
-        }
-    }
-
     /// <summary>Adds the rows of data/tables/Table.txt to the game's table of that row type.</summary>
     private static void Load<T>(Func<Peldevio.GenericTable<T>> table) where T : Peldevio.TableEntry, new()
     {
-        string[] lines = File.ReadAllLines(Path.Combine(TablesDir, typeof(T).Name + ".txt")).Where(l => l.Length > 0).ToArray();
-        string[] header = lines[0].Split('\t');
-        foreach (string line in lines.Skip(1))
-        {
-            string[] cells = line.Split('\t');
-            T row = new T();
-            for (int i = 0; i < header.Length; i++)
-            {
-                PropertyInfo p = typeof(T).GetProperty(header[i]);
-                object v = p.PropertyType == typeof(string) ? cells[i] : Convert.ChangeType(cells[i].Length == 0 ? "0" : cells[i], p.PropertyType, CultureInfo.InvariantCulture);
-                p.SetValue(row, v);
-            }
-            table().AddData(uint.Parse(cells[0], CultureInfo.InvariantCulture), row);
-        }
+        foreach (System.Collections.Generic.KeyValuePair<Peldevio.TableKey, T> row in GameRun.ContentTable<T>().m_Container)
+            table().AddData(row.Key.Key, row.Value);
     }
 
     private static void LoadCardTables()
