@@ -111,7 +111,7 @@ public class AdventureJobTests
     }
 
     // Job 97: Brina's finished adventure pays its node materials (NodeRewardTemplate, +20 for general morale,
-    // the last node's reward giving way to the boss's coin); Aldo's unfinished one is refused.
+    // the last node's reward giving way to the boss's gold ore); Aldo's unfinished one is refused.
     [Fact]
     public void FinishAdventureAndCollect()
     {
@@ -125,13 +125,15 @@ public class AdventureJobTests
             Assert.Contains("m_DialogueContentUILabel: The adventure went well!", output);
             Assert.Contains("m_NameUILabel: Copper Ore", output);
             Assert.Contains("m_CountUILabel: x24", output);    // node 1004: 4 + 20
-            Assert.Contains("m_NameUILabel: Coin", output);
-            Assert.Contains("m_CountUILabel: x220", output);   // Brina's boss reward 200 + 20
+            Assert.Contains("m_NameUILabel: Gold Ore", output);
+            Assert.Contains("m_CountUILabel: x22", output);    // Brina's boss reward 2 + 20
+            Assert.DoesNotContain("m_NameUILabel: Coin", output);
             Player me = run.StoredShop;
             Assert.Equal(new[] { 1 }, me.MyAdv.Select(a => a.Idx).ToArray());
             Assert.Equal(24, me.Materials.Get(1));
             Assert.Equal(23, me.Materials.Get(2));
             Assert.Equal(0, me.Materials.Get(5));      // the last node's reward is taken back
+            Assert.Equal(22, me.Materials.Get(8));
         }
     }
 
@@ -168,6 +170,23 @@ public class AdventureJobTests
             Assert.Contains("m_MissionUIGrid/31/m_ContentUILabel: Own a workshop", output);
             Assert.Contains("m_MissionUIGrid/31/m_FinishCountUILabel: 0/1", output);
             Assert.Equal(3001, run.StoredShop.Missions[2].MissionId);
+        }
+    }
+
+    // Job 37 past level 6: a level 8 shop's daily NPC gets the daily mission within MissionLvOffsetType2 (2)
+    // levels below its own (2003, RequireLv 7), and shows it.
+    [Fact]
+    public void DailyMissionAtLevelEight()
+    {
+        using (GameRun run = GameRun.WithStoredShop("Anvil & Ember", 8))
+        {
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon02UIButton\nwait 1\n"
+                + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nshow MissionUI\nquit\n");
+            Assert.Contains("2003", run.CallsOf("MissionGet").Select(c => c.Fields["mission_id"][0]));
+            Assert.DoesNotContain("_RandomList empty", output);
+            Assert.Contains("m_TitleUILabel: Mission 2003", output);
+            Assert.Contains("m_MissionUIGrid/22/m_ContentUILabel: Forge for Brina", output);
+            Assert.Equal(2003, run.StoredShop.Missions[1].MissionId);
         }
     }
 
@@ -240,24 +259,24 @@ public class AdventureJobTests
         }
     }
 
-    // Job 102: more of a weapon on the rack, paid with HP (CostNum2 2, 1 more) and then gems (CostNum1 10, 1 more).
+    // Job 102: more of a weapon on the rack, paid with HP (CostNum2 4, 1 more) and then gems (CostNum1 20, 1 more).
     [Fact]
     public void PutWeaponOnRack()
     {
-        using (GameRun run = Shop((s, p) => { p.ArmCollect.Set(101010102, 8); p.HangSellArm.Set(101010102, 2); p.HangSellTime = s.Now; }))
+        using (GameRun run = Shop((s, p) => { p.ArmCollect.Set(101020102, 8); p.HangSellArm.Set(101020102, 2); p.HangSellTime = s.Now; }))
         {
             string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionUI.OnClickWeaponRackItemUIButton m_WeaponRackUI/Template(Clone)\n"
                 + "show WeaponSellUI\nclick WeaponSellUI.OnClickUseHPUIButton\nwait 1\n"
                 + "click WeaponCollectionUI.OnClickWeaponRackItemUIButton m_WeaponRackUI/Template(Clone)\nclick WeaponSellUI.OnClickUseGemUIButton\nwait 1\nquit\n");
-            Assert.Contains("m_WeaponNameUILabel: Sturdy Axe", output);
-            Assert.Contains("m_HPNeedCountUILabel: 2", output);
-            Assert.Contains("m_GemNeedCountUILabel: 10", output);
+            Assert.Contains("m_WeaponNameUILabel: Sturdy Fine Axe", output);
+            Assert.Contains("m_HPNeedCountUILabel: 4", output);
+            Assert.Contains("m_GemNeedCountUILabel: 20", output);
             RecordedCall[] calls = run.CallsOf("AddSell");
             Assert.Equal(new[] { "2", "1" }, calls.Select(c => c.Fields["sell_type"][0]).ToArray());
             Assert.All(calls, c => Assert.Equal(1, c.Result));
             Player me = run.StoredShop;
-            Assert.Equal(6, me.ArmCollect.Get(101010102));
-            Assert.Equal(90, me.Gold);
+            Assert.Equal(6, me.ArmCollect.Get(101020102));
+            Assert.Equal(80, me.Gold);
         }
     }
 

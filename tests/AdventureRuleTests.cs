@@ -1,7 +1,8 @@
 // The rules the adventure, mission and collection jobs rest on, called on the game's classes directly: an
 // adventure's time left after a speed-up (GameClient.AddSpeedBraveAdv, then the adventure book row's
 // BraveAdventureItemTemplate), a sub-mission's completion (GameClient.IsMissionFinish) and a collection buff's
-// effect on a material's price (WeaponSystem.CalcMaterialBuyPriceByMinus).
+// effect on a material's price (WeaponSystem.CalcMaterialBuyPriceByMinus); and the content's adventure rewards and
+// weapon stars against what the game credits and shows.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -133,5 +134,31 @@ public class AdventureRuleTests : IDisposable
         Assert.Equal(50, WeaponSystem.CalcMaterialBuyPriceByMinus(MATERIAL));   // 55 * 0.9 = 49.5 -> 50
         client.ArmsBuffList[0].Flag = 0;
         Assert.Equal(55, WeaponSystem.CalcMaterialBuyPriceByMinus(MATERIAL));
+    }
+
+    // A finished adventure credits only material rewards (AdvBookFinishWebClientRequest), so every node's and every
+    // brave's boss reward in the content is a material: anything else would show on the reward screen and never arrive.
+    [Fact]
+    public void AdventureRewardsAreMaterials()
+    {
+        GenericTable<ItemTemplate> items = GameRun.ContentTable<ItemTemplate>();
+        Func<uint, bool> material = id => items.GetData(id) != null && items.GetData(id).Type == (int)EItemType.EIT_MATERIAL_ITEM;
+        foreach (NodeRewardTemplate node in GameRun.ContentTable<NodeRewardTemplate>().m_Container.Values)
+            Assert.True(material(node.NornRewardIdx) && material(node.LegRewardIdx), "NodeRewardTemplate " + node.ID);
+        foreach (NPCTemplate npc in GameRun.ContentTable<NPCTemplate>().m_Container.Values)
+            Assert.True(material(npc.RewardIdx), "NPCTemplate " + npc.ID);
+    }
+
+    // The collection shows stars 2 to 11 on its tabs 1 to 10 (WeaponCollectionTab.ArmStarTranslateTabIndex): a weapon
+    // of a collected kind with any other star never shows there, so it can't be picked for a card.
+    [Fact]
+    public void WeaponStarsFitTheCollectionTabs()
+    {
+        foreach (WeaponTemplate weapon in GameRun.ContentTable<WeaponTemplate>().m_Container.Values)
+        {
+            if (weapon.Type == 1 && weapon.ArmAttr == (uint)EWeaponType.EWT_OTHER)
+                continue;
+            Assert.InRange(WeaponCollectionTab.ArmStarTranslateTabIndex((int)weapon.ArmStar), 1, 10);
+        }
     }
 }

@@ -70,13 +70,14 @@ public class LobbyRuleTests
         }
     }
 
-    // Skill slot n opens at the lowest grade whose SkillUse is above n: D, B, S.
+    // Skill slot n opens at the lowest grade whose SkillUse is above n: C, A, S, the grades the
+    // evolution announces a new skill at (a grade D card is refused a skill).
     [Fact]
     public void SkillSlotsOpenByGrade()
     {
         LoadCardTables();
-        Assert.Equal(ECardGrade.ECG_D, QuamezoHelper.GetUnlockGrade(0));
-        Assert.Equal(ECardGrade.ECG_B, QuamezoHelper.GetUnlockGrade(1));
+        Assert.Equal(ECardGrade.ECG_C, QuamezoHelper.GetUnlockGrade(0));
+        Assert.Equal(ECardGrade.ECG_A, QuamezoHelper.GetUnlockGrade(1));
         Assert.Equal(ECardGrade.ECG_S, QuamezoHelper.GetUnlockGrade(2));
     }
 }

@@ -48,7 +48,7 @@ public class MarketJobTests
                 + "click MarketMaterialItemTemplate[8].OnClickUIButton\nclick SetCountUI.OnClickSubtractionUIButton\nshow SetCountUI\n"
                 + "click SetCountUI.OnClickYesUIButton\nwait 1\nshow MessageBoxUI");
             Assert.Contains("m_PriceUILabel: 60", output);
-            Assert.Contains("m_ContentUILabel: SHOP_BUY", output);
+            Assert.Contains("m_ContentUILabel: Buy for 60 Coin?", output);
             RecordedCall buy = run.CallsOf("MaterialBuy").Single();
             Assert.Equal(("1", "3", 1), (Field(buy, "item_id"), Field(buy, "num"), buy.Result));
             RecordedCall sell = run.CallsOf("MaterialSell").Single();
@@ -59,7 +59,7 @@ public class MarketJobTests
             Assert.Equal(10000 - 60 + 5, run.StoredShop.Coin);
             // the refused 999 x 160
             Assert.Contains("m_PriceUILabel: 159,840", output);
-            Assert.Contains("m_ContentUILabel: WARNING_NO_ENOUGH", output.Substring(output.LastIndexOf("> show MessageBoxUI", StringComparison.Ordinal)));
+            Assert.Contains("m_ContentUILabel: Not enough Coin.", output.Substring(output.LastIndexOf("> show MessageBoxUI", StringComparison.Ordinal)));
         }
     }
 
@@ -79,7 +79,7 @@ public class MarketJobTests
                 run.Server.Calls.Where(c => c.Function.StartsWith("Facility", StringComparison.Ordinal)).Select(c => c.Function).ToArray());
             Assert.All(run.Server.Calls.Where(c => c.Function.StartsWith("Facility", StringComparison.Ordinal)),
                 c => Assert.Equal(("2", "4", 1), (Field(c, "item_id"), Field(c, "item_type"), c.Result)));
-            Assert.Contains("m_ContentUILabel: SHOP_BUY", output);
+            Assert.Contains("m_ContentUILabel: Buy for 3000 Coin?", output);
             Assert.Equal(2, run.StoredShop.NowWeaponRank);
             Assert.Equal((10000 - 3000, 100 - 5), (run.StoredShop.Coin, run.StoredShop.Gold));
             Assert.Contains("m_WeaponRackUI/CollectMoneyLable: X 0/500", output);
@@ -115,7 +115,7 @@ public class MarketJobTests
         {
             // [2] the first gem pack, priced in money
             string output = Visit(run, Market + "click MarketUI.OnClickGoldUIButton\nshow MarketGoldUI\nclick MarketGoldItemTemplate[2].OnClickUIButton\nwait 1");
-            Assert.Contains("m_GoldUIGrid/005/m_PriceUILabel: SHOP_CURRENCIES", output);
+            Assert.Contains("m_GoldUIGrid/005/m_PriceUILabel: $30", output);
             Assert.Contains("purchaseFailedEvent: Billing service unavailable on device", output);
             Assert.Empty(run.CallsOf("PurchasesVerify"));
             Assert.Empty(run.CallsOf("ShopBuy"));
@@ -199,7 +199,7 @@ public class MarketJobTests
         {
             string output = Visit(run, Market + "click MarketUI.OnClickHPUIButton\nshow MessageBoxYesNoUI\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\n"
                 + "click MarketUI.OnClickCloseUIButton\nwait 2\nshow TownUI");
-            Assert.Contains("m_ContentUILabel: SHOP_HP_ADD", output);
+            Assert.Contains("m_ContentUILabel: Fill your HP for 10 Gold?", output);
             Assert.Equal(1, run.CallsOf("BuyHPfull").Single().Result);
             Assert.Equal((38, 90), (run.StoredShop.Hp, run.StoredShop.Gold));
             Assert.Contains("m_HPUILabel: 38/38", output);

@@ -38,7 +38,7 @@ public class SocialJobTests
             string output = run.Play(Social + "click SocialUI.OnClickFriendListUIButton\nwait 1\nshow FriendListUI\nquit\n");
             Assert.Equal(1, run.CallsOf("SociaList").Single().Result);
             Assert.Contains("m_FriendCountLabel: SOCIAL_FRIEND_LIST_CURRENT_COUNT 1/5", output);
-            Assert.Contains("m_FriendGrid/0/m_FriendNameLabel: SOCIAL_FRIEND_LIST_LVAldo's Forge", output);
+            Assert.Contains("m_FriendGrid/0/m_FriendNameLabel: Lv3 Aldo's Forge", output);
             Assert.Contains("m_VisitCountLabel: SOCIAL_TODAY_VISIT 0/5", output);
         }
     }
@@ -71,10 +71,10 @@ public class SocialJobTests
                 + "click AskFriendItemTemplate[1].OnClickConfirmBtn\nwait 1\nshow MessageBoxUI\nclick MessageBoxUI.OnClickUIButton\n"
                 + "click AskFriendItemTemplate[1].OnClickDeleteBtn\nwait 1\nshow AskFriendListUI\n"
                 + "click AskFriendListUI.OnClickCloseWindowUIButton\nclick SocialUI.OnClickFriendListUIButton\nwait 1\nshow FriendListUI\nquit\n");
-            Assert.Contains("m_FriendGrid/1/m_FriendNameLabel: SOCIAL_FRIEND_LIST_LVCorvo Smithy", output);
+            Assert.Contains("m_FriendGrid/1/m_FriendNameLabel: Lv11 Corvo Smithy", output);
             Assert.Contains("m_ContentUILabel: SOCIAL_ASK_FRIEND_SUCCESS", output);
             Assert.Contains("m_FriendCountLabel: SOCIAL_ASK_FRIEND_COUNT 0", output);
-            Assert.Contains("m_FriendGrid/1/m_FriendNameLabel: SOCIAL_FRIEND_LIST_LVBrina Arms", output);
+            Assert.Contains("m_FriendGrid/1/m_FriendNameLabel: Lv7 Brina Arms", output);
             RecordedCall[] actions = run.CallsOf("SocialMailAction");
             Assert.Equal(new[] { "2", "1" }, actions.Select(c => c.Fields["action_type"][0]));
             Assert.All(actions, c => Assert.Equal(1, c.Result));
@@ -120,9 +120,9 @@ public class SocialJobTests
                 + "click InviteFriendUI.OnClickInviteSMSBtn\nclick InviteFriendUI.OnClickInviteEMailBtn\nclick InviteFriendUI.OnClickInviteLineBtn\n"
                 + "click InviteFriendUI.OnClickInviteFBBtn\nwait 1\nshow MessageBoxUI\nquit\n");
             string link = run.Url + "invite?uid=" + run.StoredShop.Uid;
-            Assert.Contains("Application.OpenURL: sms:?body=SOCIAL_INVITE_SEND_SMS_CONTENT\n" + link, output);
-            Assert.Contains("Application.OpenURL: mailto:?subject=SOCIAL_INVITE_SEND_EMAIL_SUBJECT&body=SOCIAL_INVITE_SEND_EMAIL_CONTENT\n" + link, output);
-            Assert.Contains("Application.OpenURL: line://msg/text/SOCIAL_INVITE_SEND_LINE_CONTENT%0D%0A" + link, output);
+            Assert.Contains("Application.OpenURL: sms:?body=Tester invites you to forge weapons together!\n" + link, output);
+            Assert.Contains("Application.OpenURL: mailto:?subject=An invitation from Tester&body=Tester invites you to forge weapons together!\n" + link, output);
+            Assert.Contains("Application.OpenURL: line://msg/text/Tester%20invites%20you%20to%20forge%20weapons%20together!%0D%0A" + link, output);
             Assert.Equal(new[] { 1, 1, 1, 2 }, run.CallsOf("InviteLink").Select(c => c.Result));
             Assert.Contains("m_ContentUILabel: ERROR_INVITELINK2", output);
         }
@@ -149,7 +149,7 @@ public class SocialJobTests
             Assert.Equal(Aldo, forge.Fields["friend_uid"][0]);
             Assert.Equal("3", forge.Fields["npc_id"][0]);
             Assert.Contains("m_VisitCountLabel: SOCIAL_TODAY_VISIT 1/5", output);
-            Assert.Contains("m_FriendGrid/0/m_RemainTimeLabel: SOCIAL_FRIEND_LIST_VISIT_REMAIN_TIME", output);
+            Assert.Contains("m_FriendGrid/0/m_RemainTimeLabel: Visit again in 0d 23h 59m", output);
             Assert.Contains("stage: SocialStage", output.Substring(output.LastIndexOf("> show SocialUI", StringComparison.Ordinal)));
             Assert.Equal(1, me.VisitNum);
             Assert.Equal(coin + 50, me.Coin);

@@ -65,25 +65,25 @@ public class TownJobTests
         }
     }
 
-    // Job 18: the rack sold an axe (sell price 50) three times over three sale periods; collecting
-    // brings the 150 coins the rack earned.
+    // Job 18: the rack sold a fine axe (sell price 100) three times over three sale periods; collecting
+    // brings the 300 coins the rack earned.
     [Fact]
     public void CollectRackSales()
     {
         using (GameRun run = Town((s, p) =>
         {
-            p.HangSellArm.Set(101010000, 5);
+            p.HangSellArm.Set(101020000, 5);
             p.HangSellTime = s.Now - 3 * 600 - 10;
         }))
         {
             string output = Visit(run, "show WeaponRackUI\nclick WeaponRackUI.OnClick\nwait 1\nshow TownUI");
             RecordedCall call = run.CallsOf("GatherArms").Single();
-            Assert.Contains("\"coin\":150", call.Reply);
-            Assert.Equal(1150, run.StoredShop.Coin);
-            Assert.Equal(2, run.StoredShop.HangSellArm.Get(101010000));
-            Assert.Contains("CollectMoneyLable: X 150/500", output);
+            Assert.Contains("\"coin\":300", call.Reply);
+            Assert.Equal(1300, run.StoredShop.Coin);
+            Assert.Equal(2, run.StoredShop.HangSellArm.Get(101020000));
+            Assert.Contains("CollectMoneyLable: X 300/500", output);
             Assert.Contains("CollectMoneyLable: X 0/500", output);
-            Assert.Contains("m_CoinUILabel: 1,150", output);
+            Assert.Contains("m_CoinUILabel: 1,300", output);
         }
     }
 
@@ -93,13 +93,13 @@ public class TownJobTests
     {
         using (GameRun run = Town((s, p) =>
         {
-            p.HangSellArm.Set(101010000, 0);
+            p.HangSellArm.Set(101020000, 0);
             p.HangSellTime = s.Now;
         }))
         {
             string output = Visit(run, "click TownUI.OnClickWeaponRackUIButton\nwait 1\nclick TownUI.OnClickWeaponRackUIButton\nwait 2\nshow WeaponCollectionUI");
             RecordedCall call = run.CallsOf("UnloadSell").Single();
-            Assert.Equal("101010000", call.Fields["idx"][0]);
+            Assert.Equal("101020000", call.Fields["idx"][0]);
             Assert.Equal(1, call.Result);
             Assert.Equal(0, run.StoredShop.HangSellArm.Count);
             Assert.Contains("stage: WeaponCollectionStage", output);
