@@ -5,7 +5,8 @@ using Xunit;
 
 public class StartJobTests
 {
-    // Job 1: a server answering another version shows the version dialog; OK opens the store page.
+    // Job 1: a server answering another version shows the version dialog; OK opens the store page, at the address
+    // StaticStringByLoading holds (GooglePlayStoreLink).
     [Fact]
     public void OtherServerVersionShowsVersionDialog()
     {
@@ -14,7 +15,7 @@ public class StartJobTests
             string output = run.Play("wait 1\nshow SystemMsgBox\nclick SystemMsgBox.OnClickYesBtn\nquit\n");
             Assert.Contains("Content: Version 1.013.4 is out of date (server 1.014.0).", output);
             Assert.DoesNotContain("AssetBundleLoader load", output);
-            Assert.Contains("Application.OpenURL", output);
+            Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=", output);
             Assert.Single(run.CallsOf("SyetmeStatus"));
         }
     }
