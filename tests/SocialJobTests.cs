@@ -157,6 +157,20 @@ public class SocialJobTests
         }
     }
 
+    // Job 88 at the seeded shop of the highest level: its brave (the content's brave of that level) gives the order.
+    [Fact]
+    public void VisitHighestLevelShopReachesOrder()
+    {
+        Player top = null;
+        using (GameRun run = Run((s, p) => s.MakeFriends(p.Uid, (top = s.Players.Where(o => o.Npc).OrderByDescending(o => o.Lv).First()).Uid)))
+        {
+            string output = run.Play(Social + "click SocialUI.OnClickFriendListUIButton\nwait 1\nclick FriendSlotTemplate[2].OnClickVisitBtn\nwait 3\n"
+                + "click BraveDialogueUI.OnClick\nwait 1\nshow BraveOrderUI\nquit\n");
+            Assert.Equal(top.Uid, run.CallsOf("SocialVisit").Single().Fields["friend_uid"][0]);
+            Assert.Matches("m_HeroUILabel: [A-Za-z]+ Lv" + top.Lv + "\n", output);
+        }
+    }
+
     // Jobs 90 and 91: the mail box lists the system mails by name; one attachment is claimed, then all the rest:
     // the items arrive and the mails go.
     [Fact]

@@ -158,7 +158,7 @@ namespace GameServer
                 int[] team = new int[Math.Min(5, cards.Count)];
                 for (int k = 0; k < team.Length; k++)
                     team[k] = cards[(i + k) % cards.Count];
-                AddNpcPlayer(NpcNames[i], 3 + i * 4, team);
+                AddNpcPlayer(NpcNames[i], 3 + i, team);   // levels 3-6: the content has braves of these levels
             }
         }
 
@@ -340,7 +340,7 @@ namespace GameServer
             {
                 switch (itemId)
                 {
-                    case 1: p.Coin = Math.Max(0, p.Coin + n); if (n > 0) p.IncomeTotal += n; break;
+                    case 1: p.Coin = Math.Max(0, p.Coin + n); CountCoin(p, n); break;
                     case 2: p.Gold = Math.Max(0, p.Gold + n); break;
                     case 3: p.Exp = Math.Max(0, p.Exp + n); break;
                     case 6: if (n > 0) AddHp(p, n); else ReduceHp(p, -n); break;
