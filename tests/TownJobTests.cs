@@ -253,16 +253,19 @@ public class TownJobTests
         }
     }
 
-    // Job 30: entering the town syncs cards, missions and invites by itself; one invite claims the first invite reward.
+    // Job 30: entering the town syncs cards, missions and invites by itself; one invite claims the first invite reward,
+    // and the second start finds it claimed (no second claim, no error box).
     [Fact]
     public void TownSyncsOnEntry()
     {
         using (GameRun run = Town((s, p) => p.InviteNum = 1))
         {
             string output = Visit(run, "show GetInviteRewardMessageBoxUI");
+            string again = Visit(run, "show MessageBoxUI");
+            Assert.Equal(2, run.CallsOf("InviteCountInfo").Length);
+            Assert.DoesNotContain("ERROR_INVITECOUNTREWARD", again);
             Assert.Equal(1, run.CallsOf("CardsInfo").First().Result);
             Assert.Equal(1, run.CallsOf("MissionInfo").First().Result);
-            Assert.Equal(1, run.CallsOf("InviteCountInfo").Single().Result);
             RecordedCall reward = run.CallsOf("InviteCountReward").Single();
             Assert.Equal("1", reward.Fields["reward_id"][0]);
             Assert.Equal(1, reward.Result);

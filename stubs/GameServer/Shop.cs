@@ -224,9 +224,9 @@ namespace GameServer
         {
             int id = r.Int("reward_id");
             Row t = m_Tables["InviteAccumulation"].Find(id);
-            if (t == null || id < 1 || id > 30 || (p.InviteRewardFlag & (1 << id)) != 0 || p.InviteNum < t.Long("RequireInvite"))
+            if (t == null || id < 1 || id > 30 || (p.InviteRewardFlag & (1 << (id - 1))) != 0 || p.InviteNum < t.Long("RequireInvite"))
                 return Refuse();
-            p.InviteRewardFlag |= 1 << id;
+            p.InviteRewardFlag |= 1 << (id - 1);   // bits numbered from 1, as the game reads them
             AddItem(p, t.Long("GetItem1"), t.Long("GetNum1"));
             return Ok();
         }
