@@ -2,6 +2,7 @@
 // by the built player against the server stand-in in this process, on a level 5 account past the
 // tutorials whose attack team holds five cards; the server's seeded shops hold the defence teams.
 using System;
+using System.Globalization;
 using System.Linq;
 using GameServer;
 using Xunit;
@@ -249,7 +250,8 @@ public class ArenaJobTests
         }
     }
 
-    // Job 52: the forge, income and asset races over, their rewards are claimed in turn; the share is refused.
+    // Job 52: the forge, income and asset races over, their rewards are claimed in turn, each paid by the rank the game
+    // showed (the town's coin is the server's); the share is refused.
     [Fact]
     public void FinishedRaceRewardsAreClaimed()
     {
@@ -262,13 +264,16 @@ public class ArenaJobTests
         }))
         {
             string output = run.Play(Open + "click ForgeButton.OnClickBtn\nwait 2\nshow ArenaForgeRewardUI\nclick ArenaForgeRewardUI.OnClickShareToFacebookUIButton\n"
-                + "show MessageBoxUI\nclick MessageBoxUI.OnClickUIButton\nclick ArenaForgeRewardUI.OnClickAcceptUIButton\nwait 2\nquit\n");
+                + "show MessageBoxUI\nclick MessageBoxUI.OnClickUIButton\nclick ArenaForgeRewardUI.OnClickAcceptUIButton\nwait 2\n"
+                + "click ArenaUI.OnClickCloseBtn\nwait 1\nshow TownUI\nquit\n");
             string[] order = run.Server.Calls.Where(c => c.Function.EndsWith("RaceReward")).Select(c => c.Function + c.Result).ToArray();
             Assert.Equal(new[] { "ForgeRaceReward1", "IncomeRaceReward1", "AssetRaceReward1" }, order);
             Assert.Contains("panel ArenaForgeRewardUI (ArenaForgeRewardUI)", output);
             Assert.Contains("Link your account to Facebook first.", output);
             Assert.Empty(run.CallsOf("FBPostReward"));
             Assert.Equal(PeriodStart(run.Server), run.StoredShop.ForgeRace.StartTime);
+            Assert.Contains("m_CoinUILabel: " + run.StoredShop.Coin.ToString("N0", CultureInfo.InvariantCulture) + "\n",
+                output.Substring(output.LastIndexOf("> show TownUI", StringComparison.Ordinal)));
         }
     }
 

@@ -184,7 +184,7 @@ namespace GameServer
             int mixType = roll < 5 ? 3 : roll < 20 ? 2 : 1;
             if (mixType == 2) exp = (int)(exp * 1.5);
             if (mixType == 3) exp *= 2;
-            p.Coin -= coin;
+            AddItem(p, ItemCoin, -coin);
             foreach (Card c in eaten)
                 RemoveCard(p, c.Id);
             // Level from total exp, as the client recounts it; a level type is never left by training.

@@ -228,7 +228,6 @@ namespace GameServer
         public RaceState ForgeRace;
         public RaceState IncomeRace;
         public RaceState AssetRace;
-        public int IncomeTotal;             // coin earned in the running income race
         public long Day = -1;               // the day of the last daily reset
         public int NextCardId = 1;
         public int NextAdvIdx = 1;

@@ -94,10 +94,10 @@ namespace GameServer
                     break;
                 case KindIncome:
                     race.GroupId = lvGroup != null ? lvGroup.Int("IncomeGroup") : 1;
-                    p.IncomeTotal = 0;
                     break;
                 default:
                     race.GroupId = lvGroup != null ? lvGroup.Int("AssetGroup") : 1;
+                    race.Total = p.Coin;
                     break;
             }
             if (p.Npc)
@@ -130,16 +130,19 @@ namespace GameServer
             return topics[(int)(Math.Abs(FloorDiv(start, RaceSeconds)) % topics.Count)];
         }
 
+        /// <summary>A race's total: the coin held for a running asset race, else what counted into it while it ran.</summary>
         private int RaceTotal(Player p, int kind, RaceState race)
         {
-            if (p.Npc)
-                return race.Total;
-            switch (kind)
-            {
-                case KindIncome: return p.IncomeTotal;
-                case KindAsset: return p.Coin;
-                default: return race.Total;
-            }
+            return kind == KindAsset && !p.Npc && !RaceOver(race) ? p.Coin : race.Total;
+        }
+
+        /// <summary>Coin earned counts into the running income race; the coin held is the running asset race's total.</summary>
+        private void CountCoin(Player p, int n)
+        {
+            if (n > 0 && p.IncomeRace != null && !RaceOver(p.IncomeRace))
+                p.IncomeRace.Total += n;
+            if (p.AssetRace != null && !RaceOver(p.AssetRace))
+                p.AssetRace.Total = p.Coin;
         }
 
         /// <summary>Every shop in a race of the same start, best first.</summary>
