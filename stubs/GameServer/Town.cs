@@ -348,6 +348,8 @@ namespace GameServer
                 Progress(p, 8, weapon, 1);
             }
             Progress(p, 7, npc.Id, 1);
+            if (grade == 5)
+                SetBroadcast("BROADCAST_S_FORGE", p.ShopName);
             if (weaponRow != null && score != null && score.Int("AdvFlag") == 1 && p.MyAdv.Count < p.MyBrave)
             {
                 Adventure a = NewAdventure(p, npc, need, forge);
