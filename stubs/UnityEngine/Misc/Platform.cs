@@ -1,6 +1,5 @@
-// Stand-in of Unity's engine: the Android Java bridge. There is no Java VM here, so every call throws,
-// as Unity's does off Android.
-using System;
+// Stand-in of Unity's engine: the Android Java bridge. There is no Java VM here, so a call only logs
+// itself and returns: a static object field reads as an object of its own, anything else as the default.
 
 namespace UnityEngine
 {
@@ -12,12 +11,14 @@ namespace UnityEngine
 
         public T GetStatic<T>(string fieldName)
         {
-            throw new Exception("AndroidJavaObject.GetStatic " + fieldName + ": no Java VM outside Android");
+            Debug.Log("AndroidJavaObject.GetStatic " + fieldName);
+            return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : default(T);
         }
 
         public T Call<T>(string methodName, params object[] args)
         {
-            throw new Exception("AndroidJavaObject.Call " + methodName + ": no Java VM outside Android");
+            Debug.Log("AndroidJavaObject.Call " + methodName);
+            return default(T);
         }
     }
 
@@ -25,7 +26,7 @@ namespace UnityEngine
     {
         public AndroidJavaClass(string className)
         {
-            throw new Exception("AndroidJavaClass " + className + ": no Java VM outside Android");
+            Debug.Log("AndroidJavaClass " + className);
         }
     }
 }
