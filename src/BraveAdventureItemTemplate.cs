@@ -104,7 +104,7 @@ public class BraveAdventureItemTemplate : QuamezoItemUI
 
     private const string AdvBookFinishAPIFunctionName = "OnAdvBookFinishAPI";
     private const string AdvBookFinishAPISuccessFunctionName = "OnAdvBookFinishAPISuccess";
-    private const string AdvBookFinishAPIFailFunctionName = "OnAdvBookFinishAPIFail";
+    private const string AdvBookFinishAPIFailFunctionName = "OnAdvBookAPIFinishFail";
     #endregion
 
     private static Boolean m_IsShowLog = false;
