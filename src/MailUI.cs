@@ -347,9 +347,7 @@ public class MailUI : QuamezoRootUI
 			GameObject _Obj = _UIGrid.transform.GetChild(i).gameObject;
 			MailItemTemplate _MailItemTemplate = _Obj.GetComponent<MailItemTemplate>();
 			APIResult.SystemMail _CurrentSystemMail = _MailItemTemplate.m_SystemMail;
-			// A row is kept (not destroyed) if any list entry clears _Check; an expired entry in
-			// the list clears it too, whichever row is being tested, so while the list holds an
-			// expired mail no row is removed.
+			// A row is kept (not destroyed) only while its mail is in the list and not expired.
 			bool _Check = true;
 
 			for ( int j = 0 ; j < _SystemMailList.Count ;j++)
@@ -358,7 +356,6 @@ public class MailUI : QuamezoRootUI
 				System.TimeSpan _TimeSpan = QuamezoHelper.GetTimeSpanByEndTime( _NewSystemMail.Expired.ToString() );
 				if ( _TimeSpan.TotalSeconds <= 0 )
 				{
-					_Check = false;
 					continue;
 				}
 				// Mails are matched by reference equality, so a list replaced by new objects from
