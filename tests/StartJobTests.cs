@@ -102,8 +102,8 @@ public class StartJobTests
     }
 
     // Jobs 8 and 9: through Facebook, which reports not logged in: the game's own failure message, whose OK
-    // leaves the game. Creating through Facebook marks the account as a Facebook one, so the second start's
-    // login goes through Facebook too.
+    // leaves the game (the Android task sent back without an error). Creating through Facebook marks the account
+    // as a Facebook one, so the second start's login goes through Facebook too.
     [Fact]
     public void FacebookCreateAndLoginFail()
     {
@@ -114,6 +114,7 @@ public class StartJobTests
             Assert.Contains("eResult=EFLR_PLAYER_CANCEL", create);
             Assert.Contains("Content: Facebook login failed.", create);
             Assert.Contains("player: the game quit", create);
+            Assert.DoesNotContain("Exception", create);
 
             string login = run.Play("wait 3\nclick LoginUIEvent.OnClickLoginBtn\nwait 1\nshow SystemMsgBox\nquit\n");
             Assert.Contains("eResult=EFLR_PLAYER_CANCEL", login);
