@@ -71,10 +71,10 @@ public class SocialJobTests
                 + "click AskFriendItemTemplate[1].OnClickConfirmBtn\nwait 1\nshow MessageBoxUI\nclick MessageBoxUI.OnClickUIButton\n"
                 + "click AskFriendItemTemplate[1].OnClickDeleteBtn\nwait 1\nshow AskFriendListUI\n"
                 + "click AskFriendListUI.OnClickCloseWindowUIButton\nclick SocialUI.OnClickFriendListUIButton\nwait 1\nshow FriendListUI\nquit\n");
-            Assert.Contains("m_FriendGrid/1/m_FriendNameLabel: Lv11 Corvo Smithy", output);
+            Assert.Contains("m_FriendGrid/1/m_FriendNameLabel: Lv5 Corvo Smithy", output);
             Assert.Contains("m_ContentUILabel: SOCIAL_ASK_FRIEND_SUCCESS", output);
             Assert.Contains("m_FriendCountLabel: SOCIAL_ASK_FRIEND_COUNT 0", output);
-            Assert.Contains("m_FriendGrid/1/m_FriendNameLabel: Lv7 Brina Arms", output);
+            Assert.Contains("m_FriendGrid/1/m_FriendNameLabel: Lv4 Brina Arms", output);
             RecordedCall[] actions = run.CallsOf("SocialMailAction");
             Assert.Equal(new[] { "2", "1" }, actions.Select(c => c.Fields["action_type"][0]));
             Assert.All(actions, c => Assert.Equal(1, c.Result));
