@@ -59,7 +59,10 @@ public static class StartScene
         fader.SceneFaderTexture = faderTexture;
         mainObject.AddComponent<TrainManager>();
         mainObject.AddComponent<FacebookPlugin>();
-        mainObject.AddComponent<Animation>();
+        // The clips QuamezoHelper.PlayFX takes from Main (blank: nothing is drawn).
+        Animation animation = mainObject.AddComponent<Animation>();
+        foreach (string clip in new[] { "CardTrainingGlowPopUp", "CardOverfulGlowPopUp", "CardSkillGlowPopUp" })
+            animation.AddClip(new AnimationClip { name = clip }, clip);
         // Native plug-in callbacks are delivered by object name to these children of Main.
         Child(InstallArgumentPlugin.CALLBACK_OBJECT_NAME, mainObject, true);
         Child(OpenIabPlugin.CALLBACK_OBJECT_NAME, mainObject, true);

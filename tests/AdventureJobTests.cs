@@ -78,8 +78,8 @@ public class AdventureJobTests
         using (GameRun run = Shop(TwoAdventures))
         {
             string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\n"
-                + "click BraveAdventureItemTemplate[1].OnClickUseHPButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\n"
-                + "click BraveAdventureItemTemplate[1].OnClickUseTimeHourglassButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\nquit\n");
+                + "click BraveAdventureItemTemplate[0].OnClickUseHPButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\n"
+                + "click BraveAdventureItemTemplate[0].OnClickUseTimeHourglassButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\nquit\n");
             RecordedCall[] calls = run.CallsOf("AdvBookSpeedUp");
             Assert.Equal(2, calls.Length);
             Assert.All(calls, c => Assert.Equal(1, c.Result));
@@ -100,7 +100,7 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop(TwoAdventures))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureItemTemplate[1].OnClickCancelButton\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureItemTemplate[0].OnClickCancelButton\n"
                 + "show MessageBoxYesNoUI\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow BraveAdventureUI\nquit\n");
             Assert.Contains("m_ContentUILabel: NPC_ADVENTURE_CANCEL", output);
             Assert.Equal("1", run.CallsOf("AdvBookDel").Single().Fields["idx"][0]);
@@ -117,8 +117,8 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { TwoAdventures(s, p); p.Materials = new PackedList(); }))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureItemTemplate[1].OnClickFinishButton\nwait 1\n"
-                + "click BraveAdventureItemTemplate[2].OnClickFinishButton\nwait 1\nshow BraveDialogueUI\nclick BraveDialogueUI.OnClick\nwait 1\nshow RewardUI\nquit\n");
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveAdventureUIButton\nwait 2\nclick BraveAdventureItemTemplate[0].OnClickFinishButton\nwait 1\n"
+                + "click BraveAdventureItemTemplate[1].OnClickFinishButton\nwait 1\nshow BraveDialogueUI\nclick BraveDialogueUI.OnClick\nwait 1\nshow RewardUI\nquit\n");
             RecordedCall[] calls = run.CallsOf("AdvBookFinish");
             Assert.Equal(new[] { 2, 1 }, calls.Select(c => c.Result).ToArray());
             Assert.Equal("2", calls[1].Fields["idx"][0]);

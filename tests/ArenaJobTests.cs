@@ -77,6 +77,7 @@ public class ArenaJobTests
             string leader = run.Server.Players.Where(p => p.Npc).OrderByDescending(p => p.Lv).First().ShopName;
             Assert.Contains("CardFrame/TopRank/ShopNameLabel: " + leader, output);
             Assert.Contains("ForgeFrame/IncomeTopRank/ShopName: " + leader, output);
+            Assert.Contains("ForgeFrame/AssetTopRank/ShopName: Anvil & Ember", output);   // the asset race's own leader
             Assert.Contains("CardFrame/Count/m_CountLabel: 3", output);
         }
     }
@@ -249,7 +250,8 @@ public class ArenaJobTests
         }
     }
 
-    // Job 52: the forge, income and asset races over, their rewards are claimed in turn; the share is refused.
+    // Job 52: the forge, income and asset races over, their rewards are claimed in turn and the reward screen shows
+    // each race's rank and rewards (gems and coins; the unused third slot hidden); the share is refused.
     [Fact]
     public void FinishedRaceRewardsAreClaimed()
     {
@@ -266,6 +268,8 @@ public class ArenaJobTests
             string[] order = run.Server.Calls.Where(c => c.Function.EndsWith("RaceReward")).Select(c => c.Function + c.Result).ToArray();
             Assert.Equal(new[] { "ForgeRaceReward1", "IncomeRaceReward1", "AssetRaceReward1" }, order);
             Assert.Contains("panel ArenaForgeRewardUI (ArenaForgeRewardUI)", output);
+            string frame = "\n  RewardFrameList/Slot1/RewardCountLabel1: {0}\n  RewardFrameList/Slot2/RewardCountLabel2: {1}\n  RewardFrameList/RankLabel: {2}";
+            Assert.Contains(string.Format(frame, 20, 2000, 5) + string.Format(frame, 20, 2000, 5) + string.Format(frame, 50, 5000, 1) + "\n>", output);
             Assert.Contains("Link your account to Facebook first.", output);
             Assert.Empty(run.CallsOf("FBPostReward"));
             Assert.Equal(PeriodStart(run.Server), run.StoredShop.ForgeRace.StartTime);

@@ -29,7 +29,7 @@ public class ForgeJobTests
         using (GameRun run = Forge())
         {
             string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickBraveSearchUIButton\nwait 2\nshow BraveSearchItemTemplate\n"
-                + "click BraveSearchItemTemplate[2].OnClickUseHPUIButton\nwait 1\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 3\nshow TownUI\n"
+                + "click BraveSearchItemTemplate[1].OnClickUseHPUIButton\nwait 1\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 3\nshow TownUI\n"
                 + "click TownUI.OnClickBraveSearchUIButton\nwait 2\nclick BraveSearchUI.OnClickCloseWindowUIButton\nwait 3\nshow TownUI\nquit\n");
             Assert.Contains("stage: BraveSearchStage", output);
             Assert.Contains("m_BraveNameUILabel: Brina", output);

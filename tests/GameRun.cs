@@ -9,8 +9,9 @@
 //   }
 //
 // A script line starting with '@' is for the harness, not the player: "@start-server" starts Server on
-// Port, "@stop-server" stops it. Before either, the harness waits until the player has finished every
-// command sent so far (so a run with `new GameRun(startServer: false)` can start the server mid-run).
+// Port, "@stop-server" stops it, "@sleep <seconds>" lets that much real time pass (the game's rack sales and
+// timers go by the device clock, which frames don't move). Before each, the harness waits until the player has
+// finished every command sent so far (so a run with `new GameRun(startServer: false)` can start the server mid-run).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -249,7 +250,10 @@ public sealed class GameRun : IDisposable
                 Server.Stop();
                 break;
             default:
-                throw new ArgumentException("unknown harness directive: " + line);
+                if (!line.StartsWith("@sleep ", StringComparison.Ordinal))
+                    throw new ArgumentException("unknown harness directive: " + line);
+                Thread.Sleep(TimeSpan.FromSeconds(double.Parse(line.Substring(7), System.Globalization.CultureInfo.InvariantCulture)));
+                break;
         }
     }
 

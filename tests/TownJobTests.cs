@@ -87,6 +87,29 @@ public class TownJobTests
         }
     }
 
+    // Job 18 in town: the axe's sale comes due while the shop is open (the rack sells every 600 s by the device
+    // clock); the customer walks to the rack and its money label shows the 50 coins; the slot (its art loaded, so
+    // its count shows and it can be tapped) is tapped and the 50 are collected.
+    [Fact]
+    public void SaleInTownShowsOnRackAndIsCollectedFromSlot()
+    {
+        using (GameRun run = Town((s, p) =>
+        {
+            p.HangSellArm.Set(101010000, 5);
+            p.HangSellTime = s.Now - 600 + 6;
+        }))
+        {
+            string output = Visit(run, "show WeaponRackUI\n@sleep 7\nwait 5\nshow WeaponRackUI\nclick WeaponRackUI.OnClick Template(Clone)\nwait 1\nshow TownUI");
+            string[] shows = output.Split("> show WeaponRackUI");
+            Assert.Contains("CollectMoneyLable: X 0/500", shows[1]);
+            Assert.Contains("CountUILabel: x5", shows[1]);
+            Assert.Contains("CollectMoneyLable: X 50/500", shows[2]);
+            Assert.Contains("CountUILabel: x4", shows[2]);
+            Assert.Contains("\"coin\":50", run.CallsOf("GatherArms").Single().Reply);
+            Assert.Contains("m_CoinUILabel: 1,050", output);
+        }
+    }
+
     // Job 19: a sold-out slot is unloaded from the rack by the rack button; the next press opens the storehouse.
     [Fact]
     public void UnloadSoldOutSlot()

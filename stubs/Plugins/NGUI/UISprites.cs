@@ -68,11 +68,23 @@ public class UISpriteData
 
 public class UIAtlas : MonoBehaviour
 {
-    List<UISpriteData> mSprites = new List<UISpriteData>();
+    // The sprite names, space-separated, as a placeholder prefab gives them ("set . UIAtlas.mSpriteNames A B"):
+    // the sprite data of a real atlas (rects on its texture) is art, which isn't here.
+    [SerializeField] string mSpriteNames;
+    List<UISpriteData> mSprites;
 
     public List<UISpriteData> spriteList
     {
-        get { return mSprites; }
+        get
+        {
+            if (mSprites == null)
+            {
+                mSprites = new List<UISpriteData>();
+                foreach (string name in (mSpriteNames ?? string.Empty).Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries))
+                    mSprites.Add(new UISpriteData { name = name });
+            }
+            return mSprites;
+        }
         set { mSprites = value; }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in of Unity's engine: AssetBundle, read from a bundle folder "<Name>.AssetBundle/" (see the
 // content formats): mainAsset.json is the main asset, <asset>.bytes/.txt a TextAsset, <asset>.prefab a
-// prefab, <asset>.texture a Texture2D, <asset>.audio an AudioClip.
+// prefab, <asset>.texture a Texture2D, <asset>.audio an AudioClip; or a picture bundle listed by name (AssetFiles).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,7 +22,7 @@ namespace UnityEngine
 
         internal static AssetBundle OpenFolder(string folder)
         {
-            return Directory.Exists(folder) ? new AssetBundle(folder) : null;
+            return Directory.Exists(folder) || AssetFiles.IsListedTexture(folder) ? new AssetBundle(folder) : null;
         }
 
         public Object mainAsset

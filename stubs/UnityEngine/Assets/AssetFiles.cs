@@ -1,6 +1,8 @@
 // Stand-in of Unity's engine: reading the asset files of a bundle folder or of the resources folder
-// (TextAsset, blank Texture2D and AudioClip, the main asset ScriptableObject from JSON).
+// (TextAsset, blank Texture2D and AudioClip, the main asset ScriptableObject from JSON), and the picture
+// bundles listed by name in "BlankTextures.txt" beside the bundle folders.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text.Json;
@@ -10,10 +12,43 @@ namespace UnityEngine
     internal static class AssetFiles
     {
         private static readonly string[] s_Extensions = { ".prefab", ".bytes", ".txt", ".json", ".texture", ".audio" };
+        private const string BlankList = "BlankTextures.txt";
+        private static readonly Dictionary<string, HashSet<string>> s_BlankNames = new Dictionary<string, HashSet<string>>();
+
+        /// <summary>
+        /// True for a bundle "dir/Name.AssetBundle" that has no folder but whose Name is a line of dir/BlankTextures.txt:
+        /// such a bundle holds only the blank Texture2D Name (art listed by name rather than a folder each).
+        /// </summary>
+        internal static bool IsListedTexture(string folder)
+        {
+            if (string.IsNullOrEmpty(folder) || Directory.Exists(folder))
+                return false;
+            folder = folder.TrimEnd('/', '\\');
+            if (!folder.EndsWith(".AssetBundle", StringComparison.OrdinalIgnoreCase))
+                return false;
+            string dir = Path.GetDirectoryName(folder) ?? string.Empty;
+            HashSet<string> names;
+            lock (s_BlankNames)
+            {
+                if (!s_BlankNames.TryGetValue(dir, out names))
+                {
+                    string list = Path.Combine(dir, BlankList);
+                    names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                    if (File.Exists(list))
+                        foreach (string line in File.ReadAllLines(list))
+                            if (line.Trim().Length > 0)
+                                names.Add(line.Trim());
+                    s_BlankNames[dir] = names;
+                }
+            }
+            return names.Contains(Path.GetFileNameWithoutExtension(folder));
+        }
 
         /// <summary>The asset named name in folder, or null.</summary>
         internal static Object LoadFromFolder(string folder, string name)
         {
+            if (IsListedTexture(folder))
+                return string.Equals(Path.GetFileNameWithoutExtension(folder.TrimEnd('/', '\\')), name, StringComparison.OrdinalIgnoreCase) ? Blank(name, 2, 2) : null;
             if (string.IsNullOrEmpty(folder) || !Directory.Exists(folder))
                 return null;
             string path = FindFile(folder, name);
@@ -69,6 +104,11 @@ namespace UnityEngine
                     h = ph;
                 }
             }
+            return Blank(name, w, h);
+        }
+
+        private static Texture2D Blank(string name, int w, int h)
+        {
             Texture2D tex = new Texture2D(w, h);
             tex.name = name;
             return tex;

@@ -1,6 +1,7 @@
 // Stand-in of Unity's engine: WWW and WWWForm. The transfer is done at construction (blocking), so a
 // coroutine that yields it always finds it done: http(s):// through HttpClient (GET, or a form POST as
-// application/x-www-form-urlencoded), file:// from disk (a "<Name>.AssetBundle" folder opens as a bundle).
+// application/x-www-form-urlencoded), file:// from disk (a "<Name>.AssetBundle" folder, or one listed in
+// BlankTextures.txt, opens as a bundle).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -135,7 +136,7 @@ namespace UnityEngine
 
         private void ReadFile(string path)
         {
-            if (Directory.Exists(path))
+            if (Directory.Exists(path) || AssetFiles.IsListedTexture(path))
             {
                 m_BundleFolder = path;
                 return;
