@@ -89,7 +89,7 @@ public class TownJobTests
 
     // Job 18 in town: the axe's sale comes due while the shop is open (the rack sells every 600 s by the device
     // clock); the customer walks to the rack and its money label shows the 50 coins; the slot (its art loaded, so
-    // its count shows and it can be tapped) is tapped and the 50 are collected.
+    // its count shows and it can be tapped) is tapped and the 50 are collected with the coin spray.
     [Fact]
     public void SaleInTownShowsOnRackAndIsCollectedFromSlot()
     {
@@ -99,7 +99,7 @@ public class TownJobTests
             p.HangSellTime = s.Now - 600 + 6;
         }))
         {
-            string output = Visit(run, "show WeaponRackUI\n@sleep 7\nwait 5\nshow WeaponRackUI\nclick WeaponRackUI.OnClick Template(Clone)\nwait 1\nshow TownUI");
+            string output = Visit(run, "show WeaponRackUI\n@sleep 7\nwait 5\nshow WeaponRackUI\nclick WeaponRackUI.OnClick Template(Clone)\nwait 7\nshow TownUI");
             string[] shows = output.Split("> show WeaponRackUI");
             Assert.Contains("CollectMoneyLable: X 0/500", shows[1]);
             Assert.Contains("CountUILabel: x5", shows[1]);
@@ -107,6 +107,7 @@ public class TownJobTests
             Assert.Contains("CountUILabel: x4", shows[2]);
             Assert.Contains("\"coin\":50", run.CallsOf("GatherArms").Single().Reply);
             Assert.Contains("m_CoinUILabel: 1,050", output);
+            Assert.DoesNotContain("[Exception]", output);   // the coin spray's pop-ups run their 5 s out
         }
     }
 
