@@ -196,15 +196,16 @@ public class TownJobTests
         }
     }
 
-    // Job 25: with the level's experience (500 at level 5) the level-up popup comes up; confirming levels
-    // up on both sides and pays level 6's rewards (600 coins, 5 gems).
+    // Job 25: with the level's experience (500 at level 5) the level-up popup comes up with its reward slots;
+    // confirming levels up on both sides and pays level 6's rewards (600 coins, 5 gems).
     [Fact]
     public void LevelUp()
     {
         using (GameRun run = Town((s, p) => p.Exp = 520))
         {
-            string output = Visit(run, "click LevelUpUI.OnClickConfirmBtn\nwait 1\nshow TownUI");
+            string output = Visit(run, "show LevelUpUI\nclick LevelUpUI.OnClickConfirmBtn\nwait 1\nshow TownUI");
             Assert.Equal(1, run.CallsOf("Lvup").Single().Result);
+            Assert.Contains("Popup/Reward1/Name: Coin\n  Popup/Reward1/Count: ╳ 500", output);   // the popup lists level 5's row
             Assert.Equal(6, run.StoredShop.Lv);
             Assert.Equal(20, run.StoredShop.Exp);
             Assert.Equal(1600, run.StoredShop.Coin);
