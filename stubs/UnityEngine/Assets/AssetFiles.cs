@@ -48,7 +48,10 @@ namespace UnityEngine
         internal static Object LoadFromFolder(string folder, string name)
         {
             if (IsListedTexture(folder))
-                return string.Equals(Path.GetFileNameWithoutExtension(folder.TrimEnd('/', '\\')), name, StringComparison.OrdinalIgnoreCase) ? Blank(name, 2, 2) : null;
+            {
+                string listed = Path.GetFileNameWithoutExtension(folder.TrimEnd('/', '\\'));
+                return string.Equals(listed, name, StringComparison.OrdinalIgnoreCase) ? Blank(name, 2, 2) : null;
+            }
             if (string.IsNullOrEmpty(folder) || !Directory.Exists(folder))
                 return null;
             string path = FindFile(folder, name);
