@@ -87,6 +87,30 @@ public class TownJobTests
         }
     }
 
+    // Job 18 in town: the axe's sale comes due while the shop is open (the rack sells every 600 s by the device
+    // clock); the customer walks to the rack and its money label shows the 100 coins; the slot (its art loaded, so
+    // its count shows and it can be tapped) is tapped and the 100 are collected with the coin spray.
+    [Fact]
+    public void SaleInTownShowsOnRackAndIsCollectedFromSlot()
+    {
+        using (GameRun run = Town((s, p) =>
+        {
+            p.HangSellArm.Set(101020000, 5);
+            p.HangSellTime = s.Now - 600 + 6;
+        }))
+        {
+            string output = Visit(run, "show WeaponRackUI\n@sleep 7\nwait 5\nshow WeaponRackUI\nclick WeaponRackUI.OnClick Template(Clone)\nwait 7\nshow TownUI");
+            string[] shows = output.Split("> show WeaponRackUI");
+            Assert.Contains("CollectMoneyLable: X 0/500", shows[1]);
+            Assert.Contains("CountUILabel: x5", shows[1]);
+            Assert.Contains("CollectMoneyLable: X 100/500", shows[2]);
+            Assert.Contains("CountUILabel: x4", shows[2]);
+            Assert.Contains("\"coin\":100", run.CallsOf("GatherArms").Single().Reply);
+            Assert.Contains("m_CoinUILabel: 1,100", output);
+            Assert.DoesNotContain("[Exception]", output);   // the coin spray's pop-ups run their 5 s out
+        }
+    }
+
     // Job 19: a sold-out slot is unloaded from the rack by the rack button; the next press opens the storehouse.
     [Fact]
     public void UnloadSoldOutSlot()
@@ -172,15 +196,16 @@ public class TownJobTests
         }
     }
 
-    // Job 25: with the level's experience (500 at level 5) the level-up popup comes up; confirming levels
-    // up on both sides and pays level 6's rewards (600 coins, 5 gems).
+    // Job 25: with the level's experience (500 at level 5) the level-up popup comes up with its reward slots;
+    // confirming levels up on both sides and pays level 6's rewards (600 coins, 5 gems).
     [Fact]
     public void LevelUp()
     {
         using (GameRun run = Town((s, p) => p.Exp = 520))
         {
-            string output = Visit(run, "click LevelUpUI.OnClickConfirmBtn\nwait 1\nshow TownUI");
+            string output = Visit(run, "show LevelUpUI\nclick LevelUpUI.OnClickConfirmBtn\nwait 1\nshow TownUI");
             Assert.Equal(1, run.CallsOf("Lvup").Single().Result);
+            Assert.Contains("Popup/Reward1/Name: Coin\n  Popup/Reward1/Count: ╳ 500", output);   // the popup lists level 5's row
             Assert.Equal(6, run.StoredShop.Lv);
             Assert.Equal(20, run.StoredShop.Exp);
             Assert.Equal(1600, run.StoredShop.Coin);
