@@ -152,6 +152,9 @@ public class AdventureJobTests
 
     // ------------------------------------------------------------------ missions
 
+    /// <summary>Login, then a finger on the town's missions toggle (its only toggle), which shows the head icons.</summary>
+    private const string Missions = GameRun.LoginWithStoredAccount + "click UIToggle.OnClick\nwait 1\n";
+
     // Job 37: the first missions are accepted on entering town; the kingdom NPC's head icon tells its story,
     // then the mission with its sub-mission.
     [Fact]
@@ -159,7 +162,7 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { }))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\nshow MissionDialogueUI\n"
+            string output = run.Play(Missions + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\nshow MissionDialogueUI\n"
                 + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nshow MissionUI\nquit\n");
             Assert.Equal(new[] { "1001", "2001", "3001", "4001" }, run.CallsOf("MissionGet").Select(c => c.Fields["mission_id"][0]).ToArray());
             Assert.True(run.CallsOf("MissionInfo").Length >= 2);
@@ -177,7 +180,7 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { p.Missions[2].MissionId = 3001; }))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\n"
+            string output = run.Play(Missions + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\n"
                 + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionItemTemplate[0].OnClickPayUIButton\nwait 1\nshow TownUI\nquit\n");
             RecordedCall pay = run.CallsOf("MissionPay").Single();
             Assert.Equal(1, pay.Result);
@@ -196,7 +199,7 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { p.Missions[0].MissionId = 1001; p.Missions[0].Num[0] = 5; }))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon01UIButton\nwait 1\n"
+            string output = run.Play(Missions + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon01UIButton\nwait 1\n"
                 + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionUI.OnClickGetRwardUIButton\nwait 1\n"
                 + "show MissionDialogueUI\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nshow RewardUI\n"
                 + "click RewardUI.OnClickShareToFacebookUIButton\nwait 1\nshow MessageBoxUI\nquit\n");
@@ -296,7 +299,7 @@ public class AdventureJobTests
         {
             string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nset WeaponCollectionUI.m_StaffUIToggle on\nwait 1\n"
                 + "click WeaponCollectionContent.OnClicBuffIconUIButton\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\n"
-                + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStarBG01UISprite\nshow WeaponSellUI\n"
+                + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStar01UISprite\nshow WeaponSellUI\n"
                 + "click WeaponSellUI.OnClickUseHPUIButton\nwait 1\n"
                 + "set WeaponCollectionUI.m_GiantSwordUIToggle on\nwait 1\nshow WeaponCollectionGiantSwordContent\n"
                 + "click WeaponCollectionGiantSwordContent.OnClicBuffIconUIButton\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\n"

@@ -55,7 +55,7 @@ public class LobbyJobTests
     {
         string[] names = (shown ?? Enumerable.Range(1, 8).ToArray()).Select(id => Cell[id]).OrderBy(n => n, StringComparer.Ordinal).ToArray();
         return "set LoungeItemTemplate[" + (Array.IndexOf(names, Cell[cardId]) + 1) + "].m_CheckBoxUIToggle " + (on ? "on" : "off")
-            + "\nclick BraveLobbyUI.OnClickCheck m_RealShowLoungeUIGrid/" + Cell[cardId] + "/m_CheckBoxUIToggle\n";
+            + "\nclick BraveLobbyUI.OnClickCheck m_RootGameObject/m_RealShowLoungeUIGrid/" + Cell[cardId] + "/m_CheckBoxUIToggle\n";
     }
 
     private static string Visit(GameRun run, string commands)
@@ -96,11 +96,11 @@ public class LobbyJobTests
         using (GameRun run = Lobby())
         {
             string output = Visit(run, Tap(6) + "set TeamItemTemplate[1].m_CheckBoxUIToggle on\n"
-                + "click BraveLobbyUI.OnClickCheck m_HitTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n"
+                + "click BraveLobbyUI.OnClickCheck m_RootGameObject/m_HitTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n"
                 + TeamTab(1, "DefensiveTeamTab") + Tap(5) + "set TeamItemTemplate[6].m_CheckBoxUIToggle on\n"
-                + "click BraveLobbyUI.OnClickCheck m_DefensiveTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n"
+                + "click BraveLobbyUI.OnClickCheck m_RootGameObject/m_DefensiveTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n"
                 + TeamTab(2, "CrusadersTeamTab") + Tap(7) + "set TeamItemTemplate[11].m_CheckBoxUIToggle on\n"
-                + "click BraveLobbyUI.OnClickCheck m_CrusadersTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\n");
+                + "click BraveLobbyUI.OnClickCheck m_RootGameObject/m_CrusadersTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\n");
             RecordedCall[] changes = run.Server.Calls.Where(c => c.Function == "CardTeamChange").ToArray();
             Assert.Equal(new[] { 1, 1, 1 }, changes.Select(c => c.Result).ToArray());
             Assert.Equal(new[] { 0, 0, 0, 0, 6 }, run.StoredShop.AtkTeam);
@@ -120,10 +120,9 @@ public class LobbyJobTests
     {
         using (GameRun run = Lobby())
         {
+            // All off turns every type off; Gold on alone leaves All off
             string output = Visit(run, "click BraveLobbyUI.OnClickSortUIButton\n"
-                + "set BraveLobbySortUI.m_TypeLeg off\nset BraveLobbySortUI.m_TypeAdv off\nset BraveLobbySortUI.m_TypeMod off\n"
-                + "set BraveLobbySortUI.m_TypeMen off\nset BraveLobbySortUI.m_TypeWomen off\nset BraveLobbySortUI.m_TypeAsexual off\n"
-                + "set BraveLobbySortUI.m_TypeItem off\nset BraveLobbySortUI.m_SortTime off\nset BraveLobbySortUI.m_SortLV on\n"
+                + "set BraveLobbySortUI.m_TypeAll off\nset BraveLobbySortUI.m_TypeGold on\nset BraveLobbySortUI.m_SortTime off\nset BraveLobbySortUI.m_SortLV on\n"
                 + "click BraveLobbySortUI.OnClickAcceptUIButton\nwait 1\nshow LoungeItemTemplate\n");
             string shown = output.Substring(output.LastIndexOf("> show LoungeItemTemplate", StringComparison.Ordinal));
             // Only the Archer (card 2, rare) is left.
@@ -224,7 +223,7 @@ public class LobbyJobTests
         {
             string output = Visit(run, Tap(4) + "click BraveLobbyUI.OnClickEquipmentUIButton\nwait 1\n"
                 + "click BraveLobbyEquipmentUI.OnClickSelectWeaponUIButton\nwait 3\nshow WeaponCollectionContent\n"
-                + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStarBG01UISprite\nshow WeaponInfoUI\n"
+                + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStar01UISprite\nshow WeaponInfoUI\n"
                 + "click WeaponInfoUI.OnClickYesUIButton\nwait 3\nclick BraveLobbyEquipmentUI.OnClickYesUIButton\nshow EquipmentMsgUI\n"
                 + "click EquipmentMsgUI.OnClickYesUIButton\nwait 2\n");
             Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 2/1", output);
@@ -246,7 +245,7 @@ public class LobbyJobTests
         using (GameRun run = Lobby())
         {
             string output = Visit(run, "click BraveLobbyUI.OnCardInfoTipByTrain\nwait 1\n"
-                + "click TeamItemTemplate[17].OnClickLockUIButton\nwait 1\nclick CardInfoUI.OnClickCloseWindowUIButton\n"
+                + "click TeamItemTemplate[16].OnClickLockUIButton m_LockUISprite\nwait 1\nclick CardInfoUI.OnClickCloseWindowUIButton\n"
                 + "click BraveLobbyUI.OnClickFireUIButton\nwait 1\nshow BraveLobbyFireUI\n");
             RecordedCall protect = run.CallsOf("CardProtect").Single();
             Assert.Equal("8", protect.Fields["target_card"][0]);

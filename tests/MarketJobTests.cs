@@ -88,21 +88,31 @@ public class MarketJobTests
         }
     }
 
-    // Job 62: 1000 coin bought for 10 gems from the gold tab.
+    // Job 62: the gold tab opens on the token tab, its rows alone, with the token balance, which a token bought for
+    // 30 gems refreshes; its coin tab shows the coin balance, and 1000 coin are bought there for 10 gems (the
+    // screen then reopens on the token tab, as after any purchase that isn't real money).
     [Fact]
-    public void BuyCoinWithGems()
+    public void BuyTokenAndCoinOnGoldTab()
     {
         using (GameRun run = Shop())
         {
-            // rows: [0] the row template, [1] token, [2..5] gem packs, [6] 1000 coin
-            string output = Visit(run, Market + "click MarketUI.OnClickGoldUIButton\nshow MarketGoldUI\nclick MarketGoldItemTemplate[6].OnClickUIButton\n"
-                + "show MessageBoxYesNoUI\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nclick MarketUI.OnClickCloseUIButton\nwait 2\nshow TownUI");
-            Assert.Contains("m_CoinUIGrid/002/m_CountUILabel: x1000", output);
-            RecordedCall buy = run.CallsOf("ShopBuy").Single();
-            Assert.Equal(("2", 1), (Field(buy, "item_id"), buy.Result));
-            Assert.Equal((11000, 90), (run.StoredShop.Coin, run.StoredShop.Gold));
+            // [0]: the shown tab's first row (the token; 1000 coin)
+            const string Buy = "click MarketGoldItemTemplate[0].OnClickUIButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\n";
+            string output = Visit(run, Market + "click MarketUI.OnClickGoldUIButton\nwait 1\nshow MarketGoldUI\n" + Buy + "show MarketGoldUI\n"
+                + "set MarketGoldUI.m_CoinUIToggle on\nshow MarketGoldUI\n" + Buy + "click MarketUI.OnClickCloseUIButton\nwait 2\nshow TownUI");
+            string[] shown = output.Split("> show MarketGoldUI");
+            Assert.Contains("m_InfoCountUILabel: x0", shown[1]);
+            Assert.Contains("m_TokenUIGrid/001/m_CountUILabel: x1", shown[1]);
+            Assert.DoesNotContain("m_CoinUIGrid", shown[1]);
+            Assert.Contains("m_InfoCountUILabel: x1", shown[2]);
+            Assert.Contains("m_InfoCountUILabel: x10000", shown[3]);
+            Assert.Contains("m_CoinUIGrid/002/m_CountUILabel: x1000", shown[3]);
+            Assert.DoesNotContain("m_TokenUIGrid", shown[3]);
+            RecordedCall[] buys = run.CallsOf("ShopBuy");
+            Assert.Equal(new[] { ("1", 1), ("2", 1) }, buys.Select(c => (Field(c, "item_id"), c.Result)).ToArray());
+            Assert.Equal((11000, 60, 1), (run.StoredShop.Coin, run.StoredShop.Gold, run.StoredShop.GeneralItems.Get(12)));
             Assert.Contains("m_CoinUILabel: 11,000", output);
-            Assert.Contains("m_GemUILabel: 90", output);
+            Assert.Contains("m_GemUILabel: 60", output);
         }
     }
 
@@ -113,8 +123,9 @@ public class MarketJobTests
     {
         using (GameRun run = Shop())
         {
-            // [2] the first gem pack, priced in money
-            string output = Visit(run, Market + "click MarketUI.OnClickGoldUIButton\nshow MarketGoldUI\nclick MarketGoldItemTemplate[2].OnClickUIButton\nwait 1");
+            // the gem tab's [0], the first gem pack, priced in money
+            string output = Visit(run, Market + "click MarketUI.OnClickGoldUIButton\nwait 1\nset MarketGoldUI.m_GoldUIToggle on\nshow MarketGoldUI\n"
+                + "click MarketGoldItemTemplate[0].OnClickUIButton\nwait 1");
             Assert.Contains("m_GoldUIGrid/005/m_PriceUILabel: SHOP_CURRENCIES", output);
             Assert.Contains("purchaseFailedEvent: Billing service unavailable on device", output);
             Assert.Empty(run.CallsOf("PurchasesVerify"));
@@ -155,10 +166,13 @@ public class MarketJobTests
     {
         using (GameRun run = Shop())
         {
-            // rows: [0] the row template, [1] the Guild Permit, [2] the Time Hourglass
-            string output = Visit(run, Market + "click MarketUI.OnClickOtherUIButton\nshow MarketOtherUI\nclick MarketOtherItemTemplate[1].OnClickUIButton\n"
-                + "click MessageBoxYesNoUI.OnClickYesUIButton\nwait 1");
+            // the Guild Permit tab, on at the start: [0] the Guild Permit
+            string output = Visit(run, Market + "click MarketUI.OnClickOtherUIButton\nwait 1\nshow MarketOtherUI\nclick MarketOtherItemTemplate[0].OnClickUIButton\n"
+                + "click MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow MarketOtherUI");
             Assert.Contains("m_GuildPermitUIGrid/004/m_PriceUILabel: 5", output);
+            Assert.DoesNotContain("m_TimeHourglassUIGrid", output);
+            Assert.Contains("m_InfoCountUILabel: x0", output);
+            Assert.Contains("m_InfoCountUILabel: x1", output.Substring(output.LastIndexOf("> show MarketOtherUI", StringComparison.Ordinal)));
             RecordedCall buy = run.CallsOf("ShopBuy").Single();
             Assert.Equal(("4", 1), (Field(buy, "item_id"), buy.Result));
             Assert.Equal(1, run.StoredShop.GeneralItems.Get(4));

@@ -50,7 +50,7 @@ public class SocialJobTests
         using (GameRun run = Run())
         {
             string output = run.Play(Social + "click SocialUI.OnClickFriendListUIButton\nwait 1\n"
-                + "click FriendSlotTemplate[1].OnClickDeleteBtn\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow FriendListUI\nquit\n");
+                + "click FriendSlotTemplate[0].OnClickDeleteBtn\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow FriendListUI\nquit\n");
             RecordedCall del = run.CallsOf("SocialDelFriend").Single();
             Assert.Equal(Aldo, del.Fields["friend_uid"][0]);
             Assert.Equal(1, del.Result);
@@ -68,8 +68,8 @@ public class SocialJobTests
         using (GameRun run = Run())
         {
             string output = run.Play(Social + "click SocialUI.OnClickFriendAskUIButton\nwait 1\nshow AskFriendListUI\n"
-                + "click AskFriendItemTemplate[1].OnClickConfirmBtn\nwait 1\nshow MessageBoxUI\nclick MessageBoxUI.OnClickUIButton\n"
-                + "click AskFriendItemTemplate[1].OnClickDeleteBtn\nwait 1\nshow AskFriendListUI\n"
+                + "click AskFriendItemTemplate[0].OnClickConfirmBtn\nwait 1\nshow MessageBoxUI\nclick MessageBoxUI.OnClickUIButton\n"
+                + "click AskFriendItemTemplate[0].OnClickDeleteBtn\nwait 1\nshow AskFriendListUI\n"
                 + "click AskFriendListUI.OnClickCloseWindowUIButton\nclick SocialUI.OnClickFriendListUIButton\nwait 1\nshow FriendListUI\nquit\n");
             Assert.Contains("m_FriendGrid/1/m_FriendNameLabel: SOCIAL_FRIEND_LIST_LVCorvo Smithy", output);
             Assert.Contains("m_ContentUILabel: SOCIAL_ASK_FRIEND_SUCCESS", output);
@@ -95,7 +95,7 @@ public class SocialJobTests
                 + "set SearchFriendUI.m_TargetIDInput 999999\nclick SearchFriendUI.OnClickSearchFriendBtn\nwait 1\nshow MessageBoxUI\nclick MessageBoxUI.OnClickUIButton\n"
                 + "set SearchFriendUI.m_TargetIDInput " + Dalla + "\nclick SearchFriendUI.OnClickSearchFriendBtn\nwait 1\nshow SearchFriendUI\n"
                 + "click SearchFriendUI.OnClickInviteSearchFriendBtn\nwait 1\nclick MessageBoxUI.OnClickUIButton\n"
-                + "click RecommandFriendItemTemplate[1].OnClickInviteFriendBtn\nwait 1\nquit\n");
+                + "click RecommandFriendItemTemplate[0].OnClickInviteFriendBtn\nwait 1\nquit\n");
             Assert.Equal(3, run.CallsOf("SocialStrangerList").Single().Reply.Split("stranger_id").Length - 1);
             Assert.Contains("m_FriendGrid/0/m_FriendNameLabel: Brina Arms", output);
             Assert.Contains("m_ContentUILabel: SOCIAL_SEARCH_NOT_FOUND", output);
@@ -138,10 +138,10 @@ public class SocialJobTests
             Player me = run.StoredShop;
             int coin = me.Coin;
             string drop = "drop ForgeDragDropItem[0] ForgeDragDropSurface\nwait 1\n";
-            string output = run.Play(Social + "click SocialUI.OnClickFriendListUIButton\nwait 1\nclick FriendSlotTemplate[1].OnClickVisitBtn\nwait 3\n"
+            string output = run.Play(Social + "click SocialUI.OnClickFriendListUIButton\nwait 1\nclick FriendSlotTemplate[0].OnClickVisitBtn\nwait 3\n"
                 + "click BraveDialogueUI.OnClick\nwait 1\nshow BraveOrderUI\nclick BraveOrderUI.OnClickAcceptUIButton\nwait 3\n"
                 + drop + drop + drop + drop + "wait 5\nclick ForgeFinish.OnClickConfirmBtn\nwait 4\nclick BraveDialogueUI.OnClick\nwait 4\n"
-                + "click SocialUI.OnClickFriendListUIButton\nwait 1\nshow FriendListUI\nclick FriendSlotTemplate[1].OnClickVisitBtn\nwait 2\nshow SocialUI\nquit\n");
+                + "click SocialUI.OnClickFriendListUIButton\nwait 1\nshow FriendListUI\nclick FriendSlotTemplate[0].OnClickVisitBtn\nwait 2\nshow SocialUI\nquit\n");
             Assert.Contains("m_HeroUILabel: Corin Lv3", output);
             Assert.Equal(Aldo, run.CallsOf("SocialVisit").Single().Fields["friend_uid"][0]);
             RecordedCall forge = run.CallsOf("FriendForge").Single();

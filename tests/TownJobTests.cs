@@ -297,10 +297,8 @@ public class TownJobTests
                 + "click TreatyUI.OnClickCloseWindowUIButton\nclick OptionUI.OnClickSystemSettingsUIButton\n"
                 + "set SystemSettingsUI.m_SoundUIScrollBar 0.25\nclick SystemSettingsUI.OnSoundValueChange\n"
                 + "set SystemSettingsUI.m_MusicUIScrollBar 0.5\nclick SystemSettingsUI.OnMusicValueChange\n"
-                + "set SystemSettingsUI.m_MessageNoUIButton on\nclick SystemSettingsUI.OnMessageValueChange m_MessageNoUIButton\n"
-                + "set SystemSettingsUI.m_DialogueNoUIButton on\nclick SystemSettingsUI.OnDialogueValueChange m_DialogueNoUIButton\n"
-                + "set SystemSettingsUI.m_VibrateNoUIButton on\nclick SystemSettingsUI.OnVibrateValueChange m_VibrateNoUIButton\n"
-                + "set SystemSettingsUI.m_LanguageTwUIButton on\nclick SystemSettingsUI.OnLanguageValueChange m_LanguageTwUIButton\n"
+                + "set SystemSettingsUI.m_MessageNoUIButton on\nset SystemSettingsUI.m_DialogueNoUIButton on\n"
+                + "set SystemSettingsUI.m_VibrateNoUIButton on\nset SystemSettingsUI.m_LanguageTwUIButton on\n"
                 + "click SystemSettingsUI.OnClickCloseWindowUIButton\nshow MessageBoxUI\nclick OptionUI.OnClickCloseWindowUIButton");
             Assert.Contains("m_TitleUILabel: Terms of Service", output);
             Assert.Contains("m_ContentUILabel: By playing you agree to play fair and have fun.", output);

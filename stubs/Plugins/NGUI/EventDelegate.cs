@@ -1,17 +1,19 @@
 // Stand-in for NGUI's EventDelegate: a call target kept in the lists that buttons, toggles, inputs,
-// sliders and tweens run. Either a C# callback, or a (MonoBehaviour target, method name) pair as the
-// inspector makes it, resolved by reflection when run.
+// sliders and tweens run. Either a C# callback, or a (MonoBehaviour target, method name, parameter objects)
+// set as the inspector makes it (a prefab's "call" line), resolved by reflection when run.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
     MonoBehaviour mTarget;
     string mMethodName;
+    UnityEngine.Object[] mParameters;
     Callback mCallback;
 
     public EventDelegate(Callback call)
@@ -19,13 +21,14 @@ public class EventDelegate
         mCallback = call;
     }
 
-    public EventDelegate(MonoBehaviour target, string methodName)
+    public EventDelegate(MonoBehaviour target, string methodName, UnityEngine.Object[] parameters)
     {
         mTarget = target;
         mMethodName = methodName;
+        mParameters = parameters;
     }
 
-    /// <summary>Runs the callback, or the target's method of that name (public or not, no parameters).</summary>
+    /// <summary>Runs the callback, or the target's method of that name (public or not) with the parameter objects.</summary>
     public bool Execute()
     {
         if (mCallback != null)
@@ -35,18 +38,19 @@ public class EventDelegate
         }
         if (mTarget != null && !string.IsNullOrEmpty(mMethodName))
         {
+            object[] args = mParameters ?? new object[0];
             for (Type t = mTarget.GetType(); t != null; t = t.BaseType)
             {
-                MethodInfo mi = t.GetMethod(mMethodName,
-                    BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
-                    null, Type.EmptyTypes, null);
-                if (mi != null)
+                foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    mi.Invoke(mTarget, null);
-                    return true;
+                    if (mi.Name == mMethodName && mi.GetParameters().Length == args.Length)
+                    {
+                        mi.Invoke(mTarget, args);
+                        return true;
+                    }
                 }
             }
-            Debug.LogError("EventDelegate: " + mTarget.GetType() + " has no method " + mMethodName + "()");
+            Debug.LogError("EventDelegate: " + mTarget.GetType() + " has no method " + mMethodName + " taking " + args.Length + " parameters");
         }
         return false;
     }
