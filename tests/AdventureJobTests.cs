@@ -249,9 +249,9 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { p.ArmCollect.Set(101010102, 8); p.HangSellArm.Set(101010102, 2); p.HangSellTime = s.Now; }))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionUI.OnClickWeaponRackItemUIButton m_WeaponRackUI/Template(Clone)\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionUI.OnClickWeaponRackItemUIButton m_RootGameObject/m_WeaponRackUI/Template(Clone)\n"
                 + "show WeaponSellUI\nclick WeaponSellUI.OnClickUseHPUIButton\nwait 1\n"
-                + "click WeaponCollectionUI.OnClickWeaponRackItemUIButton m_WeaponRackUI/Template(Clone)\nclick WeaponSellUI.OnClickUseGemUIButton\nwait 1\nquit\n");
+                + "click WeaponCollectionUI.OnClickWeaponRackItemUIButton m_RootGameObject/m_WeaponRackUI/Template(Clone)\nclick WeaponSellUI.OnClickUseGemUIButton\nwait 1\nquit\n");
             Assert.Contains("m_WeaponNameUILabel: Sturdy Axe", output);
             Assert.Contains("m_HPNeedCountUILabel: 2", output);
             Assert.Contains("m_GemNeedCountUILabel: 10", output);

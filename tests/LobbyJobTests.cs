@@ -85,7 +85,7 @@ public class LobbyJobTests
     /// <summary>A finger on a team tab (the toggles UIToggle[0..2]: attack, defence, adventure): its panel shows.</summary>
     private static string TeamTab(int tab, string name)
     {
-        return "click UIToggle[" + tab + "].OnClick\nclick BraveLobbyUI.OnChangeTab m_TeamGroup/" + name + "\n";
+        return "click UIToggle[" + tab + "].OnClick\nclick BraveLobbyUI.OnChangeTab m_RootGameObject/m_TeamGroup/" + name + "\n";
     }
 
     // Job 72: a lounge card put in the first slot of each team (the team whose tab is on): each team goes to
