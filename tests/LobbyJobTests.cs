@@ -221,6 +221,7 @@ public class LobbyJobTests
     {
         using (GameRun run = Lobby(p => p.ArmCollect.Set(101020000, 2)))
         {
+            // the collected weapon's slot shows its picture; its background (ColTitlePic, empty in the content) stays hidden
             string output = Visit(run, Tap(4) + "click BraveLobbyUI.OnClickEquipmentUIButton\nwait 1\n"
                 + "click BraveLobbyEquipmentUI.OnClickSelectWeaponUIButton\nwait 3\nshow WeaponCollectionContent\n"
                 + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStar01UISprite\nshow WeaponInfoUI\n"
