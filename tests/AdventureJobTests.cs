@@ -154,6 +154,9 @@ public class AdventureJobTests
 
     // ------------------------------------------------------------------ missions
 
+    /// <summary>Login, then a finger on the town's missions toggle (its only toggle), which shows the head icons.</summary>
+    private const string Missions = GameRun.LoginWithStoredAccount + "click UIToggle.OnClick\nwait 1\n";
+
     // Job 37: the first missions are accepted on entering town; the kingdom NPC's head icon tells its story,
     // then the mission with its sub-mission.
     [Fact]
@@ -161,7 +164,7 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { }))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\nshow MissionDialogueUI\n"
+            string output = run.Play(Missions + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\nshow MissionDialogueUI\n"
                 + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nshow MissionUI\nquit\n");
             Assert.Equal(new[] { "1001", "2001", "3001", "4001" }, run.CallsOf("MissionGet").Select(c => c.Fields["mission_id"][0]).ToArray());
             Assert.True(run.CallsOf("MissionInfo").Length >= 2);
@@ -180,7 +183,7 @@ public class AdventureJobTests
     {
         using (GameRun run = GameRun.WithStoredShop("Anvil & Ember", 8))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon02UIButton\nwait 1\n"
+            string output = run.Play(Missions + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon02UIButton\nwait 1\n"
                 + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nshow MissionUI\nquit\n");
             Assert.Contains("2003", run.CallsOf("MissionGet").Select(c => c.Fields["mission_id"][0]));
             Assert.DoesNotContain("_RandomList empty", output);
@@ -196,7 +199,7 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { p.Missions[2].MissionId = 3001; }))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\n"
+            string output = run.Play(Missions + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\n"
                 + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionItemTemplate[0].OnClickPayUIButton\nwait 1\nshow TownUI\nquit\n");
             RecordedCall pay = run.CallsOf("MissionPay").Single();
             Assert.Equal(1, pay.Result);
@@ -215,7 +218,7 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { p.Missions[0].MissionId = 1001; p.Missions[0].Num[0] = 5; }))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon01UIButton\nwait 1\n"
+            string output = run.Play(Missions + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon01UIButton\nwait 1\n"
                 + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionUI.OnClickGetRwardUIButton\nwait 1\n"
                 + "show MissionDialogueUI\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nshow RewardUI\n"
                 + "click RewardUI.OnClickShareToFacebookUIButton\nwait 1\nshow MessageBoxUI\nquit\n");
@@ -265,9 +268,9 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { p.ArmCollect.Set(101020102, 8); p.HangSellArm.Set(101020102, 2); p.HangSellTime = s.Now; }))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionUI.OnClickWeaponRackItemUIButton m_WeaponRackUI/Template(Clone)\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionUI.OnClickWeaponRackItemUIButton m_RootGameObject/m_WeaponRackUI/Template(Clone)\n"
                 + "show WeaponSellUI\nclick WeaponSellUI.OnClickUseHPUIButton\nwait 1\n"
-                + "click WeaponCollectionUI.OnClickWeaponRackItemUIButton m_WeaponRackUI/Template(Clone)\nclick WeaponSellUI.OnClickUseGemUIButton\nwait 1\nquit\n");
+                + "click WeaponCollectionUI.OnClickWeaponRackItemUIButton m_RootGameObject/m_WeaponRackUI/Template(Clone)\nclick WeaponSellUI.OnClickUseGemUIButton\nwait 1\nquit\n");
             Assert.Contains("m_WeaponNameUILabel: Sturdy Fine Axe", output);
             Assert.Contains("m_HPNeedCountUILabel: 4", output);
             Assert.Contains("m_GemNeedCountUILabel: 20", output);
@@ -315,7 +318,7 @@ public class AdventureJobTests
         {
             string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nset WeaponCollectionUI.m_StaffUIToggle on\nwait 1\n"
                 + "click WeaponCollectionContent.OnClicBuffIconUIButton\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\n"
-                + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStarBG01UISprite\nshow WeaponSellUI\n"
+                + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStar01UISprite\nshow WeaponSellUI\n"
                 + "click WeaponSellUI.OnClickUseHPUIButton\nwait 1\n"
                 + "set WeaponCollectionUI.m_GiantSwordUIToggle on\nwait 1\nshow WeaponCollectionGiantSwordContent\n"
                 + "click WeaponCollectionGiantSwordContent.OnClicBuffIconUIButton\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\n"
