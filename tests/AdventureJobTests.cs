@@ -318,7 +318,7 @@ public class AdventureJobTests
         {
             string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nset WeaponCollectionUI.m_StaffUIToggle on\nwait 1\n"
                 + "click WeaponCollectionContent.OnClicBuffIconUIButton\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\n"
-                + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStar01UISprite\nshow WeaponSellUI\n"
+                + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStarBG01UISprite\nshow WeaponSellUI\n"
                 + "click WeaponSellUI.OnClickUseHPUIButton\nwait 1\n"
                 + "set WeaponCollectionUI.m_GiantSwordUIToggle on\nwait 1\nshow WeaponCollectionGiantSwordContent\n"
                 + "click WeaponCollectionGiantSwordContent.OnClicBuffIconUIButton\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\n"
