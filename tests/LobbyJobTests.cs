@@ -54,7 +54,7 @@ public class LobbyJobTests
     private static string Tap(int cardId, int[] shown = null, bool on = true)
     {
         string[] names = (shown ?? Enumerable.Range(1, 8).ToArray()).Select(id => Cell[id]).OrderBy(n => n, StringComparer.Ordinal).ToArray();
-        return "set LoungeItemTemplate[" + (Array.IndexOf(names, Cell[cardId]) + 1) + "].m_CheckBoxUIToggle " + (on ? "on" : "off")
+        return "set LoungeItemTemplate[" + Array.IndexOf(names, Cell[cardId]) + "].m_CheckBoxUIToggle " + (on ? "on" : "off")
             + "\nclick BraveLobbyUI.OnClickCheck m_RootGameObject/m_RealShowLoungeUIGrid/" + Cell[cardId] + "/m_CheckBoxUIToggle\n";
     }
 
@@ -95,11 +95,11 @@ public class LobbyJobTests
     {
         using (GameRun run = Lobby())
         {
-            string output = Visit(run, Tap(6) + "set TeamItemTemplate[1].m_CheckBoxUIToggle on\n"
+            string output = Visit(run, Tap(6) + "set TeamItemTemplate[0].m_CheckBoxUIToggle on\n"
                 + "click BraveLobbyUI.OnClickCheck m_RootGameObject/m_HitTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n"
-                + TeamTab(1, "DefensiveTeamTab") + Tap(5) + "set TeamItemTemplate[6].m_CheckBoxUIToggle on\n"
+                + TeamTab(1, "DefensiveTeamTab") + Tap(5) + "set TeamItemTemplate[5].m_CheckBoxUIToggle on\n"
                 + "click BraveLobbyUI.OnClickCheck m_RootGameObject/m_DefensiveTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n"
-                + TeamTab(2, "CrusadersTeamTab") + Tap(7) + "set TeamItemTemplate[11].m_CheckBoxUIToggle on\n"
+                + TeamTab(2, "CrusadersTeamTab") + Tap(7) + "set TeamItemTemplate[10].m_CheckBoxUIToggle on\n"
                 + "click BraveLobbyUI.OnClickCheck m_RootGameObject/m_CrusadersTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\n");
             RecordedCall[] changes = run.Server.Calls.Where(c => c.Function == "CardTeamChange").ToArray();
             Assert.Equal(new[] { 1, 1, 1 }, changes.Select(c => c.Result).ToArray());
@@ -126,7 +126,7 @@ public class LobbyJobTests
                 + "click BraveLobbySortUI.OnClickAcceptUIButton\nwait 1\nshow LoungeItemTemplate\n");
             string shown = output.Substring(output.LastIndexOf("> show LoungeItemTemplate", StringComparison.Ordinal));
             // Only the Archer (card 2, rare) is left.
-            Assert.Equal(2, shown.Split('\n').Count(l => l.StartsWith("panel ", StringComparison.Ordinal)));
+            Assert.Equal(1, shown.Split('\n').Count(l => l.StartsWith("panel ", StringComparison.Ordinal)));
             Assert.Contains("_000002_000001 (LoungeItemTemplate)", shown);
             Assert.DoesNotContain(run.Server.Calls, c => c.Function.StartsWith("Card", StringComparison.Ordinal) && c.Function != "CardsInfo");
         }
@@ -247,7 +247,7 @@ public class LobbyJobTests
         using (GameRun run = Lobby())
         {
             string output = Visit(run, "click BraveLobbyUI.OnCardInfoTipByTrain\nwait 1\n"
-                + "click TeamItemTemplate[16].OnClickLockUIButton m_LockUISprite\nwait 1\nclick CardInfoUI.OnClickCloseWindowUIButton\n"
+                + "click TeamItemTemplate[15].OnClickLockUIButton m_LockUISprite\nwait 1\nclick CardInfoUI.OnClickCloseWindowUIButton\n"
                 + "click BraveLobbyUI.OnClickFireUIButton\nwait 1\nshow BraveLobbyFireUI\n");
             RecordedCall protect = run.CallsOf("CardProtect").Single();
             Assert.Equal("8", protect.Fields["target_card"][0]);
