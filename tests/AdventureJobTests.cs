@@ -289,7 +289,7 @@ public class AdventureJobTests
     {
         using (GameRun run = Shop((s, p) => { p.Coin = 1000; p.ArmCollect.Set(101020000, 1); p.ArmCollect.Set(101020102, 3); }))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionItemTemplate[1].OnClickRewardUIButton\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionItemTemplate[0].OnClickRewardUIButton\n"
                 + "show WeaponRewardUI\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\nshow WeaponCollectionContent\nquit\n");
             Assert.Contains("m_MaterialNameUILabel: Coin", output);
             Assert.Contains("m_MaterialCountUILabel: 400", output);
@@ -318,7 +318,7 @@ public class AdventureJobTests
         {
             string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nset WeaponCollectionUI.m_StaffUIToggle on\nwait 1\n"
                 + "click WeaponCollectionContent.OnClicBuffIconUIButton\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\n"
-                + "click WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStar01UISprite\nshow WeaponSellUI\n"
+                + "click WeaponCollectionItemTemplate[0].OnClickTitleStarUIButton m_TitleStar01UISprite\nshow WeaponSellUI\n"
                 + "click WeaponSellUI.OnClickUseHPUIButton\nwait 1\n"
                 + "set WeaponCollectionUI.m_GiantSwordUIToggle on\nwait 1\nshow WeaponCollectionGiantSwordContent\n"
                 + "click WeaponCollectionGiantSwordContent.OnClicBuffIconUIButton\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\n"

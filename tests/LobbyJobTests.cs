@@ -225,7 +225,7 @@ public class LobbyJobTests
             // the collected weapon's slot shows its picture; its background (ColTitlePic, empty in the content) stays hidden
             string output = Visit(run, Tap(4) + "click BraveLobbyUI.OnClickEquipmentUIButton\nwait 1\n"
                 + "click BraveLobbyEquipmentUI.OnClickSelectWeaponUIButton\nwait 3\nset WeaponCollectionUI.m_SwordUIToggle on\nclick WeaponSwitchBtn[1].OnClick\nwait 1\n"
-                + "show WeaponCollectionContent\nclick WeaponCollectionItemTemplate[1].OnClickTitleStarUIButton m_TitleStar01UISprite\nshow WeaponInfoUI\n"
+                + "show WeaponCollectionContent\nclick WeaponCollectionItemTemplate[0].OnClickTitleStarUIButton m_TitleStar01UISprite\nshow WeaponInfoUI\n"
                 + "click WeaponInfoUI.OnClickYesUIButton\nwait 3\nclick BraveLobbyEquipmentUI.OnClickYesUIButton\nshow EquipmentMsgUI\n"
                 + "click EquipmentMsgUI.OnClickYesUIButton\nwait 2\n");
             Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 2/1", output);

@@ -40,12 +40,12 @@ public class MarketJobTests
         using (GameRun run = Shop())
         {
             // rows: [0] the row template, [1..8] the buy list, then the sell list (Copper Ore first)
-            string output = Visit(run, Market + "click MarketUI.OnClickMaterialUIButton\nclick MarketMaterialItemTemplate[1].OnClickUIButton\n"
+            string output = Visit(run, Market + "click MarketUI.OnClickMaterialUIButton\nclick MarketMaterialItemTemplate[0].OnClickUIButton\n"
                 + "click SetCountUI.OnClickAddUIButton\nclick SetCountUI.OnClickAddUIButton\nshow SetCountUI\n"
                 + "click SetCountUI.OnClickYesUIButton\nshow MessageBoxYesNoUI\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\n"
-                + "click MarketMaterialItemTemplate[9].OnClickUIButton\nclick SetCountUI.OnClickYesUIButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\n"
+                + "click MarketMaterialItemTemplate[8].OnClickUIButton\nclick SetCountUI.OnClickYesUIButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\n"
                 + "show MarketMaterialUI\n"
-                + "click MarketMaterialItemTemplate[8].OnClickUIButton\nclick SetCountUI.OnClickSubtractionUIButton\nshow SetCountUI\n"
+                + "click MarketMaterialItemTemplate[7].OnClickUIButton\nclick SetCountUI.OnClickSubtractionUIButton\nshow SetCountUI\n"
                 + "click SetCountUI.OnClickYesUIButton\nwait 1\nshow MessageBoxUI");
             Assert.Contains("m_PriceUILabel: 60", output);
             Assert.Contains("m_ContentUILabel: Buy for 60 Coin?", output);
@@ -72,9 +72,9 @@ public class MarketJobTests
         {
             // rows: [0] the row template, then anvils, buildings, hammers, racks; [8] the Oak Rack
             string output = Visit(run, "show TownUI\n" + Market + "click MarketUI.OnClickFacilityUIButton\n"
-                + "click MarketFacilityItemTemplate[8].OnClickUIButton\nwait 1\n"
-                + "click MarketFacilityItemTemplate[8].OnClickUIButton\nshow MessageBoxYesNoUI\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\n"
-                + "click MarketFacilityItemTemplate[8].OnClickUIButton\nwait 1");
+                + "click MarketFacilityItemTemplate[7].OnClickUIButton\nwait 1\n"
+                + "click MarketFacilityItemTemplate[7].OnClickUIButton\nshow MessageBoxYesNoUI\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\n"
+                + "click MarketFacilityItemTemplate[7].OnClickUIButton\nwait 1");
             Assert.Equal(new[] { "FacilityUnlock", "FacilityBuy", "FacilityEquip" },
                 run.Server.Calls.Where(c => c.Function.StartsWith("Facility", StringComparison.Ordinal)).Select(c => c.Function).ToArray());
             Assert.All(run.Server.Calls.Where(c => c.Function.StartsWith("Facility", StringComparison.Ordinal)),
@@ -143,8 +143,8 @@ public class MarketJobTests
         {
             // rows: [0] the row template, then the packs the server lists in table order
             string output = Visit(run, Market + "click MarketUI.OnClickActiveUIButton\nwait 1\nshow MarketActiveUI\n"
-                + "click MarketActiveItemTemplate[1].OnClickUIButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow MessageBoxUI\nshow MarketActiveUI\n"
-                + "click MarketActiveItemTemplate[1].OnClickUIButton\nwait 1");
+                + "click MarketActiveItemTemplate[0].OnClickUIButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow MessageBoxUI\nshow MarketActiveUI\n"
+                + "click MarketActiveItemTemplate[0].OnClickUIButton\nwait 1");
             Assert.Contains("m_MarketActiveUIGrid/001/m_TitleUILabel: Starter Pack", output);
             Assert.Contains("m_ContentUILabel: SP_BUYPACKET", output);
             Assert.Equal(2, run.CallsOf("PacketBuyInfo").Length);
@@ -189,9 +189,9 @@ public class MarketJobTests
         {
             // rows: [0] the row template, [1] friends, [2] cards, [3] arena fights
             string output = Visit(run, Market + "click MarketUI.OnClickExpansionUIButton\nshow MarketExpansionUI\n"
+                + "click MarketExpansionItemTemplate[0].OnClickUIButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\n"
                 + "click MarketExpansionItemTemplate[1].OnClickUIButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\n"
-                + "click MarketExpansionItemTemplate[2].OnClickUIButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\n"
-                + "click MarketExpansionItemTemplate[3].OnClickUIButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow MarketExpansionUI");
+                + "click MarketExpansionItemTemplate[2].OnClickUIButton\nclick MessageBoxYesNoUI.OnClickYesUIButton\nwait 1\nshow MarketExpansionUI");
             Assert.Equal(new[] { "BuyFriendNum", "BuyCardNum", "BuyCardRaceCount" },
                 run.Server.Calls.Where(c => c.Function.StartsWith("Buy", StringComparison.Ordinal)).Select(c => c.Function).ToArray());
             Assert.All(run.Server.Calls.Where(c => c.Function.StartsWith("Buy", StringComparison.Ordinal)), c => Assert.Equal(1, c.Result));

@@ -181,7 +181,7 @@ public class SocialJobTests
             Player me = run.StoredShop;
             int coin = me.Coin, gold = me.Gold;
             string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickMailUIButton\nwait 2\nshow MailUI\n"
-                + "click MailItemTemplate[1].OnClickGetRewardUIButton\nwait 1\nshow GetInviteRewardMessageBoxUI\n"
+                + "click MailItemTemplate[0].OnClickGetRewardUIButton\nwait 1\nshow GetInviteRewardMessageBoxUI\n"
                 + "click MailUI.OnClickGetAllUIButton\nwait 1\nshow MailUI\nquit\n");
             Assert.Equal(1, run.CallsOf("SystemMailInfo").First().Result);
             Assert.Contains("m_MailUIGrid/1/m_ContentUILabel: Welcome gift", output);

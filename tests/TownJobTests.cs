@@ -270,7 +270,7 @@ public class TownJobTests
         using (GameRun run = Town())
         {
             string output = Visit(run, "show AnnouncementContentUI\nclick AnnouncementContentUI.OnClickCloseWindowUIButton\n"
-                + "click AnnouncementItemTemplate[2].OnClick\nshow AnnouncementContentUI\nclick AnnouncementContentUI.OnClickCloseWindowUIButton\n"
+                + "click AnnouncementItemTemplate[1].OnClick\nshow AnnouncementContentUI\nclick AnnouncementContentUI.OnClickCloseWindowUIButton\n"
                 + "click AnnouncementUI.OnClickCloseWindowUIButton");
             Assert.Contains("m_TitleUILabel: Forge Festival", output);
             Assert.Contains("m_ContentUILabel: Welcome to the weapon shop. Forge well!", output);
