@@ -130,12 +130,6 @@ namespace GameServer
             return topics[(int)(Math.Abs(FloorDiv(start, RaceSeconds)) % topics.Count)];
         }
 
-        /// <summary>A race's total: the coin held for a running asset race, else what counted into it while it ran.</summary>
-        private int RaceTotal(Player p, int kind, RaceState race)
-        {
-            return kind == KindAsset && !p.Npc && !RaceOver(race) ? p.Coin : race.Total;
-        }
-
         /// <summary>Coin earned counts into the running income race; the coin held is the running asset race's total.</summary>
         private void CountCoin(Player p, int n)
         {
@@ -159,7 +153,7 @@ namespace GameServer
                 }
                 if (race == null || race.StartTime != start)
                     continue;
-                list.Add(new KeyValuePair<Player, int>(o, RaceTotal(o, kind, race)));
+                list.Add(new KeyValuePair<Player, int>(o, race.Total));
             }
             list.Sort((a, b) => a.Value != b.Value ? b.Value.CompareTo(a.Value) : string.CompareOrdinal(a.Key.Uid, b.Key.Uid));
             return list;
@@ -208,7 +202,7 @@ namespace GameServer
             rank = RankOf(standings, p);
             percent = RankPercent(rank, standings.Count);
             JArray mine = new JArray();
-            mine.Add(RankRow(p, rank, RaceTotal(p, kind, race), kind, true));
+            mine.Add(RankRow(p, rank, race.Total, kind, true));
             o[topKey] = top;
             o[myKey] = mine;
         }

@@ -28,18 +28,15 @@ namespace UnityEngine
                 return false;
             string dir = Path.GetDirectoryName(folder) ?? string.Empty;
             HashSet<string> names;
-            lock (s_BlankNames)
+            if (!s_BlankNames.TryGetValue(dir, out names))
             {
-                if (!s_BlankNames.TryGetValue(dir, out names))
-                {
-                    string list = Path.Combine(dir, BlankList);
-                    names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-                    if (File.Exists(list))
-                        foreach (string line in File.ReadAllLines(list))
-                            if (line.Trim().Length > 0)
-                                names.Add(line.Trim());
-                    s_BlankNames[dir] = names;
-                }
+                string list = Path.Combine(dir, BlankList);
+                names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                if (File.Exists(list))
+                    foreach (string line in File.ReadAllLines(list))
+                        if (line.Trim().Length > 0)
+                            names.Add(line.Trim());
+                s_BlankNames[dir] = names;
             }
             return names.Contains(Path.GetFileNameWithoutExtension(folder));
         }
