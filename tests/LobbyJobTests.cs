@@ -114,20 +114,31 @@ public class LobbyJobTests
         }
     }
 
-    // Job 73: the sort panel: only rare (gold) cards, by level; nothing goes to the server.
+    // Job 73: the sort panel. Its filters are OR-ed (a Knight shows as a man with Legendary off); the panel's toggles
+    // change one another without re-entering its handler, so All brings every type back.
     [Fact]
     public void SortAndFilter()
     {
-        using (GameRun run = Lobby())
+        using (GameRun run = Lobby(p => p.Cards[5].CardLv = 3))
         {
-            // All off turns every type off; Gold on alone leaves All off
-            string output = Visit(run, "click BraveLobbyUI.OnClickSortUIButton\n"
-                + "set BraveLobbySortUI.m_TypeAll off\nset BraveLobbySortUI.m_TypeGold on\nset BraveLobbySortUI.m_SortTime off\nset BraveLobbySortUI.m_SortLV on\n"
-                + "click BraveLobbySortUI.OnClickAcceptUIButton\nwait 1\nshow LoungeItemTemplate\n");
-            string shown = output.Substring(output.LastIndexOf("> show LoungeItemTemplate", StringComparison.Ordinal));
-            // Only the Archer (card 2, rare) is left.
-            Assert.Equal(1, shown.Split('\n').Count(l => l.StartsWith("panel ", StringComparison.Ordinal)));
-            Assert.Contains("_000002_000001 (LoungeItemTemplate)", shown);
+            const string Sort = "click BraveLobbyUI.OnClickSortUIButton\n";
+            const string Accept = "click BraveLobbySortUI.OnClickAcceptUIButton\nwait 1\nshow LoungeItemTemplate\n";
+            string output = Visit(run, Sort + "set BraveLobbySortUI.m_TypeLeg off\n" + Accept
+                + Sort + "set BraveLobbySortUI.m_TypeAll on\nset BraveLobbySortUI.m_TypeAll off\nset BraveLobbySortUI.m_TypeWomen on\nset BraveLobbySortUI.m_SortTime off\nset BraveLobbySortUI.m_SortLV on\n" + Accept
+                + Sort + "set BraveLobbySortUI.m_TypeAll on\nset BraveLobbySortUI.m_SortLV off\nset BraveLobbySortUI.m_SortATK on\n" + Accept);
+            string[][] shown = output.Split("> show LoungeItemTemplate").Skip(1)
+                .Select(part => part.Split('\n').TakeWhile(l => !l.StartsWith("> ", StringComparison.Ordinal))
+                    .Where(l => l.StartsWith("panel ", StringComparison.Ordinal) || l.Contains("m_BraveLvUILabel")).Select(l => l.Trim()).ToArray())
+                .ToArray();
+            // Legendary off: the Knights and the Monk still show as men, so all eight are there.
+            Assert.Equal(8, shown[0].Count(l => l.StartsWith("panel ", StringComparison.Ordinal)));
+            // Women only, by level: the Lv3 Mage (card 6), then the Lv1 Mage (5) and the Archer (2).
+            Assert.Equal(new[] { "panel 099997_099870_000003_000005 (LoungeItemTemplate)", "m_BraveLvUILabel: Lv3",
+                "panel 099999_099805_000003_000004 (LoungeItemTemplate)", "m_BraveLvUILabel: Lv1",
+                "panel 099999_099942_000002_000001 (LoungeItemTemplate)", "m_BraveLvUILabel: Lv1" }, shown[1]);
+            // All again, by attack: all eight, the label showing each one's attack, highest first.
+            Assert.Equal(new[] { "85", "75", "59", "45", "33", "30", "25", "25" },
+                shown[2].Where(l => l.StartsWith("m_BraveLvUILabel", StringComparison.Ordinal)).Select(l => l.Substring(18)).ToArray());
             Assert.DoesNotContain(run.Server.Calls, c => c.Function.StartsWith("Card", StringComparison.Ordinal) && c.Function != "CardsInfo");
         }
     }

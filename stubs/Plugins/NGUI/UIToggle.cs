@@ -1,6 +1,7 @@
 // Stand-in for NGUI's UIToggle: an on/off button, optionally one of a group where only one is on.
 // Until its Start, `value` reads and writes startsActive; Start applies it. After that a change runs
-// onChange, and turning one on turns off the others of its (non-zero) group.
+// onChange, and turning one on turns off the others of its (non-zero) group. While a toggle's onChange runs,
+// `current` is that toggle, and a change made from inside it runs no onChange of its own.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,6 +9,9 @@ public class UIToggle : UIWidgetContainer
 {
     /// <summary>The enabled toggles.</summary>
     public static BetterList<UIToggle> list = new BetterList<UIToggle>();
+
+    /// <summary>The toggle whose onChange is running, else null.</summary>
+    public static UIToggle current;
 
     public int group = 0;
     public bool startsActive = false;
@@ -80,6 +84,9 @@ public class UIToggle : UIWidgetContainer
             }
         }
         mIsActive = state;
+        if (current != null) return;
+        current = this;
         EventDelegate.Execute(onChange);
+        current = null;
     }
 }
