@@ -171,7 +171,7 @@ public class AdventureJobTests
             Assert.Contains("m_DialogueContentUILabel: Can you help us?", output);
             Assert.Contains("m_TitleUILabel: Mission 3001", output);
             Assert.Contains("m_MissionUIGrid/31/m_ContentUILabel: Own a workshop", output);
-            Assert.Contains("m_MissionUIGrid/31/m_FinishCountUILabel: 0/1", output);
+            Assert.Contains("m_MissionUIGrid/31/m_NoFinish/m_FinishCountUILabel: 0/1", output);
             Assert.Equal(3001, run.StoredShop.Missions[2].MissionId);
         }
     }
@@ -193,14 +193,15 @@ public class AdventureJobTests
         }
     }
 
-    // Job 38: paying a sub-mission with gems (PayNum 5) marks it done on both sides.
+    // Job 38: paying a sub-mission with gems (PayNum 5) marks it done on both sides; its row no longer shows its
+    // progress and price.
     [Fact]
     public void PayMissionSubTask()
     {
         using (GameRun run = Shop((s, p) => { p.Missions[2].MissionId = 3001; }))
         {
             string output = run.Play(Missions + "click MissionHeadIconUI.OnClickMissionHeadIconUIButton m_MissionIcon03UIButton\nwait 1\n"
-                + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionItemTemplate[0].OnClickPayUIButton\nwait 1\nshow TownUI\nquit\n");
+                + "click MissionDialogueUI.OnClick\nwait 1\nclick MissionDialogueUI.OnClick\nwait 1\nclick MissionItemTemplate[0].OnClickPayUIButton\nwait 1\nshow MissionUI\nshow TownUI\nquit\n");
             RecordedCall pay = run.CallsOf("MissionPay").Single();
             Assert.Equal(1, pay.Result);
             Assert.Equal("3001", pay.Fields["mission_id"][0]);
@@ -208,6 +209,9 @@ public class AdventureJobTests
             Assert.Equal(1, run.StoredShop.Missions[2].Pay[0]);
             Assert.Equal(95, run.StoredShop.Gold);
             Assert.Contains("m_GemUILabel: 95", output);
+            Assert.Contains("m_MissionUIGrid/31/m_ContentUILabel: Own a workshop", output);
+            Assert.DoesNotContain("m_FinishCountUILabel: 0/1", output);
+            Assert.DoesNotContain("m_PayCountUILabel: 5", output);
         }
     }
 
