@@ -54,7 +54,7 @@ public class MarketJobTests
             RecordedCall sell = run.CallsOf("MaterialSell").Single();
             Assert.Equal(("1", "1", 1), (Field(sell, "item_id"), Field(sell, "num"), sell.Result));
             // 10 to start, +3, -1, on both sides
-            Assert.Contains("m_BuyUIGrid/0001/m_CountUILabel: x12", output);
+            Assert.Contains("m_BuyUIGrid/0001/m_Unlock/m_CountUILabel: x12", output);
             Assert.Equal(12, run.StoredShop.Materials.Get(1));
             Assert.Equal(10000 - 60 + 5, run.StoredShop.Coin);
             // the refused 999 x 160
