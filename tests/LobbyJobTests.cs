@@ -96,11 +96,11 @@ public class LobbyJobTests
         using (GameRun run = Lobby())
         {
             string output = Visit(run, Tap(6) + "set TeamItemTemplate[0].m_CheckBoxUIToggle on\n"
-                + "click BraveLobbyUI.OnClickCheck m_RootGameObject/m_HitTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n"
+                + "click BraveLobbyUI.OnClickCheck m_RootGameObject/m_TeamGroup/m_HitTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n"
                 + TeamTab(1, "DefensiveTeamTab") + Tap(5) + "set TeamItemTemplate[5].m_CheckBoxUIToggle on\n"
-                + "click BraveLobbyUI.OnClickCheck m_RootGameObject/m_DefensiveTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n"
+                + "click BraveLobbyUI.OnClickCheck m_RootGameObject/m_TeamGroup/m_DefensiveTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\nshow BraveLobbyUI\n"
                 + TeamTab(2, "CrusadersTeamTab") + Tap(7) + "set TeamItemTemplate[10].m_CheckBoxUIToggle on\n"
-                + "click BraveLobbyUI.OnClickCheck m_RootGameObject/m_CrusadersTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\n");
+                + "click BraveLobbyUI.OnClickCheck m_RootGameObject/m_TeamGroup/m_CrusadersTeamUIGrid/000/m_CheckBoxUIToggle\nwait 1\n");
             RecordedCall[] changes = run.Server.Calls.Where(c => c.Function == "CardTeamChange").ToArray();
             Assert.Equal(new[] { 1, 1, 1 }, changes.Select(c => c.Result).ToArray());
             Assert.Equal(new[] { 0, 0, 0, 0, 6 }, run.StoredShop.AtkTeam);
