@@ -95,12 +95,13 @@ public class SocialJobTests
             string output = run.Play(Social + "click SocialUI.OnClickSearchFriendUIButton\nwait 1\nshow SearchFriendUI\n"
                 + "set SearchFriendUI.m_TargetIDInput 999999\nclick SearchFriendUI.OnClickSearchFriendBtn\nwait 1\nshow MessageBoxUI\nclick MessageBoxUI.OnClickUIButton\n"
                 + "set SearchFriendUI.m_TargetIDInput " + Dalla + "\nclick SearchFriendUI.OnClickSearchFriendBtn\nwait 1\nshow SearchFriendUI\n"
-                + "click SearchFriendUI.OnClickInviteSearchFriendBtn\nwait 1\nclick MessageBoxUI.OnClickUIButton\nshow SearchFriendUI\n"
+                + "click SearchFriendUI.OnClickInviteSearchFriendBtn\nwait 1\nshow MessageBoxUI\nclick MessageBoxUI.OnClickUIButton\nshow SearchFriendUI\n"
                 + "click RecommandFriendItemTemplate[0].OnClickInviteFriendBtn\nwait 1\nquit\n");
             Assert.Equal(3, run.CallsOf("SocialStrangerList").Single().Reply.Split("stranger_id").Length - 1);
             Assert.Contains("m_FriendGrid/0/m_FriendNameLabel: Brina Arms", output);
             Assert.Contains("m_ContentUILabel: SOCIAL_SEARCH_NOT_FOUND", output);
             Assert.Contains("m_ResultDataGroup/m_FriendNameLabel: Dalla Steelworks", output);
+            Assert.Contains("m_ContentUILabel: Friend request sent.", output);
             Assert.DoesNotContain("m_ResultDataGroup/m_FriendNameLabel: Dalla Steelworks", output.Substring(output.LastIndexOf("> show SearchFriendUI")));
             RecordedCall[] search = run.CallsOf("SocialSearchFriend");
             Assert.Contains("\"find_res\":0", search[0].Reply);
