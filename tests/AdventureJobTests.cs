@@ -238,11 +238,12 @@ public class AdventureJobTests
     // ------------------------------------------------------------------ weapon collection
 
     // Jobs 101 and 106: the storehouse opens on the first collected kind (axes) at its first star, with the rack;
-    // the sword tab shows the swords' first star, the next star tab the next, and closing goes back to town.
+    // the sword tab shows the swords' first star (the Fine Sword and two Sturdy Fine Swords, the first title's row:
+    // 2 of 8 held), the next star tab the next, and closing goes back to town.
     [Fact]
     public void BrowseCollectionAndLeave()
     {
-        using (GameRun run = Shop((s, p) => { p.ArmCollect.Set(101020000, 1); p.ArmCollect.Set(102020000, 2); p.ArmCollect.Set(102030000, 1); }))
+        using (GameRun run = Shop((s, p) => { p.ArmCollect.Set(101020000, 1); p.ArmCollect.Set(102020000, 1); p.ArmCollect.Set(102020102, 2); p.ArmCollect.Set(102030000, 1); }))
         {
             string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nshow WeaponCollectionUI\n"
                 + "set WeaponCollectionUI.m_SwordUIToggle on\nclick WeaponSwitchBtn[1].OnClick\nwait 1\nshow WeaponCollectionContent\n"
@@ -255,10 +256,12 @@ public class AdventureJobTests
             Assert.Contains("m_WeaponRackUI/CollectMoneyLable: X 0/500", output.Substring(0, sword));
             Assert.Contains("m_Content01/m_WeaponCollectionContent/m_WeaponNameLabel: Fine Axe", output.Substring(0, sword));
             Assert.Contains("m_WeaponNameLabel: Fine Sword", output.Substring(sword, star - sword));
-            Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 2/1", output.Substring(sword, star - sword));
+            Assert.Contains("m_BuffProportionUILabel: 2/8", output.Substring(sword, star - sword));
+            Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 2/8", output.Substring(sword, star - sword));
             Assert.Contains("m_WeaponNameLabel: Superior Sword", output.Substring(star, close - star));
             Assert.Contains("stage: TownStage", output.Substring(close));
             Assert.DoesNotContain("WeaponRack.cs", output);
+            Assert.DoesNotContain("TitleStar == 0", output);
         }
     }
 
@@ -283,28 +286,29 @@ public class AdventureJobTests
         }
     }
 
-    // Job 103: all of the Fine Axe set (one Fine Axe) pays its reward, 400 coins, and takes the axe back.
+    // Job 103: all of the Keen Fine Axe set (eight Keen Fine Axes, the second title's row) pays its reward, 10 gold, and
+    // takes the eight back.
     [Fact]
     public void ClaimCollectionReward()
     {
-        using (GameRun run = Shop((s, p) => { p.Coin = 1000; p.ArmCollect.Set(101020000, 1); p.ArmCollect.Set(101020102, 3); }))
+        using (GameRun run = Shop((s, p) => { p.Gold = 100; p.ArmCollect.Set(101020000, 1); p.ArmCollect.Set(101020202, 9); }))
         {
-            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionItemTemplate[0].OnClickRewardUIButton\n"
+            string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickWeaponRackUIButton\nwait 2\nclick WeaponCollectionItemTemplate[1].OnClickRewardUIButton\n"
                 + "show WeaponRewardUI\nclick WeaponRewardUI.OnClickOKUIButton\nwait 2\nshow WeaponCollectionContent\nquit\n");
-            Assert.Contains("m_MaterialNameUILabel: Coin", output);
-            Assert.Contains("m_MaterialCountUILabel: 400", output);
+            Assert.Contains("m_MaterialNameUILabel: Gold", output);
+            Assert.Contains("m_MaterialCountUILabel: 10", output);
             RecordedCall claim = run.CallsOf("CollectReward").Single();
             Assert.Equal(1, claim.Result);
-            Assert.Equal("4", claim.Fields["idx"][0]);
-            Assert.Equal(1400, run.StoredShop.Coin);
-            Assert.Equal(0, run.StoredShop.ArmCollect.Get(101020000));
-            Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 0/1", output.Substring(output.LastIndexOf("> show", StringComparison.Ordinal)));
+            Assert.Equal("106", claim.Fields["idx"][0]);
+            Assert.Equal(110, run.StoredShop.Gold);
+            Assert.Equal(1, run.StoredShop.ArmCollect.Get(101020202));
+            Assert.Contains("m_WeaponCollectionUIGrid/1/m_TitleStar01UILabel: 1/8", output.Substring(output.LastIndexOf("> show", StringComparison.Ordinal)));
         }
     }
 
-    // Job 104 (and 102 from a collection item): the full Fine Staff collection's buff is switched on, and the
-    // staff buff puts one more weapon on the rack for the same HP (output 1 + 1); the giant sword's buff is
-    // switched on and, tapped again, off.
+    // Job 104 (and 102 from a collection item): the full Fine Staff collection (the Fine Staff and a weapon of each of
+    // its seven titled rows) has its buff switched on, and the staff buff puts one more Sturdy Fine Staff on the rack
+    // for the same HP (output 1 + 1); the giant sword's buff is switched on and, tapped again, off.
     [Fact]
     public void SwitchCollectionBuff()
     {
@@ -313,6 +317,8 @@ public class AdventureJobTests
             p.ArmCollect.Set(101020000, 1);
             p.ArmCollect.Set(104020000, 1);
             p.ArmCollect.Set(104020102, 8);
+            foreach (long staff in new long[] { 104020202, 104020302, 104020502, 104020602, 104020702, 104020802 })
+                p.ArmCollect.Set(staff, 1);
             p.ArmCollect.Set(201020000, 1);
         }))
         {
@@ -326,7 +332,7 @@ public class AdventureJobTests
             RecordedCall[] buffs = run.CallsOf("CollectBuff");
             Assert.Equal(new[] { "14:1", "9:1", "9:0" }, buffs.Select(c => c.Fields["idx"][0] + ":" + c.Fields["close"][0]).ToArray());
             Assert.All(buffs, c => Assert.Equal(1, c.Result));
-            Assert.Contains("m_WeaponNameUILabel: Fine Staff", output);
+            Assert.Contains("m_WeaponNameUILabel: Sturdy Fine Staff", output);
             Assert.Contains("m_UseHPProduceWeaponCountCountUILabel: 2", output);
             Assert.Contains("m_GiantSwordBuffProportionUILabel: 1/10", output);
             Player me = run.StoredShop;
@@ -334,8 +340,8 @@ public class AdventureJobTests
             Assert.Equal(0, me.ArmsBuff.Get(9));
             Assert.True(me.ArmsBuff.Has(9));
             Assert.Equal(1, run.CallsOf("AddSell").Single().Result);
-            Assert.Equal(2, me.HangSellArm.Get(104020000));
-            Assert.Equal(0, me.ArmCollect.Get(104020000));
+            Assert.Equal(2, me.HangSellArm.Get(104020102));
+            Assert.Equal(7, me.ArmCollect.Get(104020102));
         }
     }
 }

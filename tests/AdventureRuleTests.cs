@@ -2,7 +2,7 @@
 // adventure's time left after a speed-up (GameClient.AddSpeedBraveAdv, then the adventure book row's
 // BraveAdventureItemTemplate), a sub-mission's completion (GameClient.IsMissionFinish) and a collection buff's
 // effect on a material's price (WeaponSystem.CalcMaterialBuyPriceByMinus); and the content's adventure rewards and
-// weapon stars against what the game credits and shows.
+// weapon stars and collection rows against what the game credits and shows.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -150,15 +150,23 @@ public class AdventureRuleTests : IDisposable
     }
 
     // The collection shows stars 2 to 11 on its tabs 1 to 10 (WeaponCollectionTab.ArmStarTranslateTabIndex): a weapon
-    // of a collected kind with any other star never shows there, so it can't be picked for a card.
+    // of a collected kind with any other star never shows there, so it can't be picked for a card. A titled weapon
+    // shows only in its set's row (WeaponCollectionContent.ReflashGridUI): WeaponCollectRewardTemplate holds one row
+    // for each titled set and no other (an untitled row counts the page's own weapon twice).
     [Fact]
     public void WeaponStarsFitTheCollectionTabs()
     {
+        HashSet<string> sets = new HashSet<string>(), rows = new HashSet<string>();
         foreach (WeaponTemplate weapon in GameRun.ContentTable<WeaponTemplate>().m_Container.Values)
         {
             if (weapon.Type == 1 && weapon.ArmAttr == (uint)EWeaponType.EWT_OTHER)
                 continue;
             Assert.InRange(WeaponCollectionTab.ArmStarTranslateTabIndex((int)weapon.ArmStar), 1, 10);
+            if (weapon.TitleAttr != 0)
+                sets.Add(weapon.Type + "," + weapon.ArmAttr + "," + weapon.ArmStar + "," + weapon.TitleAttr);
         }
+        foreach (WeaponCollectRewardTemplate row in GameRun.ContentTable<WeaponCollectRewardTemplate>().m_Container.Values)
+            Assert.True(rows.Add(row.Type + "," + row.ArmAttr + "," + row.ArmStar + "," + row.TitleAttr), "WeaponCollectRewardTemplate " + row.ID);
+        Assert.Equal(new SortedSet<string>(sets), new SortedSet<string>(rows));
     }
 }

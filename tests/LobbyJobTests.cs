@@ -215,27 +215,27 @@ public class LobbyJobTests
     }
 
     // Job 78 (and 105): the Lv5 Knight's equipment view goes to the weapon collection in pick mode; a shop holding only
-    // one-star swords (the Fine Sword, ArmStar 2: the collection's first star tab) switches to the swords and picks one;
+    // one-star swords (Sturdy Fine Swords, ArmStar 2: the collection's first star tab) switches to the swords and picks one;
     // it comes back to the lobby, and confirming equips it on both sides (one sword fewer in the collection).
     [Fact]
     public void EquipWeapon()
     {
-        using (GameRun run = Lobby(p => p.ArmCollect.Set(102020000, 2)))
+        using (GameRun run = Lobby(p => p.ArmCollect.Set(102020102, 2)))
         {
             string output = Visit(run, Tap(4) + "click BraveLobbyUI.OnClickEquipmentUIButton\nwait 1\n"
                 + "click BraveLobbyEquipmentUI.OnClickSelectWeaponUIButton\nwait 3\nset WeaponCollectionUI.m_SwordUIToggle on\nclick WeaponSwitchBtn[1].OnClick\nwait 1\n"
                 + "show WeaponCollectionContent\nclick WeaponCollectionItemTemplate[0].OnClickTitleStarUIButton m_TitleStarBG01UISprite\nshow WeaponInfoUI\n"
                 + "click WeaponInfoUI.OnClickYesUIButton\nwait 3\nclick BraveLobbyEquipmentUI.OnClickYesUIButton\nshow EquipmentMsgUI\n"
                 + "click EquipmentMsgUI.OnClickYesUIButton\nwait 2\n");
-            Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 2/1", output);
-            Assert.Contains("m_WeaponNameUILabel: Fine Sword", output.Substring(output.IndexOf("> show WeaponInfoUI", StringComparison.Ordinal)));
-            Assert.Contains("m_WeaponNameUILabel: Fine Sword", output.Substring(output.IndexOf("> show EquipmentMsgUI", StringComparison.Ordinal)));
+            Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 2/8", output);
+            Assert.Contains("m_WeaponNameUILabel: Sturdy Fine Sword", output.Substring(output.IndexOf("> show WeaponInfoUI", StringComparison.Ordinal)));
+            Assert.Contains("m_WeaponNameUILabel: Sturdy Fine Sword", output.Substring(output.IndexOf("> show EquipmentMsgUI", StringComparison.Ordinal)));
             RecordedCall equip = run.CallsOf("CardEquipArm").Single();
             Assert.Equal(1, equip.Result);
             Assert.Equal("4", equip.Fields["target_card"][0]);
-            Assert.Equal("102020000", equip.Fields["weapon"][0]);
-            Assert.StartsWith("102020000,", run.StoredShop.FindCard(4).Weapon);
-            Assert.Equal(1, run.StoredShop.ArmCollect.Get(102020000));
+            Assert.Equal("102020102", equip.Fields["weapon"][0]);
+            Assert.StartsWith("102020102,", run.StoredShop.FindCard(4).Weapon);
+            Assert.Equal(1, run.StoredShop.ArmCollect.Get(102020102));
         }
     }
 
