@@ -16,10 +16,11 @@ public class ForgeJobTests
     // Brina's order: the searched brave's talk, then the order panel.
     private const string OpenOrder = "click TownUI.OnClickBraveOrderUIButton\nwait 1\nclick BraveDialogueUI.OnClick\nwait 1\n";
 
-    // Accepting, the ready-go, and three Copper Ore (hardness only) dropped on the anvil one after the other.
-    private const string ForgeThreeOres = "click BraveOrderUI.OnClickAcceptUIButton\nwait 3\nshow ForgeMaterial\n"
-        + "drop ForgeDragDropItem[0] ForgeDragDropSurface\ndrop ForgeDragDropItem[0] ForgeDragDropSurface\n"
-        + "drop ForgeDragDropItem[0] ForgeDragDropSurface\nwait 6\n";
+    // Accepting, the ready-go, and Oak Wood (destructive only), Copper Ore (hardness only) and Oak Wood dropped on the
+    // anvil one after the other.
+    private const string ForgeOakOreOak = "click BraveOrderUI.OnClickAcceptUIButton\nwait 3\nshow ForgeMaterial\n"
+        + "drop ForgeDragDropItem[2] ForgeDragDropSurface\ndrop ForgeDragDropItem[0] ForgeDragDropSurface\n"
+        + "drop ForgeDragDropItem[2] ForgeDragDropSurface\nwait 6\n";
 
     // Jobs 99 and 100: a brave is searched with HP (the searched brave is kept, the HP spent) and the town
     // opens again; leaving the search costs nothing.
@@ -73,24 +74,20 @@ public class ForgeJobTests
     }
 
     // Jobs 15, 54, 57, 56 and 13: the searched brave's order is accepted (BeginForgeNpc, then the forge opens with
-    // its materials); three ores forged on the anvil make an axe; sharing it is refused (no Facebook); back in
-    // town the result is sent (VerifyOrder) and the server pays the order, counts the weapon, takes the HP and
-    // the ores, and moves the brave's morale.
+    // its materials); Oak Wood, Copper Ore and Oak Wood forged on the anvil make a Sturdy hammer (the ore's hardness
+    // its title); sharing it is refused (no Facebook); back in town the result is sent (VerifyOrder) and the server
+    // pays the order, counts the weapon, takes the HP and the materials, and moves the brave's morale; the new weapon
+    // opens the collection on its page, held in the first slot of its title's row; closing it, the brave talks.
     [Fact]
     public void ForgeShareFinishAndSendResult()
     {
-        using (GameRun run = Forge(p =>
-        {
-            p.SearchNpc = 1;
-            for (int star = 2; star <= 5; star++)
-                p.ArmCollect.Set(101000000 + star * 10000, 1);
-        }))
+        using (GameRun run = Forge(p => p.SearchNpc = 1))
         {
             Player me = run.StoredShop;
             int coin = me.Coin, hp = me.Hp;
             long morale = me.NpcMorale.Get(1);
-            string output = run.Play(GameRun.LoginWithStoredAccount + OpenOrder + "show BraveOrderUI\n" + ForgeThreeOres + "show ForgeFinish\nclick ForgeFinish.OnClickFBPostBtn\nwait 1\n"
-                + "click ForgeFinish.OnClickConfirmBtn\nwait 4\nshow BraveDialogueUI\nquit\n");
+            string output = run.Play(GameRun.LoginWithStoredAccount + OpenOrder + "show BraveOrderUI\n" + ForgeOakOreOak + "show ForgeFinish\nclick ForgeFinish.OnClickFBPostBtn\nwait 1\n"
+                + "click ForgeFinish.OnClickConfirmBtn\nwait 4\nshow WeaponCollectionContent\nclick WeaponCollectionUI.OnClickCloseWindowUIButton\nwait 3\nshow BraveDialogueUI\nquit\n");
             Assert.Contains("m_HeroUILabel: Aldo Lv1", output);
             RecordedCall begin = run.CallsOf("BeginForgeNpc").Single();
             Assert.Equal("1", begin.Fields["npc_id"][0]);
@@ -101,19 +98,23 @@ public class ForgeJobTests
             Assert.Empty(run.CallsOf("FBPostReward"));
             RecordedCall verify = run.CallsOf("VerifyOrder").Single();
             Assert.Equal(1, verify.Result);
-            Assert.Equal(new[] { "1", "1", "1" }, verify.Fields["material_arr[]"]);
+            Assert.Equal(new[] { "3", "1", "3" }, verify.Fields["material_arr[]"]);
             Assert.Equal(3, verify.Fields["hit_arr[]"].Count);
             long weapon = long.Parse(verify.Fields["weapon"][0]);
             Row w = run.Server.Tables["WeaponTemplate"].Find(weapon);
-            Assert.NotNull(w);
+            Assert.Equal((1, 2), (w.Long("TitleAttr"), w.Long("TitleStar")));
             Assert.Contains("WeaponName: " + w.Str("Name"), output);
+            string collection = output.Substring(output.IndexOf("> show WeaponCollectionContent", StringComparison.Ordinal));
+            Assert.Contains("stage: WeaponCollectionStage", collection);
+            Assert.Contains("m_WeaponNameLabel: " + run.Server.Tables["WeaponTemplate"].Find(weapon / 10000 * 10000).Str("Name"), collection);
+            Assert.Contains("m_WeaponCollectionUIGrid/0/m_TitleStar01UILabel: 1/8", collection);
             Newtonsoft.Json.Linq.JObject reply = Newtonsoft.Json.Linq.JObject.Parse(verify.Reply);
             Assert.Equal(coin + (int)reply["coin"], me.Coin);
             Assert.Equal(hp - 2, me.Hp);
-            Assert.Equal(7, me.Materials.Get(1));
+            Assert.Equal((9, 8), (me.Materials.Get(1), me.Materials.Get(3)));
             Assert.Equal((long)reply["morale"], me.NpcMorale.Get(1));
             Assert.NotEqual(morale, me.NpcMorale.Get(1));
-            Assert.True(me.ArmCollect.Get(weapon) >= 1);
+            Assert.Equal(1, me.ArmCollect.Get(weapon));
             Assert.Contains("stage: TownStage", output);
             Assert.Matches("m_DialogueContentUILabel: (A masterpiece, I love it!|A fine piece of work.|Hmm, this won't do...)", output);
         }
