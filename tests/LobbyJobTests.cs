@@ -2,7 +2,6 @@
 // stand-in in this process, on a level 5 account past the tutorials holding eight cards (the lobby opens
 // at Parameter.OpenLobbyLvLimit).
 using System;
-using System.IO;
 using System.Linq;
 using GameServer;
 using Xunit;
@@ -60,10 +59,7 @@ public class LobbyJobTests
 
     private static string Visit(GameRun run, string commands)
     {
-        string output = run.Play(Open + commands + "quit\n");
-        if (Environment.GetEnvironmentVariable("LOBBY_DUMP") != null)
-            File.AppendAllText(Environment.GetEnvironmentVariable("LOBBY_DUMP"), output + string.Join("\n", run.Server.Calls.Select(c => "CALL " + c.Function + " -> " + c.Reply)) + "\n");
-        return output;
+        return run.Play(Open + commands + "quit\n");
     }
 
     // Job 71: the lobby asks for the cards and lists them; the details of a chosen card (5, the grade-B Mage) open.

@@ -174,8 +174,8 @@ public class SocialJobTests
         }
     }
 
-    // Jobs 90 and 91: the mail box lists the system mails by name; one attachment is claimed, then all the rest:
-    // the items arrive and the mails go.
+    // Jobs 90 and 91: the mail box lists the system mails by name; the attachments are claimed one at a time (the
+    // game hides its get-all button): the items arrive and the mails go.
     [Fact]
     public void ReadMailAndClaimAttachments()
     {
@@ -185,7 +185,7 @@ public class SocialJobTests
             int coin = me.Coin, gold = me.Gold;
             string output = run.Play(GameRun.LoginWithStoredAccount + "click TownUI.OnClickMailUIButton\nwait 2\nshow MailUI\n"
                 + "click MailItemTemplate[0].OnClickGetRewardUIButton\nwait 1\nshow GetInviteRewardMessageBoxUI\n"
-                + "click MailUI.OnClickGetAllUIButton\nwait 1\nshow MailUI\nquit\n");
+                + "click MailItemTemplate[0].OnClickGetRewardUIButton\nwait 1\nshow MailUI\nquit\n");
             Assert.Equal(1, run.CallsOf("SystemMailInfo").First().Result);
             Assert.Contains("m_MailUIGrid/1/m_ContentUILabel: Welcome gift", output);
             Assert.Contains("m_MailUIGrid/2/m_ContentUILabel: Forge support", output);
