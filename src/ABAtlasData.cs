@@ -92,6 +92,7 @@ public class ABAtlasData : MonoBehaviour {
     }
 	private void OnAtlasLoadFail (){
 		Debug.LogError("ABAtlasData OnTextureLoadFail" ); 
+		m_LoadSuccessCount++;
     }
 
     #endregion
