@@ -38,6 +38,7 @@ public class ABAtlasRenderer : MonoBehaviour
     public UISprite m_UISprite;
     public bool m_SnapSize;
     private bool m_IsLoadSuccess = false;
+    private string m_LoadedAtlasName = string.Empty;
 
     private Vector3 m_Scale = new Vector3();
     public bool m_LoadOnCreate = true;
@@ -80,8 +81,12 @@ public class ABAtlasRenderer : MonoBehaviour
     private void OnAtlasLoadSuccess()
     {
         if (m_IsShowLog) { Debug.Log("ABAtlasRenderer OnAtlasLoadSuccess"); }
-        // Set before the early return, so OnDestroy still releases the atlas that this load took.
+        // Set before the early return, so OnDestroy still releases the atlas that this load took;
+        // the atlas an earlier load took is released here.
+        if (m_IsLoadSuccess)
+            AssetBundleManager.GetInstance().GetAtlasAssetBundleLoader().ReleaseObject(m_LoadedAtlasName);
         m_IsLoadSuccess = true;
+        m_LoadedAtlasName = AtlasName;
         GameObject obj = AssetBundleManager.GetInstance().GetAtlasAssetBundleLoader().GetObject(AtlasName, true) as GameObject;
         UIAtlas _Atlas = obj.GetComponent<UIAtlas>();
 
@@ -122,7 +127,7 @@ public class ABAtlasRenderer : MonoBehaviour
         // Release only what a successful load took; the empty-name check above also skips release.
         if (m_IsLoadSuccess)
         {
-            AssetBundleManager.GetInstance().GetAtlasAssetBundleLoader().ReleaseObject(AtlasName);
+            AssetBundleManager.GetInstance().GetAtlasAssetBundleLoader().ReleaseObject(m_LoadedAtlasName);
             m_IsLoadSuccess = false;
         }
     }
