@@ -13,6 +13,7 @@ public class ABUI2DSpriteRenderer : MonoBehaviour
 	private const string LOG_SCOPE = "ABUI2DSpriteRenderer ";
 	private bool m_IsShowLog = false;
 	private bool m_IsAwake=false;
+	private bool m_IsLoading=false;
 
 	#region  property
 	#region object / callback
@@ -37,10 +38,10 @@ public class ABUI2DSpriteRenderer : MonoBehaviour
 			if(m_IsShowLog)
 				Debug.Log("m_SpriteName:"+m_SpriteName+", value:"+value);
 			
-			// The nested if means a same name returns early only when the built sprite is still
-			// shown; otherwise it reloads.
+			// The nested if means a same name returns early while its load is pending or when the
+			// built sprite is still shown; otherwise it reloads.
 			if( m_SpriteName == value)
-			if((bool)m_UISprite &&(bool)m_Sprite&& m_UISprite.sprite2D == m_Sprite){
+			if(m_IsLoading || ((bool)m_UISprite &&(bool)m_Sprite&& m_UISprite.sprite2D == m_Sprite)){
 				return;
 			}
 			
@@ -86,10 +87,15 @@ public class ABUI2DSpriteRenderer : MonoBehaviour
 
 	/// <summary>
 	/// Loads again with the current name, so a name set before Start is shown; a repeat of one
-	/// already shown is skipped by the setter.
+	/// already shown or loading is skipped by the setter.
 	/// </summary>
 	void Start() {
 		SpriteName = m_SpriteName;
+	}
+
+	void OnDisable()
+	{
+		m_IsLoading = false;
 	}
 
 	void OnDestroy()
@@ -148,6 +154,8 @@ public class ABUI2DSpriteRenderer : MonoBehaviour
 		{
 			Debug.Log("DoAsyncLoadGameObject");
 		}
+		// An inactive object gets no callback, so only a load asked for while active is pending.
+		m_IsLoading = gameObject.activeInHierarchy;
 		AssetBundleManager.GetInstance().GetSpriteAssetBundleLoader().DoAsyncLoadGameObject(SpriteName, gameObject, "OnTextrueLoadSuccess", "OnTextureLoadFail" , false);
 	}
 
@@ -169,19 +177,20 @@ public class ABUI2DSpriteRenderer : MonoBehaviour
 	private void OnTextrueLoadSuccess()
 	{
 		string _Scope = "ABUI2DSpriteRenderer OnTextrueLoadSuccess:";
+		m_IsLoading = false;
 		if (m_IsShowLog)
 		{
 			Debug.Log(_Scope + "name:" + name + ", SpriteName:" + SpriteName);
 		}
 		UI2DSprite _UISpriteRenderer = GetComponent<UI2DSprite>();
-		// Same sprite as before means a repeat callback, yet it still notifies and rebuilds below,
-		// so the target can hear OnABLoadSuccess twice.
-		if (_UISpriteRenderer != null && _UISpriteRenderer.sprite2D == m_Sprite )
+		// Same built sprite as before means a repeat callback; it notifies and skips the rebuild.
+		if (_UISpriteRenderer != null && m_Sprite != null && _UISpriteRenderer.sprite2D == m_Sprite )
 		{
 			if (CallbackTarget != null)
 			{
 				CallbackTarget.SendMessage("OnABLoadSuccess");
 			}
+			return;
 		}
 			
 		Texture2D tex = AssetBundleManager.GetInstance().GetSpriteAssetBundleLoader().GetObject(SpriteName , true ) as Texture2D;
@@ -214,20 +223,22 @@ public class ABUI2DSpriteRenderer : MonoBehaviour
 			UpdateUI2DSprite(m_MirrorObject);
 			Vector3 scale = Vector3.one;
 			
-			// Both mirror flags flip x only, so the clone sits one sprite width to the right.
+			// Mirror to right flips x and sits one sprite width to the right; mirror to up flips y
+			// and sits one sprite height above.
 			if(MirrorToRight)
 				scale.x *= -1f;
 			else if(MirrorToUp)
-				scale.x *= -1f;
+				scale.y *= -1f;
 			
 			m_MirrorObject.transform.localScale = scale;
-			m_MirrorObject.transform.localPosition = new Vector3( m_UISprite.width,0,0);
+			m_MirrorObject.transform.localPosition = MirrorToRight ? new Vector3( m_UISprite.width,0,0) : new Vector3( 0,m_UISprite.height,0);
 			m_MirrorObject.transform.localRotation = Quaternion.identity;
 		}
 	}
 	private void OnTextureLoadFail()
 	{
 		string _Scope = "ABUI2DSpriteRenderer OnTextureLoadFail:";
+		m_IsLoading = false;
 		Debug.LogError(_Scope+"name:"+name + ", SpriteName:" + SpriteName);
 		
 		if (CallbackTarget != null)
