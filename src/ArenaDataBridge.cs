@@ -144,6 +144,10 @@ public class ArenaDataBridge
 			// Reward slots are filled from the first matching row for the player's current rank
 			// and percent.
 			CardRaceRewardTemplate rewardTemp = GetMyCardRaceReward(playerData.NowRank, playerData.RankPercent);
+			if (rewardTemp == null)
+			{
+				return;
+			}
 			m_CardRaceCurrentScore.Reward1Sprite = GetItemSpriteName(rewardTemp.RewardID1);
 			m_CardRaceCurrentScore.Reward1Count = rewardTemp.RewardNUM1;
 			m_CardRaceCurrentScore.Reward2Sprite = GetItemSpriteName(rewardTemp.RewardID2);
@@ -189,6 +193,10 @@ public class ArenaDataBridge
 		m_CardRaceCurrentScore.Score = playerData.Total.ToString();
 		
 		CardRaceRewardTemplate rewardTemp = GetMyCardRaceReward(playerData.NowRank, playerData.RankPercent);
+		if (rewardTemp == null)
+		{
+			return;
+		}
 		m_CardRaceCurrentScore.Reward1Sprite = GetItemSpriteName(rewardTemp.RewardID1);
 		m_CardRaceCurrentScore.Reward1Count = rewardTemp.RewardNUM1;
 		m_CardRaceCurrentScore.Reward2Sprite = GetItemSpriteName(rewardTemp.RewardID2);
@@ -873,12 +881,12 @@ public class ArenaDataBridge
 	public ArenaReward GetCardReward(int Rank)
 	{
 		UpdateCardRaceRewardList();
-		// The display list is built once, on first use, from whatever card reward rows are loaded
-		// at that moment. Later calls reuse it.
+		// The display list is built from whatever card reward rows are loaded at that moment.
+		// Later calls reuse it until those rows are rebuilt.
 		if (m_CardRewardList == null)
 		{
 			m_CardRewardList = new List<ArenaReward>();
-			for (int i = 0; i < GetCardRewardCount(); ++i)
+			for (int i = 0; i < m_CardRaceRewardList.Count; ++i)
 			{
 				CardRaceRewardTemplate Template = m_CardRaceRewardList[i];
 				ArenaReward reward = new ArenaReward();
@@ -911,8 +919,8 @@ public class ArenaDataBridge
 			return m_CardRankTop10List[Rank];
 		}
 		Debug.LogError("ArenaDataBridge.GetArenaRankTop10 error, rank ouf of range. rank = " + Rank);
-		// An out-of-range index is logged and then answered with the first entry.
-		return m_CardRankTop10List[0];
+		// An out-of-range index is logged and then answered with the first entry, or null when empty.
+		return m_CardRankTop10List.Count > 0 ? m_CardRankTop10List[0] : null;
 	}
 	public ArenaRank GetMyArenaRank(int Rank)
 	{
@@ -962,6 +970,7 @@ public class ArenaDataBridge
 		
 		
 		m_CardRaceRewardList.Clear();
+		m_CardRewardList = null;
 		// Rows are selected by group type rather than group ID, so every group of the same type
 		// shares one reward table. Order follows the table container's enumeration.
 		foreach(KeyValuePair<Peldevio.TableKey, EntityLibrary.CardRaceRewardTemplate> template in TableManager.GetCardRaceRewardTemplateTable().m_Container)
