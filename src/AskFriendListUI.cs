@@ -226,6 +226,7 @@ public class AskFriendListUI : QuamezoRootUI
     {
         string LOG_SCOPE = ("AskFriendListUI:DeleteGridChild, ");
         if (m_IsShowLog) Debug.Log(LOG_SCOPE);
+        if (SlotObj) nSlot = m_FriendGrid.GetChildList().IndexOf(SlotObj.transform);
         // A slot outside the grid's current child count only logs and returns, leaving the grid as
         // it was.
         if (nSlot < 0 || nSlot >= m_FriendGrid.GetChildList().size)

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's BetterList<T>: a growable array whose `size` and indexer the game reads
-// (UIToggle.list, UIGrid.GetChildList()).
+// (UIToggle.list, UIGrid.GetChildList()), and IndexOf that finds a row in it.
 using System;
 using System.Collections.Generic;
 
@@ -28,18 +28,22 @@ public class BetterList<T>
         buffer[size] = default(T);
     }
 
-    public bool Remove(T item)
+    public int IndexOf(T item)
     {
         EqualityComparer<T> comp = EqualityComparer<T>.Default;
         for (int i = 0; i < size; ++i)
         {
-            if (comp.Equals(buffer[i], item))
-            {
-                RemoveAt(i);
-                return true;
-            }
+            if (comp.Equals(buffer[i], item)) return i;
         }
-        return false;
+        return -1;
+    }
+
+    public bool Remove(T item)
+    {
+        int i = IndexOf(item);
+        if (i < 0) return false;
+        RemoveAt(i);
+        return true;
     }
 
     /// <summary>Stable sort: items that compare equal keep their order.</summary>
