@@ -148,6 +148,11 @@ public class AssetBundleLoader : MonoBehaviour
             	if( _MainAssetBundle == null )
             	{
             		Debug.LogError("_MainAssetBundle is null");
+            		m_Done = true;
+            		if( CallbackObject != null )
+            			CallbackObject.SendMessage (ErrorCallbackFunction);
+            		s_InitCounter --;
+            		yield break;
             	}
             		            	
         		m_Database = (TableHolder)m_WWW.assetBundle.mainAsset;
@@ -206,6 +211,8 @@ public class AssetBundleLoader : MonoBehaviour
 			        		        CallbackObject.SendMessage (ErrorCallbackFunction);
 			        		     
 			        		    Debug.LogError("Load file fail! error = " + _SingleFileWWW.error);
+						       	m_Done = true;
+						       	s_InitCounter --;
 						       	yield break;
 			                }
 			                
@@ -339,7 +346,7 @@ public class AssetBundleLoader : MonoBehaviour
     	public void WriteAssetBundleToDisk()
     	{
     		// 全部都寫進 SD 卡，下次改從 SD 卡讀入
-    		if( AssetBundleConfig.SupportHttpDownload() && (m_WWW != null))
+    		if( AssetBundleConfig.SupportHttpDownload() && (m_WWW != null) && string.IsNullOrEmpty( m_WWW.error ))
     		{
     			AssetBundleLoader.WriteWWWAssetBundle( m_WWW, m_AssetName );
     			m_WWW.assetBundle.Unload( true );
@@ -352,7 +359,7 @@ public class AssetBundleLoader : MonoBehaviour
     	
     	public void CreateAssetBundleCreateRequest()
     	{
-	       	if( AssetBundleConfig.SupportHttpDownload() )
+	       	if( AssetBundleConfig.SupportHttpDownload() && string.IsNullOrEmpty( GetError() ) )
     		{
 				m_CreateRequest = AssetBundleLoader.LoadAssetFromeDisk( m_AssetName ) ;	// http 不能用 WWW 讀取, 不支援同步
 				
@@ -799,6 +806,8 @@ public class AssetBundleLoader : MonoBehaviour
 				
 				WWWProxy _AsyncWWW = new WWWProxy( AssetName );
 				yield return _AsyncWWW.GetWWW();
+				
+				_AsyncWWW.WriteAssetBundleToDisk();	// 寫檔
 				
 				_AsyncWWW.CreateAssetBundleCreateRequest();
 				
