@@ -166,9 +166,11 @@ public class AutoActive : MonoBehaviour
             }
             else
             {
-                // When only children are toggled, the item itself stays active, so this branch is
-                // skipped and those children are never turned back on here.
-                if (_ChildTransform.gameObject.activeInHierarchy)
+                // When only children are toggled, the item itself stays active, so its first child
+                // is checked as well to tell whether its children were hidden.
+                if (_ChildTransform.gameObject.activeInHierarchy &&
+                    !(m_IsControlChild && _ChildTransform.childCount > 0 &&
+                      !_ChildTransform.GetChild(0).gameObject.activeSelf))
                 {
                 }
                 else
