@@ -412,8 +412,9 @@ public class BattleUI : MonoBehaviour
             return;
         }
         FacebookPlugin.Instance.FeedID = nFeedID;
-        // The handler is added on every accepted click; SendFacebookFeedResult removes one copy
-        // per result.
+        // Any earlier copy of the handler is removed before it is added, so at most one copy is
+        // subscribed; SendFacebookFeedResult removes it when the result arrives.
+        FacebookPlugin.Instance.m_SendFacebookFeedResult -= SendFacebookFeedResult;
         FacebookPlugin.Instance.m_SendFacebookFeedResult += SendFacebookFeedResult;
         FacebookPlugin.Feed(UICommonConst.GetStoreLink(), Config.Name, Config.Caption, Config.Description,QuamezoHelper.GetFBFeedRewardPic(nFeedID));
     }
