@@ -164,9 +164,9 @@ public class BraveAdventureUI : QuamezoRootUI
 		mybrave.StartTime = "1138614504";
 		m_MyBraveMap.Add(mybrave.Idx , mybrave);
 
-		// This assigns the client's dictionary itself rather than copying it, so a later
-		// _CopyAPIData clears and refills the client's own map while enumerating it.
-		m_FriBraveMap = GameClient.GetGameClient().FriBraveMap;
+		// This copies the client's dictionary, so a later _CopyAPIData clears and refills only
+		// the local map.
+		m_FriBraveMap = new Dictionary<int, APIResult.FriBraveAdv>(GameClient.GetGameClient().FriBraveMap);
 
 		if (!IsCheckSuccess(true))
 		{
