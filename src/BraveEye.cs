@@ -23,9 +23,13 @@ public class BraveEye : MonoBehaviour
             Debug.Log(LOG_SCOPE + "Start");
     }
 
+    private void OnDestroy()
+    {
+        Destroy();
+    }
+
     /// <summary>
-    /// Unity calls no method named Destroy on its own, so this runs only when something calls it
-    /// directly; OnDestroy would be the engine's hook.
+    /// Unity calls no method named Destroy on its own, so OnDestroy, the engine's hook, calls it.
     /// </summary>
     private void Destroy()
     {
