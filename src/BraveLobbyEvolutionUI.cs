@@ -291,8 +291,8 @@ public class BraveLobbyEvolutionUI : QuamezoItemUI
             return false;
         }
 
-        // The promotion is blocked only when both the level and the grade are already at maximum.
-        if (m_BraveLobbyUI.IsCardLvMax(EvolutionServerCardID) && m_BraveLobbyUI.IsLVTypeMax(EvolutionServerCardID))
+        // The promotion is blocked whenever the grade is already at maximum.
+        if (m_BraveLobbyUI.IsLVTypeMax(EvolutionServerCardID))
         {
             Debug.LogError("LVTypeMax");
             return false;
