@@ -156,15 +156,15 @@ public class BraveLobbySkillLearningUI : QuamezoItemUI
             }
 
             // A skill whose template lacks bit 8 in Flags is not accepted. If the index did not
-            // move, as when AddCrad resets an index that was already 0, it steps one slot forward
-            // so the screen does not stay on the rejected skill. Otherwise the previous index is
-            // restored.
+            // move, as when AddCrad resets an index that was already 0, it tries the next slot
+            // through this setter, so the screen leaves the rejected skill only if that slot passes
+            // the checks. Otherwise the previous index is restored.
             if ((pCardSkillTemplate.Flags & 8u) == 0)
             {
                 if (m_NewSkillIndex == oldValue)
                 {
                     Debug.LogError(scopeStr + "learn fail, Flags:" + pCardSkillTemplate.Flags + ", _NewSkillID:" + skillID + ", m_NewSkillIndex:" + m_NewSkillIndex);
-                    ++m_NewSkillIndex;
+                    NewSkillIndex = m_NewSkillIndex + 1;
                 }
                 else
                 {
@@ -711,10 +711,13 @@ public class BraveLobbySkillLearningUI : QuamezoItemUI
                 m_PayTimesUILabel.text = parameter.ToString();
 
                 // When no attempts are left, the protection toggle is hidden and the screen shows
-                // cost 0 and 100%. m_PayGold and m_SuccessPerCent keep the values computed above.
+                // cost 0 and 100%. m_PayGold and m_SuccessPerCent are set to match what is shown.
                 if (parameter == 0)
                 {
+                    m_ProtectionUICheckbox.value = false;
                     m_ProtectionUICheckbox.gameObject.SetActive(false);
+                    m_PayGold = 0;
+                    m_SuccessPerCent = 100;
                     m_PayCountUILabel.text = "0";
                     m_SuccessUILabel.text = QuamezoHelper.GetPaString(100);
                 }
@@ -802,7 +805,12 @@ public class BraveLobbySkillLearningUI : QuamezoItemUI
             if (i != NowSkillIndex)
             {
                 uint SkillID = GameClient.GetGameClient().GetSkillData(m_NowCardsData, i);
-                uint SkillSkillClass = TableManager.GetCardSkillTemplate(SkillID).SkillClass;
+                pCardSkillTemplate = TableManager.GetCardSkillTemplate(SkillID);
+                if (pCardSkillTemplate == null)
+                {
+                    continue;
+                }
+                uint SkillSkillClass = pCardSkillTemplate.SkillClass;
                 if (newSkillSkillClass == SkillSkillClass)
                 {
                     return true;
