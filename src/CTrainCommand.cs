@@ -236,6 +236,7 @@ public class CTrainCommand {
     public CTrainCommand(CTrainCommand other)
     {
         m_eType = other.m_eType;
+        m_bShow = other.m_bShow;
         m_nObjectIndex = other.m_nObjectIndex;
         m_bHideObject = other.m_bHideObject; 
         m_eAnchor = other.m_eAnchor;
