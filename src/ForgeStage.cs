@@ -260,7 +260,7 @@ public class ForgeStage : IStage
 			{
 				Debug.LogError(LOG + "m_NpcTemplate is null, id = " + NpcID);
 				// Without an NPC template the stage leaves OnEnter early with no UI or state
-				// manager, and OnUpdate then calls into a null state manager.
+				// manager, and OnUpdate then skips its per-frame work.
 				return;
 			}
 			ForgeCount = (int)m_NpcTemplate.ForgingBox;
@@ -387,6 +387,11 @@ public class ForgeStage : IStage
 		if (ForceQuit)
 		{
 			ExitForge();
+		}
+
+		if (m_StateManager == null)
+		{
+			return;
 		}
 
 		m_StateManager.UpdateState();
