@@ -296,6 +296,14 @@ public class Forger
             ForgeQuality _TargetQuality = SourceData.m_Qualities[i];
             m_Qualities[i].CopyData( _TargetQuality );
         }
+
+        m_ForgeResultList.Clear();
+        for( int i=0; i<SourceData.m_ForgeResultList.Count; ++i )
+        {
+            ForgeResult _FR = new ForgeResult();
+            _FR.AddAllAttrib( SourceData.m_ForgeResultList[i] );
+            m_ForgeResultList.Add( _FR );
+        }
     }
 
     public int GetCount()
