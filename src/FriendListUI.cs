@@ -254,6 +254,7 @@ public class FriendListUI: QuamezoRootUI
         string LOG_SCOPE = ("FriendListUI:DeleteGridChild, ");
         if (m_IsShowLog) Debug.Log(LOG_SCOPE);
         // As in the request list, a bad slot or a destroyed row only logs and changes nothing.
+        if (SlotObj) nSlot = m_FriendGrid.GetChildList().IndexOf(SlotObj.transform);
         if (nSlot < 0 || nSlot >= m_FriendGrid.GetChildList().size)
         {
             Debug.LogError(LOG_SCOPE + "out of range, nSlot=" + nSlot);
