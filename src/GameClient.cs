@@ -747,11 +747,17 @@ public class GameClient : WebGameClient
 
         string _TempString = string.Empty;
 
-        // Appends a comma after every field, giving for example "12,3,40,". That is four parts,
-        // which GetSkillData rejects on the next read.
+        // Joins the fields with commas and no trailing comma, giving for example "12,3,40".
         for (int i = 0; i < _Array.Length; i++)
         {
-            _TempString += _Array[i] + ",";
+            if (i == _Array.Length - 1)
+            {
+                _TempString += _Array[i];
+            }
+            else
+            {
+                _TempString += _Array[i] + ",";
+            }
         }
 
         switch ((ECardSkillIndex)SkillIndex)
