@@ -38,6 +38,11 @@ void Start ()
 {	
 }
 
+void OnDestroy()
+{
+	Destroy();
+}
+
 void Destroy() 
 {
 	if (m_IsShowLog)
@@ -124,8 +129,8 @@ public void LoadUnit(string PrefabeName, EHead Head)
 	}
 	else
 	{
-		// A different prefab was asked for. With a unit present, this call only destroys it and
-		// does not start a new load, so a second LoadUnit call is needed to show the new one.
+		// A different prefab was asked for. With a unit present, this call destroys it and then
+		// starts loading the new one.
 		if (m_Unit == null)
 		{
 	        DoAsyncLoadGameObject(m_PrefabeNameTemp);
@@ -134,6 +139,7 @@ public void LoadUnit(string PrefabeName, EHead Head)
 		{
 			Debug.LogError(LOG_SCOPE + "m_Unit != null");
 			DestroyUnit();	//尼喜歡 銷毀它嗎							
+			DoAsyncLoadGameObject(m_PrefabeNameTemp);
 		}
 	} 
 }
@@ -165,10 +171,16 @@ public void LoadPrefabFail()
 	string   LOG_SCOPE = "ImgBraveUnit:" + "LoadPrefabFail:";
 	if (true == m_IsShowLog) Debug.Log(LOG_SCOPE);
 	
-	// On failure, loads the prefab for id 1 as a fallback. m_PrefabeNameTemp keeps the failed
-	// name, so the success callback still creates with that name.
+	// On failure, loads the prefab for id 1 as a fallback. m_PrefabeNameTemp is set to the
+	// fallback name, so the success callback creates the fallback.
 	m_IsLoadPrefabSuccess = true;
-	DoAsyncLoadGameObject(QuamezoHelper.GetImgBraveName(1u));
+	string _FallbackName = QuamezoHelper.GetImgBraveName(1u);
+	if (m_PrefabeNameTemp == _FallbackName)
+	{
+		return;
+	}
+	m_PrefabeNameTemp = _FallbackName;
+	DoAsyncLoadGameObject(m_PrefabeNameTemp);
 }
 		
 public void LoadPrefabSuccess()
