@@ -18,7 +18,7 @@ class LoadingStage : IStage
     }
 
     /// <summary>
-    /// Set once the final stage change is requested; it is never reset, so this instance can only
+    /// Set once the final stage change is requested; it is cleared in OnEnter, so each entry can
     /// hand off once.
     /// </summary>
     private bool m_StageChanged;
@@ -113,6 +113,7 @@ class LoadingStage : IStage
 
     public void OnEnter()
     {
+        m_StageChanged = false;
     }
 
     public void OnUpdate()
