@@ -282,7 +282,7 @@ public class LoungeItemTemplate : QuamezoItemUI
     /// </summary>
     private void OnClick()
     {
-        if (!m_LongPressButtonEventDelegate.enabled)
+        if (!m_LongPressButtonEventDelegate || !m_LongPressButtonEventDelegate.enabled)
         {
             SoundManager.GetInstance().PlaySound(QuamezoHelper.ESoundType.EST_BTN_CLICK);
         }
