@@ -275,6 +275,11 @@ public class MarketMaterialUI : QuamezoRootUI
             }
 
             MaterialTemplate _MaterialTemplate = TableManager.GetMaterialTemplate((uint)_ListMaterialStr[_I].Id);
+            if (_MaterialTemplate.CostIdx == 0) //--無法買賣的素材, CostIdx=0
+            {
+                continue;
+            }
+
             this.ShowMaterialItemTemplateUI(_MaterialTemplate, this.m_SellUIGrid, false);
         }
 
