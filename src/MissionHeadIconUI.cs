@@ -39,6 +39,11 @@ public class MissionHeadIconUI : QuamezoRootUI
     public bool m_MissionInfoAPI = true;
 
     /// <summary>
+    /// Count of mission info requests sent after a successful accept and not yet answered.
+    /// </summary>
+    int m_nInfoAfterMissionGetCount = 0;
+
+    /// <summary>
     /// Marker state per mission type, rebuilt on each refresh. It feeds the single summary marker
     /// on the town UI.
     /// </summary>
@@ -309,15 +314,21 @@ public class MissionHeadIconUI : QuamezoRootUI
         
         //解析要求資料
         MissionInfoWebClientRequest MissionInfoReq = (MissionInfoWebClientRequest)Req;
-        // A result of 1 means success. The refresh passes true, so any slot still empty triggers
-        // another accept request.
+        // A result of 1 means success. A refresh that follows an accept sends no accept requests;
+        // any other refresh passes true, so any slot still empty triggers an accept request.
+        bool bAfterMissionGet = m_nInfoAfterMissionGetCount > 0;
+        if (bAfterMissionGet == true)
+            m_nInfoAfterMissionGetCount--;
         if (MissionInfoReq.m_Result.Result == 1)
 		{
             //資訊
 			m_MissionInfoAPI = true;
 
             //更新資料
-            ReflashUI(true);
+            if (bAfterMissionGet == true)
+                HandleUpdateAfterMissionGet();
+            else
+                ReflashUI(true);
 		}
 		else
 		{
@@ -332,6 +343,8 @@ public class MissionHeadIconUI : QuamezoRootUI
     public void OnMissionInfoAPIFail(WebClientRequest Req)
     {
         Debug.LogError("MissionHeadIconUI:OnMissionInfoAPIFail");
+        if (m_nInfoAfterMissionGetCount > 0)
+            m_nInfoAfterMissionGetCount--;
         
         //通訊錯誤
         m_MissionInfoAPI = false;
@@ -369,7 +382,8 @@ public class MissionHeadIconUI : QuamezoRootUI
         if (MissionReq.m_Result.Result == 1)
         {
             // After a successful accept, mission info is fetched again; that refresh then shows
-            // the new mission or fills the next empty slot.
+            // the new mission without sending further accept requests.
+            m_nInfoAfterMissionGetCount++;
             OnMissionInfoAPI();
         }
         else
