@@ -28,9 +28,9 @@ public class MoraleUI : MonoBehaviour
 
     public void CreateMoral()
     {
-        // This adds a random fraction of the right position to the left one, so a factor of 0.5
-        // with left (0,1,0) and right (4,1,0) gives (2,1.5,0).
-        var tPosition = m_LeftPosition + m_RightPosition * Random.Range(0f, 1f);
+        // This picks a random point between the left and right positions, so a factor of 0.5
+        // with left (0,1,0) and right (4,1,0) gives (2,1,0).
+        var tPosition = Vector3.Lerp(m_LeftPosition, m_RightPosition, Random.Range(0f, 1f));
         GameObject tInstance = Instantiate(MoraleObject) as GameObject;
         // The position is set before reparenting, so the world position of the markers is first
         // applied as a local position on an unparented object.
