@@ -214,12 +214,12 @@ public class PopUpChildObjFXUI : QuamezoRootUI
 
     /// <summary>
     /// Objects added here become children of the template and are cloned with it into every later
-    /// pop; they are inactive until the clone turns them on.
+    /// pop; they stay hidden while the template is inactive and show when a clone is activated.
     /// </summary>
     public void AddChild(GameObject GObj)
     {
         GObj.transform.parent = m_PopTextEffect.transform;
-        GObj.SetActive(false);
+        GObj.SetActive(true);
     }
 
     // Call back event
