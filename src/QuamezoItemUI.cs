@@ -60,9 +60,8 @@ public bool IsCheckSuccess(bool IsCheckData = true)
 		  // 資料檢查失敗的話，檢查資料
 		  if (IsCheckData)
 		  {
-		    // DefaultUI is never reached: this branch needs m_PlayerInfo null and then returns
-		    // false before it.
-		    if (false == CheckData() && null == m_PlayerInfo)
+		    // When the data check fails, return false; reset to the default UI if player info is present.
+		    if (false == CheckData())
 			{
 				if (null == m_PlayerInfo)
 				{
@@ -71,6 +70,7 @@ public bool IsCheckSuccess(bool IsCheckData = true)
 				}
 				// 如果檢查失敗的話，恢復預設UI
 				DefaultUI();
+				return false;
 			}
 		  }	
 		}
