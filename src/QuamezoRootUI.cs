@@ -134,9 +134,9 @@ public bool IsCheckSuccess(bool IsCheckData = true)
 			// 資料檢查失敗的話，檢查資料
 			if (IsCheckData)
 			{
-			  // As in the item base, DefaultUI is unreachable: the branch needs m_PlayerInfo null
-			  // and returns first.
-			  if (false == CheckData() && null == m_PlayerInfo)
+			  // A failed data check restores the default UI, or fails at once when m_PlayerInfo is
+			  // null, and reports failure.
+			  if (false == CheckData())
 			  {
 			    // 如果檢查失敗的話，恢復預設UI
 				if (null == m_PlayerInfo)
@@ -146,6 +146,7 @@ public bool IsCheckSuccess(bool IsCheckData = true)
 				}
 					
 				DefaultUI();
+				return false;
 			   }
 			}
 		}
