@@ -151,6 +151,8 @@ public class RewardUI : QuamezoRootUI
             Debug.Log(sFunctionHead );
 
         m_bIsShowByAdventure = false;
+        this.m_CallBackObj = null;
+        this.m_CallBackFunction = null;
 
         this.m_ItemList = Req.ItemDataArrayList; 
 
@@ -170,9 +172,6 @@ public class RewardUI : QuamezoRootUI
         if (true == m_IsShowLog)
             Debug.Log(sFunctionHead);
 
-        if (false == this.IsCheckSuccess(true))
-            return;
-
         if( null == ItemList )
         {
             Debug.LogError(sFunctionHead + "ItemList == null");
@@ -183,6 +182,9 @@ public class RewardUI : QuamezoRootUI
         this.m_ItemList = ItemList;
         this.m_CallBackObj = CallBackObj;
         this.m_CallBackFunction = CallBackFunction;
+
+        if (false == this.IsCheckSuccess(true))
+            return;
 
         this.ShowHideUI(true);
         this.ReflashUI();
