@@ -78,7 +78,7 @@ public class SkillFormula
             {
                 // The percent is taken from the unit's current stat in row i. With Percent 0.2 and
                 // an Att of 150 in that row, 30 Att is added.
-                Target[i].AddValue(m_BattleResults[i].GetUint(MyMember).GetValue(ValueType) * Percent, ValueType);
+                Target[i].AddValue(m_BattleResults[i].GetUint(MyMember == Effect.MyBrave).GetValue(ValueType) * Percent, ValueType);
             }
         }
     }
@@ -111,6 +111,8 @@ public class SkillFormula
         // the values instead of adding to them.
         Effect.MyEffectValue.ClearValue();
         Effect.EnemyEffectValue.ClearValue();
+        foreach (BattleBase _Member in Effect.GetMemberValue(true)) _Member.ClearValue();
+        foreach (BattleBase _Member in Effect.GetMemberValue(false)) _Member.ClearValue();
 
         BattleUnit Launcher = GetLauncherUnit(Effect);
         BattleUnit Target = GetTargerUnit(Effect);
@@ -220,9 +222,9 @@ public class SkillFormula
         //數值互換
         if (Temp.ExchangeTarget != 0)
         {
-            // This picks side true or false, not the launcher's side. ExchangeTarget 1 means
-            // MyBrave = true, whichever side launched.
-            BattleUnit _Target = (Temp.ExchangeTarget == 1) ? GetUnit(Effect, true) : GetUnit(Effect, false);
+            // ExchangeTarget 1 picks the launcher's own unit, and any other non-zero value picks
+            // the opposite unit in the same row.
+            BattleUnit _Target = (Temp.ExchangeTarget == 1) ? GetUnit(Effect, Effect.MyBrave) : GetUnit(Effect, !Effect.MyBrave);
             BattleBase _AddValue = (Temp.ExchangeTarget == 1) ? Effect.MyEffectValue : Effect.EnemyEffectValue;
 
             EBattleValueType ExchangeAttr1 = EBattleValueType.EBVT_ATT;
