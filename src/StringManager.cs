@@ -75,7 +75,7 @@ public class StringManager
 		}
 
 		//随机一个数字
-		m_nTipIndex = QuamezoHelper.GetRandom(1, nCount);
+		m_nTipIndex = Random.Range(0, nCount);
 
 		if (m_IsShowLog)
 		{
