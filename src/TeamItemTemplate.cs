@@ -210,6 +210,10 @@ public class TeamItemTemplate : QuamezoItemUI
 		m_BGUISprite.spriteName = "Card21";
 
 		m_StarLabel.gameObject.gameObject.SetActive(false);
+		foreach (GameObject StarUI in m_StarUIList)
+		{
+			StarUI.SetActive(false);
+		}
         if (m_LockUISprite)
 		{
 			IsLock(false);
