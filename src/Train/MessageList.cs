@@ -204,8 +204,9 @@ namespace Train
             // フェードイン
             if (m_FadeInTimer.IsEnable())
             {
-                // One shared timer serves every slot, so the first slot to finish stops the fade
-                // for all of the others.
+                // One shared timer serves every slot, so it stops only once every visible slot
+                // has finished.
+                bool _bAllFinish = true;
                 for (int i = 0; i < m_List.Count; i++)
                 {
                     TrainMessageSlot _Slot = m_List[i];
@@ -219,12 +220,16 @@ namespace Train
                     if (ENABLE_FADE_IN_BY_PIXEL) _bFinish = _Slot.MessageFadeinByPixel();
                     else _bFinish = _Slot.MessageFadeinByChar();
 
-                    if (_bFinish)
+                    if (!_bFinish)
                     {
-                        // Stopping the timer leaves slots that are not finished at their partial
-                        // width.
-                        m_FadeInTimer.EnableTimer(false);
+                        // This slot still needs more ticks, so the timer keeps running.
+                        _bAllFinish = false;
                     }
+                }
+
+                if (_bAllFinish)
+                {
+                    m_FadeInTimer.EnableTimer(false);
                 }
             }
         }
