@@ -266,7 +266,9 @@ public class WeaponCollectionContent : QuamezoItemUI {
 		}
 		
 		WeaponBuffTemplate _WeaponBuffTemplate = WeaponSystem.GetInstance().GetWeaponBuffTemplate(WeaponType, ArmStar);
-		UIHelper.ChangePicAndMakePixelPerfect (m_BuffIconUISprite, _WeaponBuffTemplate.BuffInco, true);	//换插图
+		if (_WeaponBuffTemplate != null){
+			UIHelper.ChangePicAndMakePixelPerfect (m_BuffIconUISprite, _WeaponBuffTemplate.BuffInco, true);	//换插图
+		}
 	}
 	
 	private bool CheckArmCollected(EntityLibrary.WeaponTemplate _WeaponTemplate){
@@ -274,7 +276,7 @@ public class WeaponCollectionContent : QuamezoItemUI {
 		if(TrainManager.Instance.ShowCollectTrain1){
 			return true;
 		}
-		if(GameClient.GetGameClient().FindArmCollectByList(_WeaponTemplate.ID) != null){
+		if(_WeaponTemplate != null && GameClient.GetGameClient().FindArmCollectByList(_WeaponTemplate.ID) != null){
 			return true;
 		}
 		return false;
