@@ -221,6 +221,19 @@ public class LobbyJobTests
         }
     }
 
+    // Job 77: protection ticked before the target is picked is hidden with no tries left, and is neither sent nor paid.
+    [Fact]
+    public void TransferSkillNoTriesLeftChargesNoProtection()
+    {
+        using (GameRun run = Lobby(p => p.Cards[5].SkillGiveCount = 3))
+        {
+            Visit(run, Tap(6) + "click BraveLobbyUI.OnClickSkillLearningUIButton\nwait 1\nset BraveLobbySkillLearningUI.m_ProtectionUICheckbox on\n"
+                + Tap(8, new[] { 5, 7, 8 }) + "click BraveLobbySkillLearningUI.OnClickYesUIButton\nwait 1\nclick SkillLearningMsgUI.OnClickYesUIButton\nwait 5\n");
+            Assert.Equal("0", run.CallsOf("CardSkillTransfer").Single().Fields["protectFlag"][0]);
+            Assert.Equal(500, run.StoredShop.Gold);
+        }
+    }
+
     // Job 78 (and 105): the Lv5 Knight's equipment view goes to the weapon collection in pick mode; a shop holding only
     // one-star swords (Sturdy Fine Swords, ArmStar 2: the collection's first star tab) switches to the swords and picks one;
     // it comes back to the lobby, and confirming equips it on both sides (one sword fewer in the collection).
