@@ -85,4 +85,21 @@ public class ArenaRuleTests
         Assert.All(stage.BattleResultList, r => Assert.Equal(0u, r.EnemyUnit.WeaponID));
         Assert.True(stage.IsWinBattle());
     }
+
+    // A skill the enemy side launches works from its own side: a member percent reads each member's own
+    // stat, ExchangeTarget 1 swaps the launcher's own Att and Def, and computing it again gives the same.
+    [Fact]
+    public void EnemySkillWorksFromItsOwnSide()
+    {
+        List<BattleResult> rows = new List<BattleResult>();
+        for (int i = 0; i < 5; i++)
+            rows.Add(new BattleResult { MyUnit = new BattleUnit { Att = 100, Def = 100 }, EnemyUnit = new BattleUnit { Att = 50, Def = 200 } });
+        SkillFormula.GetInstance().SetBattleResultList(rows);
+        SkillEffect effect = new SkillEffect { MyBrave = false, SkillTemp = new EntityLibrary.CardSkillTemplate { MemberAtk = 10, ExchangeTarget = 1 } };
+        SkillFormula.GetInstance().ApplySkillEffect(effect, false);
+        SkillFormula.GetInstance().ApplySkillEffect(effect, false);
+        Assert.Equal(5, effect.GetMemberValue(true)[1].Att);
+        Assert.Equal(150, effect.MyEffectValue.Att);
+        Assert.Equal(-150, effect.MyEffectValue.Def);
+    }
 }
