@@ -124,8 +124,9 @@ public class ArenaCardRewardUI : MonoBehaviour
         }
 
         FacebookPlugin.Instance.FeedID = FBFeedID;
-        // Subscribed on each click and removed in the result handler, so repeated clicks before a
-        // result add duplicate handlers.
+        // Any earlier copy is removed before it is added, so repeated clicks before a result leave
+        // one handler; the result handler removes it.
+        FacebookPlugin.Instance.m_SendFacebookFeedResult -= SendFacebookFeedResult;
         FacebookPlugin.Instance.m_SendFacebookFeedResult += SendFacebookFeedResult;
         FacebookPlugin.Feed(UICommonConst.GetStoreLink(), fbFeedData.Name, fbFeedData.Caption, fbFeedData.Description, QuamezoHelper.GetFBFeedRewardPic(FBFeedID));
     }
