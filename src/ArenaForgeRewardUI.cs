@@ -89,6 +89,7 @@ public class ArenaForgeRewardUI : MonoBehaviour
         FacebookPlugin.Instance.FeedID = nFeedID;
         // The handler is added before Feed is called, so a callback that arrives immediately is
         // not missed. The handler removes itself when it runs.
+        FacebookPlugin.Instance.m_SendFacebookFeedResult -= new FacebookPlugin.SendFacebookFeedResult(SendFacebookFeedResult);
         FacebookPlugin.Instance.m_SendFacebookFeedResult += new FacebookPlugin.SendFacebookFeedResult(SendFacebookFeedResult);
         FacebookPlugin.Feed(UICommonConst.GetStoreLink(),
                             pFacebookPostConfig.Name,
