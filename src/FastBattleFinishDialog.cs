@@ -118,6 +118,7 @@ public class FastBattleFinishDialog : MonoBehaviour
 
         // The handler removes itself when it runs, so each subscription covers exactly one feed
         // result.
+        FacebookPlugin.Instance.m_SendFacebookFeedResult -= new FacebookPlugin.SendFacebookFeedResult(SendFacebookFeedResult);
         FacebookPlugin.Instance.m_SendFacebookFeedResult += new FacebookPlugin.SendFacebookFeedResult(SendFacebookFeedResult);
         FacebookPlugin.Feed(UICommonConst.GetStoreLink(),
                     _PostConfig.Name,
