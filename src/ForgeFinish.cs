@@ -122,6 +122,7 @@ public class ForgeFinish : MonoBehaviour
 		
 		// Subscription is removed again in SendFacebookFeedResult, so each click adds one handler
 		// for one result.
+		FacebookPlugin.Instance.m_SendFacebookFeedResult -= SendFacebookFeedResult;
 		FacebookPlugin.Instance.m_SendFacebookFeedResult += SendFacebookFeedResult;
         FacebookPlugin.Feed(UICommonConst.GetStoreLink(), _TConfig.Name, _TConfig.Caption, _TConfig.Description, QuamezoHelper.GetFBFeedRewardPic(_nFeedID));
     }
