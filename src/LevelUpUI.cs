@@ -110,6 +110,7 @@ public class LevelUpUI : MonoBehaviour {
 		
 		// The handler is added on each post and removed in the callback and in OnDestroy, so
 		// exactly one result arrives per post.
+		FacebookPlugin.Instance.m_SendFacebookFeedResult -= SendFacebookFeedResult;
 		FacebookPlugin.Instance.m_SendFacebookFeedResult += SendFacebookFeedResult; // register event			
 		FacebookPlugin.Feed(	UICommonConst.GetStoreLink(),
 		                   	 _facebookPostConfigTemp.Name,
