@@ -243,6 +243,7 @@ public class RewardUI : QuamezoRootUI
         FacebookPlugin.Instance.FeedID = ConfigId;
         // The handler is added for each share click and removed in the result callback and in
         // OnDestroy, so a destroyed UI is never called back.
+        FacebookPlugin.Instance.m_SendFacebookFeedResult -= SendFacebookFeedResult;
         FacebookPlugin.Instance.m_SendFacebookFeedResult += SendFacebookFeedResult;
 
         FacebookPlugin.Feed(UICommonConst.GetStoreLink(), _ConfigTable.Name, _ConfigTable.Caption, _ConfigTable.Description, QuamezoHelper.GetFBFeedRewardPic(ConfigId));
