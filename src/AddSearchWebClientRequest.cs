@@ -65,7 +65,7 @@ public class AddSearchWebClientRequest : WebClientRequest
     {   
         m_Result = JsonHelper.DeserializeObject<APIResult.AddSearch>(Text);
 
-        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             if (m_IsShowLog) Debug.Log(StringFunction.Time + "AddSearch, Text:" + Text);
 

@@ -70,7 +70,7 @@ public class AdvBookDelWebClientRequest : WebClientRequest
     {
         m_Result = JsonHelper.DeserializeObject<APIResult.AdvBookDel>(Text);
 
-        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             if (m_IsShowLog) Debug.Log(StringFunction.Time + "AdvBookDel, Text:" + Text);
 

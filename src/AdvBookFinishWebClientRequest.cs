@@ -72,7 +72,7 @@ public class AdvBookFinishWebClientRequest : WebClientRequest
     {
         m_Result = JsonHelper.DeserializeObject<APIResult.AdvBookFinish>(Text);
 
-        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             if (m_IsShowLog) Debug.Log(StringFunction.Time + "AdvBookFinish, Text:" + Text);
 

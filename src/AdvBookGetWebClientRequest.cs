@@ -58,7 +58,7 @@ public class AdvBookGetWebClientRequest : WebClientRequest
     {
         m_Result = JsonHelper.DeserializeObject<APIResult.AdvBookGet>(Text);
 
-        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             if (m_IsShowLog) Debug.Log(StringFunction.Time + "AdvBookGet, Text:" + Text);
 

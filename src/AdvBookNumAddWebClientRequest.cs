@@ -69,7 +69,7 @@ public class AdvBookNumAddWebClientRequest : WebClientRequest
     {
         m_Result = JsonHelper.DeserializeObject<APIResult.AdvBookNumAdd>(Text);
 
-        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             if (m_IsShowLog) Debug.Log(StringFunction.Time + "AdvBookNumAdd, Text:" + Text);
 

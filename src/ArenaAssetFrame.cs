@@ -92,7 +92,7 @@ public class ArenaAssetFrame : MonoBehaviour
 
         AssetRaceLoginWebClientRequest pReq = Req as AssetRaceLoginWebClientRequest;
 
-        if (pReq.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (pReq.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, pReq.m_Result.Result);
             return;
@@ -136,7 +136,7 @@ public class ArenaAssetFrame : MonoBehaviour
 
         IncomeRaceLoginWebClientRequest pReq = Req as IncomeRaceLoginWebClientRequest;
 
-        if (pReq.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (pReq.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, pReq.m_Result.Result);
             return;
@@ -179,7 +179,7 @@ public class ArenaAssetFrame : MonoBehaviour
 
         ForgeRaceLoginWebClientRequest pReq = Req as ForgeRaceLoginWebClientRequest;
 
-        if (pReq.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (pReq.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, pReq.m_Result.Result);
             return;

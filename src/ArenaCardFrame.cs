@@ -79,7 +79,7 @@ public class ArenaCardFrame : MonoBehaviour
         }
 		
         CardRaceLoginWebClientRequest pReq = Req as CardRaceLoginWebClientRequest;
-        if (pReq.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (pReq.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
               Main.GetInstance().ShowErrorMessageBox(Req, pReq.m_Result.Result);
               return;

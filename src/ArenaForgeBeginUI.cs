@@ -73,7 +73,7 @@ public class ArenaForgeBeginUI : MonoBehaviour {
         ForgeRaceStartWebClientRequest ForgeStartReq = Req as ForgeRaceStartWebClientRequest;
         // A reply with a non-success result code keeps the dialog open and shows the server error
         // instead.
-        if (ForgeStartReq.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (ForgeStartReq.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ChangeStage(ForgeStage.GetInstance());
 

@@ -100,7 +100,7 @@ public class ArenaForgeFrame: MonoBehaviour
         // Assumes the request handed back is the same type that was sent. A different type would
         // make webReq null and throw on the next line.
         ForgeRaceLoginWebClientRequest webReq = Req as ForgeRaceLoginWebClientRequest;
-        if (webReq.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (webReq.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, webReq.m_Result.Result);
             return;
@@ -148,7 +148,7 @@ public class ArenaForgeFrame: MonoBehaviour
         }
 
         IncomeRaceLoginWebClientRequest webReq = Req as IncomeRaceLoginWebClientRequest;
-        if (webReq.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (webReq.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, webReq.m_Result.Result);
             return;
@@ -197,7 +197,7 @@ public class ArenaForgeFrame: MonoBehaviour
         }
 
         AssetRaceLoginWebClientRequest webReq = Req as AssetRaceLoginWebClientRequest;
-        if (webReq.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (webReq.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, webReq.m_Result.Result);
             return;

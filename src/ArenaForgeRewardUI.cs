@@ -174,7 +174,7 @@ public class ArenaForgeRewardUI : MonoBehaviour
         }
 
         FBPostRewardWebClientRequest req = Req as FBPostRewardWebClientRequest;
-        if (req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (req.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             GetInviteRewardMsgBoxRequest Request = new GetInviteRewardMsgBoxRequest();
             Request.m_eType = InviteFriendUI.ERewardType.ERT_FB_PUSH;

@@ -102,7 +102,7 @@ public class ArenaIncomeFrame : MonoBehaviour
         }
 
         IncomeRaceLoginWebClientRequest webReq = Req as IncomeRaceLoginWebClientRequest;
-        if (webReq.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (webReq.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, webReq.m_Result.Result);
             return;
@@ -148,7 +148,7 @@ public class ArenaIncomeFrame : MonoBehaviour
         }
 
         AssetRaceLoginWebClientRequest webReq = Req as AssetRaceLoginWebClientRequest;
-        if (webReq.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (webReq.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, webReq.m_Result.Result);
             return;
@@ -194,7 +194,7 @@ public class ArenaIncomeFrame : MonoBehaviour
         }
 
         ForgeRaceLoginWebClientRequest webReq = Req as ForgeRaceLoginWebClientRequest;
-        if (webReq.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (webReq.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, webReq.m_Result.Result);
             return;

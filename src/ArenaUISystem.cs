@@ -202,7 +202,7 @@ public class ArenaUISystem : MonoBehaviour
 
         CardRaceSelectGroupStateWebClientRequest r = Req as CardRaceSelectGroupStateWebClientRequest;
 
-        if (r.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (r.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, r.m_Result.Result);
             return;
@@ -248,7 +248,7 @@ public class ArenaUISystem : MonoBehaviour
 
         CardRaceSelectGroupWebClientRequest r = Req as CardRaceSelectGroupWebClientRequest;
 
-        if (r.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (r.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, r.m_Result.Result);
             return;
@@ -333,7 +333,7 @@ public class ArenaUISystem : MonoBehaviour
 
         CardRaceFightWebClientRequest r = Req as CardRaceFightWebClientRequest;
 
-        if (r.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (r.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, r.m_Result.Result);
             return;
@@ -530,7 +530,7 @@ public class ArenaUISystem : MonoBehaviour
 
         CardRaceRevengeWebClientRequest r = Req as CardRaceRevengeWebClientRequest;
 
-        if (r.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (r.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, r.m_Result.Result);
             return;
@@ -685,7 +685,7 @@ public class ArenaUISystem : MonoBehaviour
         
         CardRaceRecordWebClientRequest r = Req as CardRaceRecordWebClientRequest;
 
-        if (r.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (r.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, r.m_Result.Result);
             return;
@@ -819,7 +819,7 @@ public class ArenaUISystem : MonoBehaviour
 
         // Success shows the finish screen with the scores already held by GameClient, then marks
         // the forge panel and missions for reload.
-        if (r.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (r.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             ShowArenaFinishUI();
             ArenaForgeFrame.NeedAPIByPK();
@@ -876,7 +876,7 @@ public class ArenaUISystem : MonoBehaviour
 
         CardRaceRewardWebClientRequest r = Req as CardRaceRewardWebClientRequest;
 
-        if (r.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (r.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, r.m_Result.Result);
             return;
@@ -929,7 +929,7 @@ public class ArenaUISystem : MonoBehaviour
     {
         ForgeRaceRewardWebClientRequest r = Req as ForgeRaceRewardWebClientRequest;
 
-        if (r.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (r.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             if (m_IsShowLog == true)
             {
@@ -959,7 +959,7 @@ public class ArenaUISystem : MonoBehaviour
     {
         IncomeRaceRewardWebClientRequest r = Req as IncomeRaceRewardWebClientRequest;
 
-        if (r.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (r.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             if (m_IsShowLog == true)
             {
@@ -993,7 +993,7 @@ public class ArenaUISystem : MonoBehaviour
     {
         AssetRaceRewardWebClientRequest r = Req as AssetRaceRewardWebClientRequest;
 
-        if (r.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (r.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, r.m_Result.Result);
             return;
@@ -1216,7 +1216,7 @@ public class ArenaUISystem : MonoBehaviour
 
         IncomeRaceLoginWebClientRequest r = Req as IncomeRaceLoginWebClientRequest;
 
-        if (r.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (r.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, r.m_Result.Result);
             return;
@@ -1262,7 +1262,7 @@ public class ArenaUISystem : MonoBehaviour
 
         AssetRaceLoginWebClientRequest r = Req as AssetRaceLoginWebClientRequest;
 
-        if (r.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+        if (r.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
         {
             Main.GetInstance().ShowErrorMessageBox(Req, r.m_Result.Result);
             return;

@@ -354,7 +354,7 @@ public class BraveOrderUI : QuamezoRootUI
             Debug.Log("BraveOrderUI:SocialVisitAPISuccess");
 
         SocialVisitWebClientRequest _Request = (SocialVisitWebClientRequest)Req;
-        if (_Request.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (_Request.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             // assign buliding, iron, hammer
             m_BraveOrderRequest.SocialFriendBulidingID = _Request.m_Result.Buliding;
@@ -404,7 +404,7 @@ public class BraveOrderUI : QuamezoRootUI
             Debug.Log("BraveOrderUI:BeginForgeNpcAPISuccess");
         BeginForgeNpcWebClientRequest _Request = (BeginForgeNpcWebClientRequest)Req;
 
-        if (_Request.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (_Request.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             _StartForge();
         }

@@ -56,7 +56,7 @@ public class CardRaceFightWebClientRequest : WebClientRequest
     {
         m_Result = JsonHelper.DeserializeObject<APIResult.CardRaceFight>(Text);
 
-        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
 
             // The rewards come entirely from the server's list. An empty array grants nothing.

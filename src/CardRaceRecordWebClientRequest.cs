@@ -60,7 +60,7 @@ public class CardRaceRecordWebClientRequest : WebClientRequest
     {
         m_Result = JsonHelper.DeserializeObject<APIResult.CardRaceRecord>(Text);
 
-        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             // On success only a log line is written, so any use of the record falls to the caller.
             if (m_IsShowLog) Debug.Log(StringFunction.Time + "CardRaceRecord, Text:" + Text);

@@ -60,7 +60,7 @@ public class CardRaceRewardWebClientRequest : WebClientRequest
     {
         m_Result = JsonHelper.DeserializeObject<APIResult.CardRaceReward>(Text);
 
-        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             // CurrentScore is used without a null check, so the caller must set it before the
             // request completes.

@@ -59,7 +59,7 @@ public class CardRaceSelectGroupStateWebClientRequest : WebClientRequest
         // type.
         m_Result = JsonHelper.DeserializeObject<APIResult.CradRaceSelectGroupState>(Text);
 
-        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             // Success only logs the reply.
             if (m_IsShowLog) Debug.Log(StringFunction.Time + "CardRaceSelectGroupState, Text:" + Text);

@@ -372,7 +372,7 @@ public class FriendSlotTemplate : QuamezoItemUI
 
         SocialDelFriendWebClientRequest request = (SocialDelFriendWebClientRequest)Req;
 
-        if (request.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (request.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             // The friend is removed from the local map before the list is redrawn, so the redraw
             // no longer builds a row for it.

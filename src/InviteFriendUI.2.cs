@@ -307,7 +307,7 @@ public class InviteFriendUI : QuamezoRootUI
 		}
 		
 		InviteLinkWebClientRequest wReq = (InviteLinkWebClientRequest)Req;
-		if (wReq.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if (wReq.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 			if (m_IsShowLog) {
 				Debug.Log("InviteFriendUI:OnGetInviteLinkWebAPISuccess, res=" + wReq.m_Result.ToString());

@@ -681,7 +681,7 @@ public class LoginUIEvent : MonoBehaviour
 		}
 
 
-		if (oRequest.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if (oRequest.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 		}
 		else

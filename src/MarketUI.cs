@@ -314,7 +314,7 @@ public class MarketUI : QuamezoRootUI
 		PacketBuyInfoWebClientRequest TempReq = (PacketBuyInfoWebClientRequest)Req;
 		// A transport success can still carry a failing result code, which goes to the error box
 		// instead of opening the screen.
-		if(TempReq.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(TempReq.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 			MarketActiveUIRequest MarketActiveUIReq = new MarketActiveUIRequest(TempReq.m_Result);
 			MarketStage.GetInstance().m_MarketActiveUI.OnShowMarketActiveUI(MarketActiveUIReq);
@@ -351,7 +351,7 @@ public class MarketUI : QuamezoRootUI
 		BuyHPFullWebClientRequest TempReq = (BuyHPFullWebClientRequest)Req;
 		// A successful refill updates nothing on this screen; only a failing result code is
 		// reported.
-		if(TempReq.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(TempReq.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 		}else
 		{
@@ -387,7 +387,7 @@ public class MarketUI : QuamezoRootUI
 		
 		ShopBuyWebClientRequest TempReq = (ShopBuyWebClientRequest)Req;
 		// On success the gold screen is reopened so it is rebuilt with the new balances.
-		if(TempReq.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(TempReq.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 			MarketStage.GetInstance().m_MarketGoldUI.OnShowMarketGoldUI();
 		}else
@@ -402,7 +402,7 @@ public class MarketUI : QuamezoRootUI
 			Debug.Log("MarketUI:OnShopBuyOtherAPISuccess");
 		
 		ShopBuyWebClientRequest TempReq = (ShopBuyWebClientRequest)Req;
-		if(TempReq.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(TempReq.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 			// Reopening the Other screen rebuilds both grids and the holdings header.
 			MarketStage.GetInstance().m_MarketOtherUI.OnShowMarketOtherUI();
@@ -441,7 +441,7 @@ public class MarketUI : QuamezoRootUI
 			Debug.Log(LOG_MSG);
 		
 		PurchasesVerifyWebClientRequest TempReq = (PurchasesVerifyWebClientRequest)Req;
-		if(TempReq.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(TempReq.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 			MarketStage.GetInstance().m_MarketGoldUI.OnShowMarketGoldUI();
 		}else
@@ -457,7 +457,7 @@ public class MarketUI : QuamezoRootUI
 			Debug.Log(LOG_MSG);
 		
 		PurchasesVerifyWebClientRequest TempReq = (PurchasesVerifyWebClientRequest)Req;
-		if(TempReq.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(TempReq.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 			MarketStage.GetInstance().m_MarketOtherUI.OnShowMarketOtherUI();
 		}else

@@ -141,7 +141,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
 
         APIResult.CreatePlayer Result = new APIResult.CreatePlayer
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };        
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -151,7 +151,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {        
         APIResult.Login Result = new APIResult.Login
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
         
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -160,7 +160,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.Lvup Result = new APIResult.Lvup
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,           
+            Result = WebClientRequest.RESULT_SUCCESS,           
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -169,7 +169,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.FacilityBuy Result = new APIResult.FacilityBuy
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -178,7 +178,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.FacilityUnlock Result = new APIResult.FacilityUnlock
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -187,7 +187,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.FacilityEquip Result = new APIResult.FacilityEquip
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -196,7 +196,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.MaterialBuy Result = new APIResult.MaterialBuy
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,            
+            Result = WebClientRequest.RESULT_SUCCESS,            
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -205,7 +205,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.MaterialSell Result = new APIResult.MaterialSell
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -214,7 +214,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.AddSearch Result = new APIResult.AddSearch
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -223,7 +223,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.ClearSearch Result = new APIResult.ClearSearch
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -232,7 +232,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.VerifyOrder Result = new APIResult.VerifyOrder
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -244,7 +244,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     string OnAdvBookGet(ClientRequest Req)
     {
         APIResult.AdvBookGet Result = new APIResult.AdvBookGet();
-        Result.Result = (int)WebClientRequest.RESULT_SUCCESS;
+        Result.Result = WebClientRequest.RESULT_SUCCESS;
         // The array length and the loop bound must stay equal, or the loop will leave null entries
         // or index out of range.
         Result.MyBraveAdv = new APIResult.MyBraveAdv[3];
@@ -278,7 +278,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.AdvBookDel Result = new APIResult.AdvBookDel
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -287,7 +287,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.AdvBookFinish Result = new APIResult.AdvBookFinish
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -296,7 +296,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.AdvBookSpeedUp Result = new APIResult.AdvBookSpeedUp
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -305,7 +305,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.AddSell Result = new APIResult.AddSell
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -314,7 +314,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.GatherArms Result = new APIResult.GatherArms
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -323,7 +323,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.UnloadSell Result = new APIResult.UnloadSell
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -332,7 +332,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.CollectReward Result = new APIResult.CollectReward
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);
@@ -341,7 +341,7 @@ public class OfflineWebRequestHandler : ClientRequestHandler
     {
         APIResult.CollectBuff Result = new APIResult.CollectBuff
         {
-            Result = (int)WebClientRequest.RESULT_SUCCESS,
+            Result = WebClientRequest.RESULT_SUCCESS,
         };
 
         return Newtonsoft.Json.JsonConvert.SerializeObject(Result);

@@ -174,7 +174,7 @@ public class RecommandFriendItemTemplate : QuamezoItemUI
 		}
 		
 		SocialMailSendWebClientRequest wReq = (SocialMailSendWebClientRequest)Req;
-		if (wReq.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if (wReq.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 			// On success the stranger is removed locally by the UID echoed in the request, then
 			// the search list is reopened to show the change.

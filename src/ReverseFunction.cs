@@ -202,7 +202,7 @@ public class ReverseFunction
 
 		// ============================
 		// Success
-		if( Request.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS )
+		if( Request.m_Result.Result == WebClientRequest.RESULT_SUCCESS )
 		{
 			MaterialManager.Instance.DoReverse(m_ParentUI.MaterialID);
 

@@ -489,7 +489,7 @@ public class SocialUI : QuamezoRootUI
         SociaListWebClientRequest _Request = (SociaListWebClientRequest)Req;
         // On success nothing is shown; the request only refreshes data. Any other result code goes
         // to the shared error box.
-        if (_Request.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (_Request.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
         }
         else
@@ -536,7 +536,7 @@ public class SocialUI : QuamezoRootUI
             Debug.Log("SocialUI:OnGetSocialMailInfoWebAPISuccess");
 
         SocialMailInfoWebClientRequest _Request = (SocialMailInfoWebClientRequest)Req;
-        if (_Request.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (_Request.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             // The ask list is opened only after the mail data has arrived, so it is drawn from
             // fresh data.
@@ -587,7 +587,7 @@ public class SocialUI : QuamezoRootUI
         if (m_IsShowLog)
             Debug.Log(_LOG_SCOPE);
         SocialStrangerListWebClientRequest _Request = (SocialStrangerListWebClientRequest)Req;
-        if (_Request.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (_Request.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             SocialStage.GetInstance().m_SearchFriendUI.OnShowFriendUI();
         }
@@ -635,7 +635,7 @@ public class SocialUI : QuamezoRootUI
             Debug.Log(_LOG_SCOPE);
 
         InviteLinkWebClientRequest _Request = (InviteLinkWebClientRequest)Req;
-        if (_Request.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (_Request.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             if (m_IsShowLog)
                 Debug.Log(LOG_SCOPE + "OnGetInviteLinkWebAPISuccess, res=" + _Request.m_Result.ToString());
@@ -699,7 +699,7 @@ public class SocialUI : QuamezoRootUI
             Debug.Log(_LOG_SCOPE);
 
         InvitedRewardWebClientRequest _Request = (InvitedRewardWebClientRequest)Req;
-        if (_Request.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (_Request.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {
             // A successful reward claim only logs; this screen updates nothing.
             if (m_IsShowLog)

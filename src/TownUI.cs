@@ -916,7 +916,7 @@ public class TownUI : QuamezoRootUI
 		TownStage.GetInstance().m_ShowUI = true;
 		FriendForgeWebClientRequest _Req = (FriendForgeWebClientRequest)Req;	
 		
-		if(_Req.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+		if(_Req.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
 		{
 			// 處理錯誤
 			Main.GetInstance().ShowErrorMessageBox(_Req, _Req.m_Result.Result);	
@@ -968,7 +968,7 @@ public class TownUI : QuamezoRootUI
 		TownStage.GetInstance().m_ShowUI = true;
 		VerifyOrderWebClientRequest _Req = (VerifyOrderWebClientRequest)Req;	
 		
-		if(_Req.m_Result.Result != (int)WebClientRequest.RESULT_SUCCESS)
+		if(_Req.m_Result.Result != WebClientRequest.RESULT_SUCCESS)
 		{
 			// 處理錯誤
 			Main.GetInstance().ShowErrorMessageBox(_Req, _Req.m_Result.Result);	
@@ -1055,7 +1055,7 @@ public class TownUI : QuamezoRootUI
 		}
 		
 		AdvBookGetWebClientRequest _Req = (AdvBookGetWebClientRequest)Req;		
-		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(_Req.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 		   Main.GetInstance().ChangeStage(BraveAdventureStage.GetInstance());
 		}
@@ -1095,7 +1095,7 @@ public class TownUI : QuamezoRootUI
 		}
 		
 		SetNameWebClientRequest _Req = (SetNameWebClientRequest)Req;		
-		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(_Req.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 			TownStage.GetInstance().m_TownUI.OnShowTownUI();
 		}	
@@ -1137,7 +1137,7 @@ public class TownUI : QuamezoRootUI
 		}
 
 		CardsInfoWebClientRequest _Req = (CardsInfoWebClientRequest)Req;		
-		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(_Req.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 		}	
 		else
@@ -1178,7 +1178,7 @@ public class TownUI : QuamezoRootUI
 		}
 
 		InviteCountInfoWebClientRequest _Req = (InviteCountInfoWebClientRequest)Req;		
-		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(_Req.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 			// Reward types from ERT_FRIEND_5 through ERT_FRIEND_50 are checked in enum order and only
 			// the first that can be claimed is requested; the next one is only claimed when invite
@@ -1229,7 +1229,7 @@ public class TownUI : QuamezoRootUI
 		}
 		
 		InviteCountRewardWebClientRequest _Req = (InviteCountRewardWebClientRequest)Req;		
-		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(_Req.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 			GetInviteRewardMsgBoxRequest InviteReq = new GetInviteRewardMsgBoxRequest();
 			InviteReq.m_eType = (InviteFriendUI.ERewardType)_Req.m_nRewardID;		
@@ -1274,7 +1274,7 @@ public class TownUI : QuamezoRootUI
 		}
 		
 		FBPostRewardWebClientRequest _Req = (FBPostRewardWebClientRequest)Req;		
-		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(_Req.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 			GetInviteRewardMsgBoxRequest InviteReq = new GetInviteRewardMsgBoxRequest();
 			InviteReq.m_eType = InviteFriendUI.ERewardType.ERT_FB_PUSH;		
@@ -1347,7 +1347,7 @@ public class TownUI : QuamezoRootUI
 			Debug.Log(strScope + "State=" + _Req.m_Result.State);
 		}
 		
-		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)			// 一定成功
+		if(_Req.m_Result.Result == WebClientRequest.RESULT_SUCCESS)			// 一定成功
 		{	
 		}
 		else
@@ -1385,7 +1385,7 @@ public class TownUI : QuamezoRootUI
 		}
 		
 		UnloadSellWebClientRequest _Req = (UnloadSellWebClientRequest)Req;
-		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(_Req.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 		}
 		else
@@ -1427,7 +1427,7 @@ public class TownUI : QuamezoRootUI
 		}
 		
 		UserInfoWebClientRequest _Req = (UserInfoWebClientRequest)Req;
-		if(_Req.m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+		if(_Req.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
 		{
 			// With bSaveLog false the server player info is compared against local data; with true
 			// it is only written to the debug log, and no compare is made.

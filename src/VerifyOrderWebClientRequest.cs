@@ -98,7 +98,7 @@ public class VerifyOrderWebClientRequest : WebClientRequest
     {   
         m_Result = JsonHelper.DeserializeObject<APIResult.VerifyOrder>(Text);
 
-        if (m_Result.Result == (int)WebClientRequest.RESULT_SUCCESS)
+        if (m_Result.Result == WebClientRequest.RESULT_SUCCESS)
         {   
             if (m_IsShowLog) Debug.Log(StringFunction.Time + "VerifyOrder, Text:" + Text);
 
