@@ -18,10 +18,10 @@ public class CardWeaponItemTemplate : QuamezoItemUI {
     public override bool CheckGameObject() {
         string logPrefix = LOG_SCOPE;
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
-        if (!(bool)(UnityEngine.Object)m_WeaponLvLabel || !(bool)(UnityEngine.Object)m_WeaponABUI2DSpriteRenderer || !(bool)(UnityEngine.Object)m_WeaponAtkUILabel) {
-            UnityEngine.Debug.LogError((object)(logPrefix + "GameObject UIButton Or UISprite Or UILabel is null"));
+        if (!m_WeaponLvLabel || !m_WeaponABUI2DSpriteRenderer || !m_WeaponAtkUILabel) {
+            UnityEngine.Debug.LogError(logPrefix + "GameObject UIButton Or UISprite Or UILabel is null");
             return false;
         }
         return true;
@@ -29,10 +29,10 @@ public class CardWeaponItemTemplate : QuamezoItemUI {
     public override bool CheckData() {
         string logPrefix = LOG_SCOPE;
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         if (m_CardsData == null) {
-            UnityEngine.Debug.LogError((object)(logPrefix + "Data == null"));
+            UnityEngine.Debug.LogError(logPrefix + "Data == null");
             return false;
         }
         return true;
@@ -40,21 +40,21 @@ public class CardWeaponItemTemplate : QuamezoItemUI {
     public override void DefaultUI() {
         string logPrefix = LOG_SCOPE;
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         if (!CheckGameObject()) {
             return;
         }
-        ((UnityEngine.Component)m_WeaponLvLabel).gameObject.SetActive(false);
-        ((UnityEngine.Component)m_WeaponABUI2DSpriteRenderer).gameObject.SetActive(false);
-        ((UnityEngine.Component)m_WeaponAtkUILabel).gameObject.SetActive(false);
+        m_WeaponLvLabel.gameObject.SetActive(false);
+        m_WeaponABUI2DSpriteRenderer.gameObject.SetActive(false);
+        m_WeaponAtkUILabel.gameObject.SetActive(false);
     }
     public override void DefaultParameter() {
     }
     public void OnShowCardWeaponItemTemplateUI(APIResult.CardsData F_CardsData) {
         string logPrefix = "CardWeaponItemTemplate:OnShowCardWeaponItemTemplateUI, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         m_CardsData = F_CardsData;
         OnShowCardWeaponItemTemplateUI();
@@ -62,7 +62,7 @@ public class CardWeaponItemTemplate : QuamezoItemUI {
     public void OnShowCardWeaponItemTemplateUI() {
         string logPrefix = "CardWeaponItemTemplate:OnShowCardWeaponItemTemplateUI, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         uint weaponTemplateID = 0u;
         // A weapon template ID of 0 means the card has nothing equipped. In that case all three
@@ -81,7 +81,7 @@ public class CardWeaponItemTemplate : QuamezoItemUI {
     private void ReflashUI() {
         string logPrefix = LOG_SCOPE;
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         // The ID is read again rather than passed in, so this method always reflects the current
         // m_CardsData.
@@ -91,8 +91,8 @@ public class CardWeaponItemTemplate : QuamezoItemUI {
         // If the lookup fails, the widgets keep whatever active state they had before. The level
         // label is never switched on here.
         if (weaponTemplate != null) {
-            ((UnityEngine.Component)m_WeaponABUI2DSpriteRenderer).gameObject.SetActive(true);
-            ((UnityEngine.Component)m_WeaponAtkUILabel).gameObject.SetActive(true);
+            m_WeaponABUI2DSpriteRenderer.gameObject.SetActive(true);
+            m_WeaponAtkUILabel.gameObject.SetActive(true);
             m_WeaponABUI2DSpriteRenderer.SpriteName = weaponTemplate.ArmPic;
             // WeaponAtk is narrowed to int before formatting.
             m_WeaponAtkUILabel.text = StringTranslator.GetText("CARD_SORT_ATK") + QuamezoHelper.GetNumString((int)weaponTemplate.WeaponAtk);
@@ -157,10 +157,10 @@ public class EquipmentMsgUI : QuamezoRootUI {
     public override bool CheckGameObject() {
         string logPrefix = "EquipmentMsgUI:CheckGameObject:";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
-        if (!(bool)(UnityEngine.Object)m_WeaponNameUILabel) {
-            UnityEngine.Debug.LogError((object)(logPrefix + "GameObject UIButton Or UISprite Or UILabel is null"));
+        if (!m_WeaponNameUILabel) {
+            UnityEngine.Debug.LogError(logPrefix + "GameObject UIButton Or UISprite Or UILabel is null");
             return false;
         }
         return true;
@@ -168,12 +168,12 @@ public class EquipmentMsgUI : QuamezoRootUI {
     public override bool CheckData() {
         string logPrefix = "EquipmentMsgUI:CheckData:";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         // Zero for the card ID or weapon ID counts as missing data; a zero weapon ID is also what
         // "no weapon" means elsewhere in this file.
-        if ((UnityEngine.Object)m_BraveLobbyUI == (UnityEngine.Object)null || m_ServerCardID == 0 || m_NewWeaponTemplateID == 0u) {
-            UnityEngine.Debug.LogError((object)(logPrefix + "Data == null"));
+        if (m_BraveLobbyUI == null || m_ServerCardID == 0 || m_NewWeaponTemplateID == 0u) {
+            UnityEngine.Debug.LogError(logPrefix + "Data == null");
             return false;
         }
         return true;
@@ -181,7 +181,7 @@ public class EquipmentMsgUI : QuamezoRootUI {
     public override void DefaultUI() {
         string logPrefix = "EquipmentMsgUI:DefaultUI:";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         if (!CheckGameObject()) {
             return;
@@ -195,7 +195,7 @@ public class EquipmentMsgUI : QuamezoRootUI {
     /// </summary>
     public void OnShowEquipmentMsgUI(int ServerCardID, uint NewWeaponTemplateID) {
         string logPrefix = "EquipmentMsgUI:OnShowEquipmentMsgUI, ";
-        UnityEngine.Debug.Log((object)logPrefix);
+        UnityEngine.Debug.Log(logPrefix);
         m_BraveLobbyUI = LobbyStage.GetInstance().m_LobbyUI.m_BraveLobbyUI;
         m_ServerCardID = ServerCardID;
         m_NewWeaponTemplateID = NewWeaponTemplateID;
@@ -208,14 +208,14 @@ public class EquipmentMsgUI : QuamezoRootUI {
     public void OnHideEquipmentMsgUI() {
         string logPrefix = "EquipmentMsgUI:OnHideEquipmentMsgUI, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         ShowHideUI(false);
     }
     public void OnClickYesUIButton() {
         string logPrefix = "EquipmentMsgUI:OnClickYesUIButton, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         if (!IsCheckSuccess(true)) {
             return;
@@ -226,7 +226,7 @@ public class EquipmentMsgUI : QuamezoRootUI {
     public void OnClickNoUIButton() {
         string logPrefix = "EquipmentMsgUI:OnClickNoUIButton, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         if (!IsCheckSuccess(true)) {
             return;
@@ -243,13 +243,13 @@ public class EquipmentMsgUI : QuamezoRootUI {
             return;
         }
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)(logPrefix + "press"));
+            UnityEngine.Debug.Log(logPrefix + "press");
         }
         OnClickNoUIButton();
     }
     public void OnCardEquipArmAPI() {
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)"EquipmentMsgUI:OnCardEquipArmAPI");
+            UnityEngine.Debug.Log("EquipmentMsgUI:OnCardEquipArmAPI");
         }
         CardEquipArmWebClientRequest request = new CardEquipArmWebClientRequest(m_ServerCardID, m_NewWeaponTemplateID);
         request.TargetGameObject = base.gameObject;
@@ -259,9 +259,9 @@ public class EquipmentMsgUI : QuamezoRootUI {
     }
     public void OnCardEquipArmAPISuccess(WebClientRequest Req) {
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)"EquipmentMsgUI:OnCardEquipArmAPISuccess");
+            UnityEngine.Debug.Log("EquipmentMsgUI:OnCardEquipArmAPISuccess");
         }
-        CardEquipArmWebClientRequest request = (CardEquipArmWebClientRequest)(object)Req;
+        CardEquipArmWebClientRequest request = (CardEquipArmWebClientRequest)Req;
         // Only result 1 starts the effect and the delayed lobby refresh; the dialog was already
         // hidden when the request was sent.
         if (request.m_Result.Result == 1) {
@@ -271,17 +271,17 @@ public class EquipmentMsgUI : QuamezoRootUI {
         }
     }
     public void OnCardEquipArmAPIFail(WebClientRequest Req) {
-        UnityEngine.Debug.LogError((object)"EquipmentMsgUI:OnCardEquipArmAPIFail");
+        UnityEngine.Debug.LogError("EquipmentMsgUI:OnCardEquipArmAPIFail");
         Main.GetInstance().ShowLinkErrorMessageBox();
     }
     private void ReflashUI() {
         string logPrefix = "EquipmentMsgUI:ReflashUI:";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         EntityLibrary.WeaponTemplate weaponTemplate = EntityLibrary.TableManager.GetWeaponTemplate(m_NewWeaponTemplateID);
         if (weaponTemplate == null) {
-            UnityEngine.Debug.LogError((object)(logPrefix + "_WeaponTable is null, ID=" + m_NewWeaponTemplateID));
+            UnityEngine.Debug.LogError(logPrefix + "_WeaponTable is null, ID=" + m_NewWeaponTemplateID);
             return;
         }
         m_WeaponNameUILabel.text = weaponTemplate.Name;
@@ -315,10 +315,10 @@ public class EvolutionGetSkillMsgUI : QuamezoRootUI {
     public override bool CheckGameObject() {
         string logPrefix = "EvolutionGetSkillMsgUI:CheckGameObject:";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
-        if (!(bool)(UnityEngine.Object)m_SkillNameUILabel || !(bool)(UnityEngine.Object)m_NameUILabel || !(bool)(UnityEngine.Object)m_SkillIconUISprite) {
-            UnityEngine.Debug.LogError((object)(logPrefix + "GameObject UIButton Or UISprite Or UILabel is null"));
+        if (!m_SkillNameUILabel || !m_NameUILabel || !m_SkillIconUISprite) {
+            UnityEngine.Debug.LogError(logPrefix + "GameObject UIButton Or UISprite Or UILabel is null");
             return false;
         }
         return true;
@@ -329,14 +329,14 @@ public class EvolutionGetSkillMsgUI : QuamezoRootUI {
     public override bool CheckData() {
         string logPrefix = "EvolutionGetSkillMsgUI:CheckData:";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         return true;
     }
     public override void DefaultUI() {
         string logPrefix = "EvolutionGetSkillMsgUI:DefaultUI:";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         if (!CheckGameObject()) {
             return;
@@ -347,7 +347,7 @@ public class EvolutionGetSkillMsgUI : QuamezoRootUI {
     public void OnShowEvolutionGetSkillMsgUI(string Name, string SkillName, string SkillIcon, string LvType) {
         string logPrefix = "EvolutionGetSkillMsgUI:OnShowEvolutionGetSkillMsgUI, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         m_Name = Name;
         m_SkillName = SkillName;
@@ -362,14 +362,14 @@ public class EvolutionGetSkillMsgUI : QuamezoRootUI {
     public void OnHideEvolutionGetSkillMsgUI() {
         string logPrefix = "EvolutionGetSkillMsgUI:OnHideEvolutionGetSkillMsgUI, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         ShowHideUI(false);
     }
     public void OnClickYesUIButton() {
         string logPrefix = "EvolutionGetSkillMsgUI:OnClickYesUIButton, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         if (!IsCheckSuccess(true)) {
             return;
@@ -379,7 +379,7 @@ public class EvolutionGetSkillMsgUI : QuamezoRootUI {
     public void OnClickNoUIButton() {
         string logPrefix = "EvolutionGetSkillMsgUI:OnClickNoUIButton, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         if (!IsCheckSuccess(true)) {
             return;
@@ -392,14 +392,14 @@ public class EvolutionGetSkillMsgUI : QuamezoRootUI {
             return;
         }
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)(logPrefix + "press"));
+            UnityEngine.Debug.Log(logPrefix + "press");
         }
         OnClickNoUIButton();
     }
     private void ReflashUI() {
         string logPrefix = "EvolutionGetSkillMsgUI:ReflashUI:";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         m_SkillNameUILabel.text = m_SkillName;
         UIHelper.ChangePicAndMakePixelPerfect(m_SkillIconUISprite, m_SkillIcon, false);
@@ -450,9 +450,9 @@ public class EvolutionMsgUI : QuamezoRootUI {
         // expected to have a child carrying a TeamItemTemplate, because GetChild(0) and the
         // component are used with no check.
         LobbyStage.GetInstance().m_LobbyUI.m_BraveLobbyUI.PlayResultFX(m_CardEvolutionWebClientRequest.m_Result.EvoiutionRes);
-        TeamItemTemplate targetItem = ((UnityEngine.Component)m_BraveLobbyUI.m_BraveLobbyEvolutionUI.m_Target.transform.GetChild(0)).GetComponent<TeamItemTemplate>();
-        TeamItemTemplate sourceItem = ((UnityEngine.Component)m_BraveLobbyUI.m_BraveLobbyEvolutionUI.m_Source.transform.GetChild(0)).GetComponent<TeamItemTemplate>();
-        TeamItemTemplate futureItem = ((UnityEngine.Component)m_BraveLobbyUI.m_BraveLobbyEvolutionUI.m_Future.transform.GetChild(0)).GetComponent<TeamItemTemplate>();
+        TeamItemTemplate targetItem = m_BraveLobbyUI.m_BraveLobbyEvolutionUI.m_Target.transform.GetChild(0).GetComponent<TeamItemTemplate>();
+        TeamItemTemplate sourceItem = m_BraveLobbyUI.m_BraveLobbyEvolutionUI.m_Source.transform.GetChild(0).GetComponent<TeamItemTemplate>();
+        TeamItemTemplate futureItem = m_BraveLobbyUI.m_BraveLobbyEvolutionUI.m_Future.transform.GetChild(0).GetComponent<TeamItemTemplate>();
         QuamezoHelper.PlayFX(targetItem.m_FX, "CardOverfulGlowPopUp");
         QuamezoHelper.PlayFX(sourceItem.m_FX, "CardOverfulGlowPopUp");
         QuamezoHelper.PlayFX(futureItem.m_FX, "CardOverfulGlowPopUp");
@@ -486,7 +486,7 @@ public class EvolutionMsgUI : QuamezoRootUI {
                         int skillParam1 = 0;
                         int skillParam2 = 0;
                         GameClient.GetGameClient().GetSkillData(cardsData, 0, out cardSkillTemplateID, out skillParam1, out skillParam2);
-                        UnityEngine.Debug.Log((object)("_CardSkillTemplateID:" + cardSkillTemplateID));
+                        UnityEngine.Debug.Log("_CardSkillTemplateID:" + cardSkillTemplateID);
                         if (cardSkillTemplateID == 0u) {
                             return;
                         }
@@ -495,7 +495,7 @@ public class EvolutionMsgUI : QuamezoRootUI {
                         int skillParam1 = 0;
                         int skillParam2 = 0;
                         GameClient.GetGameClient().GetSkillData(cardsData, 1, out cardSkillTemplateID, out skillParam1, out skillParam2);
-                        UnityEngine.Debug.Log((object)("_CardSkillTemplateID:" + cardSkillTemplateID));
+                        UnityEngine.Debug.Log("_CardSkillTemplateID:" + cardSkillTemplateID);
                         if (cardSkillTemplateID == 0u) {
                             return;
                         }
@@ -504,7 +504,7 @@ public class EvolutionMsgUI : QuamezoRootUI {
                         int skillParam1 = 0;
                         int skillParam2 = 0;
                         GameClient.GetGameClient().GetSkillData(cardsData, 2, out cardSkillTemplateID, out skillParam1, out skillParam2);
-                        UnityEngine.Debug.Log((object)("_CardSkillTemplateID:" + cardSkillTemplateID));
+                        UnityEngine.Debug.Log("_CardSkillTemplateID:" + cardSkillTemplateID);
                         if (cardSkillTemplateID == 0u) {
                             return;
                         }
@@ -515,12 +515,12 @@ public class EvolutionMsgUI : QuamezoRootUI {
                     if (isGetSkill) {
                         EntityLibrary.CardNPCTemplate cardNPCTemplate = EntityLibrary.TableManager.GetCardNPCTemplate((uint)cardsData.CardId);
                         if (cardNPCTemplate == null) {
-                            UnityEngine.Debug.LogError((object)(logPrefix + "_CardNPCTemplate is null, ID=" + cardsData.CardId));
+                            UnityEngine.Debug.LogError(logPrefix + "_CardNPCTemplate is null, ID=" + cardsData.CardId);
                             return;
                         }
                         EntityLibrary.CardSkillTemplate cardSkillTemplate = EntityLibrary.TableManager.GetCardSkillTemplate(cardSkillTemplateID);
                         if (cardSkillTemplate == null) {
-                            UnityEngine.Debug.LogError((object)(logPrefix + "_CardSkillTemplate is null, ID=" + cardSkillTemplateID));
+                            UnityEngine.Debug.LogError(logPrefix + "_CardSkillTemplate is null, ID=" + cardSkillTemplateID);
                             return;
                         }
                         LobbyStage.GetInstance().m_EvolutionGetSkillMsgUI.OnShowEvolutionGetSkillMsgUI(cardNPCTemplate.Name, cardSkillTemplate.Name, cardSkillTemplate.TypePic, QuamezoHelper.GetStringABCES((ECardGrade)cardsData.LvType));
@@ -535,7 +535,7 @@ public class EvolutionMsgUI : QuamezoRootUI {
                         int maxTeamCost = EntityLibrary.TableManager.GetParameterData().TeamBaseCost + GameClient.GetGameClient().PlayerInfoData.CardCostExtraBuy;
                         if (m_BraveLobbyUI.GetTeamCardCost(teamType) > maxTeamCost) {
                             System.Collections.Generic.Dictionary<int, APIResult.CardsData> teamMap = m_BraveLobbyUI.GetMap(teamType);
-                            teamMap[cardsData.Id] = (APIResult.CardsData)null;
+                            teamMap[cardsData.Id] = null;
                         }
                     }
                 }
@@ -551,10 +551,10 @@ public class EvolutionMsgUI : QuamezoRootUI {
     public override bool CheckGameObject() {
         string logPrefix = "EvolutionMsgUI:CheckGameObject:";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
-        if (!(bool)(UnityEngine.Object)m_LVTypeUILabel || !(bool)(UnityEngine.Object)m_NameUILabel || !(bool)(UnityEngine.Object)m_SuccessUILabel) {
-            UnityEngine.Debug.LogError((object)(logPrefix + "GameObject UIButton Or UISprite Or UILabel is null"));
+        if (!m_LVTypeUILabel || !m_NameUILabel || !m_SuccessUILabel) {
+            UnityEngine.Debug.LogError(logPrefix + "GameObject UIButton Or UISprite Or UILabel is null");
             return false;
         }
         return true;
@@ -562,10 +562,10 @@ public class EvolutionMsgUI : QuamezoRootUI {
     public override bool CheckData() {
         string logPrefix = "EvolutionMsgUI:CheckData:";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
-        if ((UnityEngine.Object)m_BraveLobbyUI == (UnityEngine.Object)null) {
-            UnityEngine.Debug.LogError((object)(logPrefix + "Data == null"));
+        if (m_BraveLobbyUI == null) {
+            UnityEngine.Debug.LogError(logPrefix + "Data == null");
             return false;
         }
         return true;
@@ -573,7 +573,7 @@ public class EvolutionMsgUI : QuamezoRootUI {
     public override void DefaultUI() {
         string logPrefix = "EvolutionMsgUI:DefaultUI:";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         if (!CheckGameObject()) {
             return;
@@ -584,7 +584,7 @@ public class EvolutionMsgUI : QuamezoRootUI {
     public void OnShowEvolutionMsgUI(int SourceServerCardID, int OfferServerCardID, int ProtectFlag) {
         string logPrefix = "EvolutionMsgUI:OnShowEvolutionMsgUI, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         m_BraveLobbyUI = LobbyStage.GetInstance().m_LobbyUI.m_BraveLobbyUI;
         m_SourceServerCardID = SourceServerCardID;
@@ -599,14 +599,14 @@ public class EvolutionMsgUI : QuamezoRootUI {
     public void OnHideEvolutionMsgUI() {
         string logPrefix = "EvolutionMsgUI:OnHideEvolutionMsgUI, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         ShowHideUI(false);
     }
     public void OnClickYesUIButton() {
         string logPrefix = "EvolutionMsgUI:OnClickYesUIButton, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         if (!IsCheckSuccess(true)) {
             return;
@@ -619,7 +619,7 @@ public class EvolutionMsgUI : QuamezoRootUI {
     public void OnClickNoUIButton() {
         string logPrefix = "EvolutionMsgUI:OnClickNoUIButton, ";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         if (!IsCheckSuccess(true)) {
             return;
@@ -632,13 +632,13 @@ public class EvolutionMsgUI : QuamezoRootUI {
             return;
         }
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)(logPrefix + "press"));
+            UnityEngine.Debug.Log(logPrefix + "press");
         }
         OnClickNoUIButton();
     }
     public void OnCardEvolutionAPI() {
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)"EvolutionMsgUI:OnCardEvolutionAPI");
+            UnityEngine.Debug.Log("EvolutionMsgUI:OnCardEvolutionAPI");
         }
         // With protection on (flag 1), the player's count of item 2 must cover m_PayGold.
         // Otherwise a warning is shown and no request is sent, yet the caller still hides the
@@ -655,9 +655,9 @@ public class EvolutionMsgUI : QuamezoRootUI {
     }
     public void OnCardEvolutionAPISuccess(WebClientRequest Req) {
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)"EvolutionMsgUI:OnCardEvolutionAPISuccess");
+            UnityEngine.Debug.Log("EvolutionMsgUI:OnCardEvolutionAPISuccess");
         }
-        CardEvolutionWebClientRequest request = (CardEvolutionWebClientRequest)(object)Req;
+        CardEvolutionWebClientRequest request = (CardEvolutionWebClientRequest)Req;
         // Result 1 is the only success code; any other value goes to the shared error box and
         // skips the effects and the lobby refresh.
         if (request.m_Result.Result == 1) {
@@ -672,14 +672,14 @@ public class EvolutionMsgUI : QuamezoRootUI {
     /// because the dialog has already been hidden.
     /// </summary>
     public void OnCardEvolutionAPIFail(WebClientRequest Req) {
-        UnityEngine.Debug.LogError((object)"EvolutionMsgUI:OnCardEvolutionAPIFail");
+        UnityEngine.Debug.LogError("EvolutionMsgUI:OnCardEvolutionAPIFail");
         m_BraveLobbyUI.OnShowBraveLobbyUI(BraveLobbyUI.EBraveLobbyModeStage.EM_BASE, false);
         Main.GetInstance().ShowLinkErrorMessageBox();
     }
     private void ReflashUI() {
         string logPrefix = "EvolutionMsgUI:ReflashUI:";
         if (m_IsShowLog) {
-            UnityEngine.Debug.Log((object)logPrefix);
+            UnityEngine.Debug.Log(logPrefix);
         }
         string fromLvType = string.Empty;
         string toLvType = string.Empty;
