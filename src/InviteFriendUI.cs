@@ -1,437 +1,439 @@
+using System.Collections.Generic;
 using UnityEngine;
 using EntityLibrary;
-
 /// <summary>
-/// Describes one reward popup. m_nPostID is read only for ERT_FB_PUSH, and m_unRewardID with
-/// m_nRewardCount only for ERT_MAIL and ERT_Login; the other types take their reward from tables.
+/// Invite screen: fetches a referral link for the chosen channel, then hands it to SMS, e-mail,
+/// LINE or Facebook, and shows invite-count rewards.
 /// </summary>
-public class GetInviteRewardMsgBoxRequest
+public class InviteFriendUI : QuamezoRootUI 
 {
-    public int m_nPostID = 0;
-    public uint m_unRewardID = 0;
-    public int m_nRewardCount = 0;
-    /// <summary>
-    /// The default ERT_MAX matches no case in ReflashUI or HandleGetReward, so a request left
-    /// untyped shows empty text and grants nothing.
-    /// </summary>
-    public InviteFriendUI.ERewardType m_eType = InviteFriendUI.ERewardType.ERT_MAX;
-    public GameObject m_CallBackGameObject = null;
-    public string m_CallbackFunctionName = string.Empty;
-    public System.Object m_CallbackArgu = null;
-}
+	public const string LOG_SCOPE = "InviteFriendUI:";
+	static bool m_IsShowLog = false;
+	private const string GetInviteLinkWebAPIFunctionName = "OnGetInviteLinkWebAPI";
+	private const string GetInviteLinkWebAPISuccessFunctionName = "OnGetInviteLinkWebAPISuccess";
+	private const string GetInviteLinkWebAPIFailFunctionName = "OnGetInviteLinkWebAPIFail";
+	private const float m_fDebugPosX = 100.0f;
+	private const float m_fDebugPosY = 180.0f;
+	private const float m_fDebugSizeX = 300.0f;
+	private const float m_fDebugSizeY = 60.0f;
+	private const float m_fDebugBoxPosX = 0.0f;
+	private const float m_fDebugBoxPosY = 0.0f;
+	private const float m_fDebugBoxSizeX = 400.0f;
+	private const float m_fDebugBoxSizeY = 600.0f;
+	private const float m_fDebugButtonPosY = 150.0f;
+	private const float m_fDebugPageButtonWidth = 200.0f;
+	private const float m_fDebugButtonWidth = 80.0f;
+	private const float m_fDebugButtonHeight = 20.0f;
+	private const float _fDebugStepY = 20.0f;
+	private bool m_bDebugShowInfo = false;
 
-
-
-
-public class GetInviteRewardMessageBoxUI : QuamezoRootUI
-{
-    #region define
-    public const string LOG_SCOPE = "GetInviteRewardMessageBoxUI:";
-    #endregion
-
-    #region function
-
-    // Use this for initialization
-    void Start()
-    {
-    }
-
-    // Update is called once per frame
-    void Update()
-    {
-        _HandleVirtualBackKey();
-    }
-
-    #region 虛擬返回鍵
-
-    private void _HandleVirtualBackKey()
-    {
-        string _sTag = "GetInviteRewardMessageBoxUI:_HandleVirtualBackKey:";
-        if (QuamezoHelper.IsUIAcceptVirtualBackBtn(this) == false)
-        {
-            return;
-        }
-
-        if (true == m_IsShowLog)
-        {
-            Debug.Log(_sTag + "press");
-        }
-    }
-    #endregion
-
-    #endregion
-
-
-
-
-    #region variable
-
-    private static bool m_IsShowLog = false;
-	#endregion
-
-
-
-
-    #region UI
-    /// <summary>
-    /// 訊息
-    /// </summary>
-    public UILabel m_ContentUILabel;
-
-    /// <summary>
-    /// 獎勵道具
-    /// </summary>
-    public UISprite m_ItemIcon;
-
-    /// <summary>
-    /// 獎勵數量
-    /// </summary>
-    public UILabel m_ItemCountLabel;
-    #endregion
-
-
-
-
-    private GetInviteRewardMsgBoxRequest m_Request;
-    #region UI Main function
-    public override void InitByAwake()
-    {
-        m_IsEnableBackgroundUI = false;
-    }
 	/// <summary>
-	/// 用來檢查物件是否完整(放在UI Awake 就好)
+	/// Values 1 to 4 are table keys and RewardFlag bit indexes for the four invite-count slots; the
+	/// values from 100 share the same numbering.
 	/// </summary>
-	public override bool CheckGameObject()
-	{	
-		string _sTag = LOG_SCOPE;
+	public enum ERewardType
+	{
+		ERT_FRIEND_5 = 1,
+		ERT_FRIEND_15 = 2,
+		ERT_FRIEND_30 = 3,
+		ERT_FRIEND_50 = 4,
+		ERT_ENTERTAIN = 100,
+		ERT_FB_PUSH = 101,
+		ERT_FB_BIND = 102,
+		ERT_MAIL = 103,
+		ERT_Login = 104,
+		ERT_MAX = 105,
+	};
 
-		if (true == m_IsShowLog)
-		{
-			Debug.Log(_sTag);
+	/// <summary>
+	/// Holds the last link the server returned; it is cleared in DefaultUI and set before any send.
+	/// </summary>
+	private string m_sBranchIOURL;
+
+	public InviteFriendReward m_RewardOption1;
+	public InviteFriendReward m_RewardOption2;
+	public InviteFriendReward m_RewardOption3;
+	public InviteFriendReward m_RewardOption4;
+
+	public UILabel m_InviteFriendLabel;
+
+	private List<InviteFriendReward> m_SlotList = new List<InviteFriendReward>();
+
+	void Start() 
+	{
+	}
+
+	private void OnGUI()
+	{
+		_ShowDebugInfo();
+	}
+	void Update() 
+	{
+		_HandleVirtualBackKey();
+	}
+
+	private void _ShowDebugInfo()
+	{
+		if (!m_bDebugShowInfo)
+			return;
+
+		GUIStyle statusStyle = new GUIStyle();
+		statusStyle.alignment = TextAnchor.MiddleLeft;
+
+		// The box width uses m_fDebugSizeX, not m_fDebugBoxSizeX, so it is drawn 300 wide.
+		GUI.Box(new Rect(m_fDebugBoxPosX, m_fDebugBoxPosY
+		                 , m_fDebugSizeX, m_fDebugBoxSizeY), string.Empty);
+
+		_HandleDebugButton();
+	}
+	private void _HandleDebugButton()
+	{
+		// A blank, unclickable button used only as vertical spacing, with its height taken from
+		// m_fDebugButtonPosY.
+		GUILayout.Button("  " 
+		                 , GUILayout.Width(m_fDebugPageButtonWidth)
+		                 , GUILayout.Height(m_fDebugButtonPosY)
+		                 );
+
+		if (GUILayout.Button("plus inv cnt"
+		                     , GUILayout.Width(m_fDebugPageButtonWidth)
+		                     , GUILayout.Height(m_fDebugButtonHeight))) {
+			GameClient.GetGameClient().InviteCount ++;
+			ReflashUI();
+		}
+		if (GUILayout.Button("get inv reward"
+		                     , GUILayout.Width(m_fDebugPageButtonWidth)
+		                     , GUILayout.Height(m_fDebugButtonHeight))) {
+			// Adding one to RewardFlag does not set a single reward's bit: starting from 0 it sets
+			// bit 0, and from 1 it gives 2, clearing bit 0 and setting bit 1.
+			GameClient.GetGameClient().RewardFlag ++;
+			ReflashUI();
+		}
+	}
+	
+	#region Override IGUIRoot
+	
+	public override void InitByAwake()
+	{
+		m_IsEnableBackgroundUI = true;
+	}
+	
+	public override bool CheckGameObject()
+	{
+		string sLogScope = LOG_SCOPE;
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
 		}
 
-		if(m_ContentUILabel == null || m_ItemIcon == null || m_ItemCountLabel == null )
-		{
-			Debug.LogError(_sTag + "GameObject UIButton Or UISprite Or UILabel is null");
+		// Adds to the list on every call, and DefaultUI calls this again, so the list can hold the
+		// same slots several times; ReflashUI only reads indexes 0 to 3, so the order of these
+		// four adds decides which slot shows which reward.
+		m_SlotList.Add(m_RewardOption1);
+		m_SlotList.Add(m_RewardOption2);
+		m_SlotList.Add(m_RewardOption3);
+		m_SlotList.Add(m_RewardOption4);
+		foreach (InviteFriendReward stInviteFriendRewardParameter in m_SlotList) {
+			if (stInviteFriendRewardParameter == null) {
+				Debug.LogError(sLogScope + "GameObject UIButton Or UISprite Or UILabel is null");
+				return false;
+			}
+			// The slot's own result is ignored; only a null slot stops the check.
+			stInviteFriendRewardParameter.CheckGameObject();
+		}
+		
+		if (!m_InviteFriendLabel) {
+			Debug.LogError(sLogScope + "GameObject UIButton Or UISprite Or UILabel is null");
 			return false;
 		}
 
 		return true;
 	}
-
-	/// <summary>
-	/// 用來檢查程式需求資料是否正確(放在UI ShowAndUpdate 就好)
-	/// </summary>
+	
 	public override bool CheckData()
 	{
-		string _sTag = LOG_SCOPE;
-
-		if (true == m_IsShowLog)
-		{
-			Debug.Log(_sTag);
+		string sLogScope = LOG_SCOPE;
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
 		}
-
-
 		return true;
 	}
-
-
-	/// <summary>
-	/// 預設UI
-	/// </summary>
+	
 	public override void DefaultUI()
 	{
-		string _sTag = LOG_SCOPE;
-
-		if (true == m_IsShowLog)
-		{
-			Debug.Log(_sTag);
+		string sLogScope = LOG_SCOPE;
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
 		}
-
-		if(!CheckGameObject())
-		{
+		if (!CheckGameObject())
 			return;
+		foreach (InviteFriendReward stInviteFriendRewardParameter in m_SlotList) {
+			stInviteFriendRewardParameter.DefaultUI();
 		}
-
-        m_ContentUILabel.text = string.Empty;
-        m_ItemIcon.gameObject.SetActive(false);
-        m_ItemCountLabel.text = string.Empty;
-
-    }
-
-
-	/// <summary>
-	/// 預設參數
-	/// </summary>
+		m_sBranchIOURL = string.Empty;
+	}
+	
 	public override void DefaultParameter()
 	{
-		   
+	}
+	
+	#endregion
+
+	#region InviteFriendUI button listener
+	
+	public void OnShowInviteFriendUI()
+	{
+		string sLogScope = "InviteFriendUI:OnShowInviteFriendUI:";
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
+		
+		// Refresh happens after showing so the slots read the current InviteCount and RewardFlag.
+		if (!IsCheckSuccess(true))
+			return;
+		ShowHideUI(true);
+		ReflashUI ();
+	}
+	
+	public void OnHideInviteFriendUI()
+	{
+		string sLogScope = "InviteFriendUI:OnHideInviteFriendUI:";
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
+		ShowHideUI(false);
+	}
+	
+	public void OnClickCloseUIButton()
+	{
+		string sLogScope = LOG_SCOPE;
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
+		
+		if (!IsCheckSuccess(true))
+			return;
+		OnHideInviteFriendUI();
+		SocialStage.GetInstance().m_SocialUI.OnShowSocialUI();
+	}
+	
+	public void OnClickInviteSMSBtn()
+	{
+		string sLogScope = "InviteFriendUI:OnClickInviteSMSBtn:";
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
+		
+		if (!IsCheckSuccess(true))
+			return;
+		OnGetInviteLinkWebAPI(InviteLinkWebClientRequest.EInviteType.EIT_SMS);
+	}
+
+	public void OnClickInviteEMailBtn()
+	{
+		string sLogScope = "InviteFriendUI:OnClickInviteEMailBtn:";
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
+		
+		if (!IsCheckSuccess(true))
+			return;
+
+		OnGetInviteLinkWebAPI(InviteLinkWebClientRequest.EInviteType.EIT_EMAIL);
+	}
+
+	public void OnClickInviteLineBtn()
+	{
+		string sLogScope = "InviteFriendUI:OnClickInviteLineBtn:";
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
+		
+		if (!IsCheckSuccess(true))
+			return;
+
+		OnGetInviteLinkWebAPI(InviteLinkWebClientRequest.EInviteType.EIT_LINE);
+	}
+
+	public void OnClickInviteFBBtn()
+	{
+		string sLogScope = "InviteFriendUI:OnClickInviteFBBtn:";
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
+		
+		if (!IsCheckSuccess(true))
+			return;
+
+		OnGetInviteLinkWebAPI(InviteLinkWebClientRequest.EInviteType.EIT_FACEBOOK);
+	}
+	
+	private void _HandleVirtualBackKey()
+	{
+		string sLogScope = "InviteFriendUI:_HandleVirtualBackKey:";
+		
+		if (!QuamezoHelper.IsUIAcceptVirtualBackBtn(this))
+			return;
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope + "press");
+		}
+		OnClickCloseUIButton();
 	}
 	#endregion
 
+	#region api
+	/// <summary>
+	/// The server replies by calling the named methods on this GameObject by string, so renaming
+	/// the success or fail handler breaks the reply.
+	/// </summary>
+	public void OnGetInviteLinkWebAPI(InviteLinkWebClientRequest.EInviteType eType)
+	{
+		string sLogScope = "InviteFriendUI:OnGetInviteLinkWebAPI:";
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
+		
+		InviteLinkWebClientRequest Req = new InviteLinkWebClientRequest(eType);
+		Req.TargetGameObject = gameObject;
+		Req.SuccessCallback = GetInviteLinkWebAPISuccessFunctionName;
+		Req.FailCallback = GetInviteLinkWebAPIFailFunctionName;
+		GameClient.GetGameClient().HandleRequest(Req);
+	}
 
+	public void OnGetInviteLinkWebAPISuccess(WebClientRequest Req)
+	{
+		string sLogScope = "InviteFriendUI:OnGetInviteLinkWebAPISuccess:";
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
+		
+		InviteLinkWebClientRequest wReq = (InviteLinkWebClientRequest)Req;
+		if (wReq.m_Result.Result == WebClientRequest.RESULT_SUCCESS)
+		{
+			if (m_IsShowLog) {
+				Debug.Log("InviteFriendUI:OnGetInviteLinkWebAPISuccess, res=" + wReq.m_Result.ToString());
+			}
+			
+			// Stored before sending, since each _Invite method reads the link from this field.
+			m_sBranchIOURL = wReq.m_Result.Url;
+			switch (wReq.m_eType)
+			{
+			case InviteLinkWebClientRequest.EInviteType.EIT_SMS:
+				_InviteSMS();
+				break;
+			case InviteLinkWebClientRequest.EInviteType.EIT_EMAIL:
+				_InviteEMail ();
+				break;
+			case InviteLinkWebClientRequest.EInviteType.EIT_LINE:
+				_InviteLine();
+				break;
+			case InviteLinkWebClientRequest.EInviteType.EIT_FACEBOOK:
+				_InviteFB();
+				break;
+			}
+		}
+		else
+		{
+			// The request reached the server but returned a non-OK code; a transport failure goes
+			// to OnGetInviteLinkWebAPIFail instead.
+			Main.GetInstance().ShowErrorMessageBox(Req, wReq.m_Result.Result);
+		}
+	}
 
-    #region function
+	public void OnGetInviteLinkWebAPIFail(WebClientRequest Req)
+	{
+		string sLogScope = "InviteFriendUI:OnGetInviteLinkWebAPIFail:";
+		Debug.LogError(sLogScope);
+		Main.GetInstance().ShowLinkErrorMessageBox();
+	}
+	#endregion
 
-    /// <summary>
-    /// 顯示訊息盒
-    /// </summary>
-    public void OnShowMessageBoxUI(GetInviteRewardMsgBoxRequest Req)
-    {
-        string _sTag = "GetInviteRewardMessageBoxUI:OnShowMessageBoxUI:";
-        if (true == m_IsShowLog)
-        {
-            Debug.Log(_sTag);
-        }
+	private void ReflashUI()
+	{
+		string sLogScope = LOG_SCOPE;
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
 
-        // The request is stored before the checks so that the close callback uses it even if the
-        // checks fail.
-        m_Request = Req;
+		// Slot order is fixed: slot 0 is the 5-friend reward through slot 3 for 50. This needs at
+		// least four entries in m_SlotList.
+		m_SlotList[0].RefreshUI(ERewardType.ERT_FRIEND_5);
+		m_SlotList[1].RefreshUI(ERewardType.ERT_FRIEND_15);
+		m_SlotList[2].RefreshUI(ERewardType.ERT_FRIEND_30);
+		m_SlotList[3].RefreshUI(ERewardType.ERT_FRIEND_50);
+		_RefreshInviteCount();
+	}
 
-        if (false == IsCheckSuccess(true)) return;
+	private void _RefreshInviteCount()
+	{
+		int _nInviteCount = GameClient.GetGameClient().InviteCount;
+		m_InviteFriendLabel.text = StringTranslator.GetText("SOCIAL_INVITE_CURRENT_COUNT") + " " + _nInviteCount;
+	}
 
-        ShowHideUI(true);
-        ReflashUI(Req);
-    }
+	private void _InviteSMS()
+	{
+		string sLogScope = "InviteFriendUI:_InviteSMS:";
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
+		
+		string sInviteContent = StringTranslator.GetText("SOCIAL_INVITE_SEND_SMS_CONTENT", m_PlayerInfo.ShopName);
+		sInviteContent += "\n" + m_sBranchIOURL;
+		
+		SMSPlugin.SendSMS(sInviteContent);	
+	}
+	private void _InviteEMail()
+	{
+		string sLogScope = "InviteFriendUI:_InviteEMail:";
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
+		
+		string sInviteSubject = StringTranslator.GetText("SOCIAL_INVITE_SEND_EMAIL_SUBJECT", m_PlayerInfo.ShopName);
+		string sInviteContent = StringTranslator.GetText("SOCIAL_INVITE_SEND_EMAIL_CONTENT", m_PlayerInfo.ShopName);
+		sInviteContent += "\n" + m_sBranchIOURL;
+		SMSPlugin.SendEMail(sInviteSubject, sInviteContent);	
+	}
+	private void _InviteLine()
+	{
+		string sLogScope = "InviteFriendUI:_InviteLine:";
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
+		
+		string sInviteContent = StringTranslator.GetText("SOCIAL_INVITE_SEND_LINE_CONTENT", m_PlayerInfo.ShopName);
+		// LINE gets the text as part of a URL, so spaces and newlines are replaced first and the
+		// line break before the link is written as an encoded CR LF.
+		sInviteContent = SMSPlugin.ReplaceURLSpaceString(sInviteContent);
+		sInviteContent = SMSPlugin.ReplaceURLNewLineChar(sInviteContent);
 
-    /// <summary>
-    /// 隱藏訊息盒
-    /// </summary>
-    public void OnHideMessageBoxUI()
-    {
-        string _sTag = "GetInviteRewardMessageBoxUI:OnHideMessageBoxUI:";
-        if (true == m_IsShowLog)
-        {
-            Debug.Log(_sTag);
-        }
+		sInviteContent += "%0D%0A" + m_sBranchIOURL;	
+		SMSPlugin.SendLineMessage(sInviteContent);	
+	}
 
-        ShowHideUI(false);
-    }
+	private void _InviteFB()
+	{
+		string sLogScope = "InviteFriendUI:_InviteFB:";
+		if (m_IsShowLog) {
+			Debug.Log(sLogScope);
+		}
 
+		// The Facebook share is refused unless the login config uses Facebook; the link request
+		// has already been made by then.
+		if (!LoginUIEvent.IsConfigLoginByFacebook())
+		{
+			Main.GetInstance().ShowStringTableMessageBox("SOCIAL_NOT_BIND_FB");
+			return;
+		}
+		
+		string sInviteContent = StringTranslator.GetText("SOCIAL_INVITE_SEND_FB_DESCRIPTION", m_PlayerInfo.ShopName);	
+		sInviteContent += "\n" + m_sBranchIOURL;
 
-    #region Click
-    /// <summary>
-    /// 按下訊息盒Close按鈕
-    /// </summary>
-    public void OnClickCloseUIButton()
-    {
-        string _sTag = LOG_SCOPE;
-
-        if (true == m_IsShowLog)
-        {
-            Debug.Log(_sTag);
-        }
-
-        if (false==IsCheckSuccess(true)) return;
-
-        //Close訊息盒的時候通知別人
-        if (m_Request != null && m_Request.m_CallBackGameObject != null && m_Request.m_CallbackFunctionName != string.Empty)
-        {
-            m_Request.m_CallBackGameObject.SendMessage(m_Request.m_CallbackFunctionName, m_Request.m_CallbackArgu);
-        }
-
-        OnHideMessageBoxUI();
-    }
-
-    /// <summary>
-    /// 給予獎勵
-    /// </summary>
-    public void HandleGetReward(GetInviteRewardMsgBoxRequest Req)
-    {
-        string _sTag = "GetInviteRewardMessageBoxUI:HandleGetReward:";
-
-        if (m_IsShowLog)
-        {
-            Debug.Log(_sTag + "type=" + Req.m_eType);
-        }
-
-        switch (Req.m_eType)
-        {
-            // The invite and account link cases both read InvitedRewardItem and InvitedRewardNum,
-            // so changing those parameters changes both rewards.
-            case InviteFriendUI.ERewardType.ERT_ENTERTAIN:
-                {
-                    EItemID eType = (EItemID)TableManager.GetParameterData().InvitedRewardItem;
-                    int nCount = TableManager.GetParameterData().InvitedRewardNum;
-                    HandleGetReward(eType, nCount);
-                }
-                break;
-            case InviteFriendUI.ERewardType.ERT_FRIEND_5:
-            case InviteFriendUI.ERewardType.ERT_FRIEND_15:
-            case InviteFriendUI.ERewardType.ERT_FRIEND_30:
-            case InviteFriendUI.ERewardType.ERT_FRIEND_50:
-                {
-                    // For the friend-count tiers the enum value itself is used as the table key,
-                    // so these enum values must stay equal to the keys in the invite accumulation
-                    // table.
-                    InviteAccumulation Info = TableManager.GetInviteAccumulation((uint)Req.m_eType);
-                    if (Info == null)
-                    {
-                        Debug.LogError(_sTag + "!_Info");
-                        return;
-                    }
-                    EItemID eType = (EItemID)Info.GetItem1;
-                    int nCount = (int)Info.GetNum1;
-                    HandleGetReward(eType, nCount);
-                }
-                break;
-            case InviteFriendUI.ERewardType.ERT_FB_PUSH:
-                {
-                    FacebookPostConfig Info = TableManager.GetFacebookPostConfig((uint)Req.m_nPostID);
-                    if (Info == null)
-                    {
-                        Debug.Log(LOG_SCOPE + "!_Info, PostID=" + Req.m_nPostID);
-                        return;
-                    }
-                    EItemID eType = (EItemID)Info.GetItem;
-                    int nCount = (int)Info.GetNum;
-                    HandleGetReward(eType, nCount);
-                }
-                break;
-            case InviteFriendUI.ERewardType.ERT_FB_BIND:
-                {
-                    EItemID eType = (EItemID)TableManager.GetParameterData().InvitedRewardItem;
-                    int nCount = TableManager.GetParameterData().InvitedRewardNum;
-                    HandleGetReward(eType, nCount);
-                }
-                break;
-            // Mail and login rewards are only shown by this popup and are not granted here.
-            case InviteFriendUI.ERewardType.ERT_MAIL:
-            case InviteFriendUI.ERewardType.ERT_Login:
-                break;
-        }
-    }
-
-
-    /// <summary>
-    /// The item ID and count are passed on as given; nothing here checks them.
-    /// </summary>
-    private void HandleGetReward(EItemID eType, int nCount)
-    {
-        GameClient.GetGameClient().AddItemByItemID((uint)eType, nCount);
-    }
-    #endregion
-
-
-
-    private void ReflashUI(GetInviteRewardMsgBoxRequest Req)
-    {
-        string _sTag = LOG_SCOPE;
-
-        if (true == m_IsShowLog)
-        {
-            Debug.Log(_sTag);
-        }
-
-        switch (Req.m_eType)
-        {
-            case InviteFriendUI.ERewardType.ERT_ENTERTAIN:
-                {
-                    string sCondition = StringTranslator.GetText("SOCIAL_INVITE_ENTERTAIN_CONDITION");
-                    m_ContentUILabel.text = StringTranslator.GetText("SOCIAL_INVITE_GET_REWARD_CONTENT", sCondition);
-
-                    _RefreshItemIcon((uint)TableManager.GetParameterData().InvitedRewardItem);
-
-                    string strCount = TableManager.GetParameterData().InvitedRewardNum.ToString();
-                    m_ItemCountLabel.text = "x" + strCount;
-
-                }
-                break;
-            case InviteFriendUI.ERewardType.ERT_FRIEND_5:
-            case InviteFriendUI.ERewardType.ERT_FRIEND_15:
-            case InviteFriendUI.ERewardType.ERT_FRIEND_30:
-            case InviteFriendUI.ERewardType.ERT_FRIEND_50:
-                {
-                    InviteAccumulation Info = TableManager.GetInviteAccumulation((uint)Req.m_eType);
-                    if (Info == null)
-                    {
-                        Debug.LogError(_sTag + "!_Info");
-                        return;
-                    }
-                    m_ContentUILabel.text = StringTranslator.GetText("SOCIAL_INVITE_REWARD_CONDITION", Info.RequireInvite.ToString());
-
-                    // The table is read again here instead of reusing Info; it gives the same row
-                    // because the key is unchanged.
-                    _RefreshItemIcon(TableManager.GetInviteAccumulation((uint)Req.m_eType).GetItem1);
-
-                    string strCount = TableManager.GetInviteAccumulation((uint)Req.m_eType).GetNum1.ToString();
-                    m_ItemCountLabel.text = "x" + strCount;
-                }
-                break;
-            case InviteFriendUI.ERewardType.ERT_FB_PUSH:
-                {
-                    FacebookPostConfig Info = TableManager.GetFacebookPostConfig((uint)Req.m_nPostID);
-                    if (Info == null)
-                    {
-                        Debug.Log(_sTag + "!_Info, PostID=" + Req.m_nPostID);
-                        return;
-                    }
-                    m_ContentUILabel.text = StringTranslator.GetText("SOCIAL_FB_POST_REWARD_CONDITION");
-                    _RefreshItemIcon(Info.GetItem);
-
-                    string strCount = Info.GetNum.ToString();
-                    m_ItemCountLabel.text = "x" + strCount;
-                }
-                break;
-            case InviteFriendUI.ERewardType.ERT_FB_BIND:
-                {
-                    string sCondition = StringTranslator.GetText("SOCIAL_FB_BIND_REWARD_CONDITION");
-                    m_ContentUILabel.text = StringTranslator.GetText("SOCIAL_INVITE_GET_REWARD_CONTENT", sCondition);
-
-                    _RefreshItemIcon((uint)TableManager.GetParameterData().InvitedRewardItem);
-
-                    string strCount = TableManager.GetParameterData().InvitedRewardNum.ToString();
-                    m_ItemCountLabel.text = "x" + strCount;
-                }
-                break;
-            case InviteFriendUI.ERewardType.ERT_MAIL:
-                {
-                    m_ContentUILabel.text = StringTranslator.GetText("MAIL_GET_ITEM_PROMPT");
-
-                    _RefreshItemIcon(Req.m_unRewardID);
-
-                    string strCount = Req.m_nRewardCount.ToString();
-                    
-                    m_ItemCountLabel.text = "x" + strCount;
-                }
-                break;
-            case InviteFriendUI.ERewardType.ERT_Login:
-                {
-                    m_ContentUILabel.text = StringTranslator.GetText("LOGIN_REWARD_GET_ITEM_PROMPT");
-
-                    _RefreshItemIcon(Req.m_unRewardID);
-
-                    string strCount = Req.m_nRewardCount.ToString();
-
-                    m_ItemCountLabel.text = "x" + strCount;
-
-                }
-                break;
-        }
-
-
-    }
-
-
-    private void _RefreshItemIcon(uint unItemID)
-    {
-        string _sTag = "GetInviteRewardMessageBoxUI:_RefreshItemIcon:";
-
-        // The icon is hidden first so that an unknown item ID leaves no icon from an earlier popup
-        // on screen.
-        m_ItemIcon.gameObject.SetActive(false);
-
-        ItemTemplate ItemInfo = TableManager.GetItemTemplate(unItemID);
-        if (ItemInfo == null)
-        {
-            Debug.LogError(_sTag + "!_Item, unItemID=" + unItemID);
-            return;
-        }
-
-        m_ItemIcon.gameObject.SetActive(true);
-
-        UIHelper.ChangePicAndMakePixelPerfect(m_ItemIcon, ItemInfo.Pic, true);
-    }
-
-    #endregion
+		// The link is passed both as the feed target and inside the description text.
+		FacebookPlugin.Feed(m_sBranchIOURL
+		, StringTranslator.GetText("SOCIAL_INVITE_SEND_FB_NAME")
+		, StringTranslator.GetText("SOCIAL_INVITE_SEND_FB_CAPTION")
+		, sInviteContent
+		, "https://assets.example/IconPic/ICON_APP_OK.png"
+		);
+	}
 }
