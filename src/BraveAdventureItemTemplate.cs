@@ -1664,11 +1664,11 @@ public class BraveAdventureItemTemplate : QuamezoItemUI
                 return;
             }
 
-            RewardItemData _RRRR = new RewardItemData(_ItemTable, _unResultCount);
-            m_RewardReq.m_ItemList.Add(_RRRR);
+            RewardItemData _RewardItemData = new RewardItemData(_ItemTable, _unResultCount);
+            m_RewardReq.m_ItemList.Add(_RewardItemData);
             if (m_IsShowLog)
             {
-                Debug.Log(LOG_POST + "ItemTemp.ID:" + _RRRR.ItemTemp.ID + ", Count:" + _RRRR.Count);
+                Debug.Log(LOG_POST + "ItemTemp.ID:" + _RewardItemData.ItemTemp.ID + ", Count:" + _RewardItemData.Count);
             }
         }
 

@@ -115,9 +115,9 @@ public class SkillInfoItemTemplate : QuamezoItemUI
         //防呆
         uint CardSkillTemplateID = 0;
         int Level = 0;
-        int ExtraProbability = 0;
+        int SkillExp = 0;
 
-        GameClient.GetGameClient().GetSkillData(m_CardsData, m_SkillIndex, out CardSkillTemplateID, out Level, out ExtraProbability);
+        GameClient.GetGameClient().GetSkillData(m_CardsData, m_SkillIndex, out CardSkillTemplateID, out Level, out SkillExp);
 
         // A template ID of 0 means the slot has no skill, so the row is shown empty rather than as
         // an error.
@@ -146,11 +146,11 @@ public class SkillInfoItemTemplate : QuamezoItemUI
 
         uint CardSkillTemplateID = 0;
         int Level = 0;
-        int ExtraProbability = 0;
+        int SkillExp = 0;
 
         // Skill data is fetched again from the stored card instead of being kept from the first
         // call.
-        GameClient.GetGameClient().GetSkillData(m_CardsData, m_SkillIndex, out CardSkillTemplateID, out Level, out ExtraProbability);
+        GameClient.GetGameClient().GetSkillData(m_CardsData, m_SkillIndex, out CardSkillTemplateID, out Level, out SkillExp);
 
         CardSkillTemplate _CardSkillTemplate = TableManager.GetCardSkillTemplate(CardSkillTemplateID);
 

@@ -495,14 +495,14 @@ public class WeaponCollectionGiantSwordContent: QuamezoItemUI
 	/// Draws one slot and updates the counters: a slot with a template adds 1 to the maximum, and a
 	/// collected one also adds 1 to the current count.
 	/// </summary>
-	private void ReflashIcon(WeaponTemplate WeaponTemp, UISprite IconUISprite, UILabel CountUILabelz,UISprite SaleStateUISprite)
+	private void ReflashIcon(WeaponTemplate WeaponTemp, UISprite IconUISprite, UILabel CountUILabel,UISprite SaleStateUISprite)
 	{
 		if(null == WeaponTemp)
 		{
 			UIHelper.EnableUIButton(IconUISprite.gameObject, false);
 			UIHelper.ChangePicAndMakePixelPerfect(IconUISprite, "CollectWJ00", true);
 			SaleStateUISprite.gameObject.SetActive(false);
-			CountUILabelz.text								= string.Empty;
+			CountUILabel.text								= string.Empty;
 			return;
 		}
 
@@ -515,7 +515,7 @@ public class WeaponCollectionGiantSwordContent: QuamezoItemUI
 			UIHelper.EnableUIButton(IconUISprite.gameObject, false);
 			UIHelper.ChangePicAndMakePixelPerfect(IconUISprite, "CollectWJ00", true);
 			SaleStateUISprite.gameObject.SetActive(false);
-			CountUILabelz.text								= string.Empty;
+			CountUILabel.text								= string.Empty;
 			return;
 		}
 
@@ -544,7 +544,7 @@ public class WeaponCollectionGiantSwordContent: QuamezoItemUI
 		UIHelper.ChangePicAndMakePixelPerfect(IconUISprite, 	WeaponTemp.ColArmPic, true);
 		// Shows the owned count from the collection record and needs a non-null record, which the
 		// check above enforces.
-		CountUILabelz.text									= ArmCollectTemp.Num.ToString();
+		CountUILabel.text									= ArmCollectTemp.Num.ToString();
 		
 		m_NowBuffProportion++;
 	}

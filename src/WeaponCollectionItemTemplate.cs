@@ -238,13 +238,13 @@ public class WeaponCollectionItemTemplate : QuamezoItemUI
 			return;
 		}
 		
-	    Dictionary<uint, WeaponTemplate> kdic = WeaponSystem.GetInstance().GetWeaponTitleAttrMap( m_Request.m_WeaponCollectRewardTemplate.Type, m_Request.m_WeaponCollectRewardTemplate.ArmAttr, m_Request.m_WeaponCollectRewardTemplate.ArmStar, m_Request.m_WeaponCollectRewardTemplate.TitleAttr );
+	    Dictionary<uint, WeaponTemplate> WeaponMap = WeaponSystem.GetInstance().GetWeaponTitleAttrMap( m_Request.m_WeaponCollectRewardTemplate.Type, m_Request.m_WeaponCollectRewardTemplate.ArmAttr, m_Request.m_WeaponCollectRewardTemplate.ArmStar, m_Request.m_WeaponCollectRewardTemplate.TitleAttr );
 		
 		// The attribute badge shows once any one weapon of the set is owned, while the reward
 		// shows only if every weapon is owned. For an empty map the badge stays hidden and the
 		// reward stays visible.
-		m_NeedWeaponTypeCount = kdic.Count;
-	    foreach (KeyValuePair<uint, WeaponTemplate> v in kdic) 
+		m_NeedWeaponTypeCount = WeaponMap.Count;
+	    foreach (KeyValuePair<uint, WeaponTemplate> v in WeaponMap) 
 	    {
 			APIResult.ArmCollect Result = GameClient.GetGameClient().FindArmCollectByList( v.Value.ID );
 			if( Result != null )
@@ -355,7 +355,7 @@ public class WeaponCollectionItemTemplate : QuamezoItemUI
 			Debug.Log( Sc );
 		}
 		
-		Dictionary<uint, WeaponTemplate> kdic = WeaponSystem.GetInstance().GetWeaponTitleAttrMap( Temp.Type, Temp.ArmAttr, Temp.ArmStar, Temp.TitleAttr );
+		Dictionary<uint, WeaponTemplate> WeaponMap = WeaponSystem.GetInstance().GetWeaponTitleAttrMap( Temp.Type, Temp.ArmAttr, Temp.ArmStar, Temp.TitleAttr );
 		
 		// Every slot is hidden first; ChangeItem turns on only the slots that receive a weapon.
 		m_TitleStarBG01UISprite.gameObject.SetActive( false );
@@ -381,11 +381,11 @@ public class WeaponCollectionItemTemplate : QuamezoItemUI
 		// Weapons fill slots 1 to 5 in the map's enumeration order. A sixth or later entry only
 		// logs an error and is not displayed.
 		int length = 1;
-	    foreach (KeyValuePair<uint, WeaponTemplate> v in kdic) 
+	    foreach (KeyValuePair<uint, WeaponTemplate> v in WeaponMap) 
 	    {
 			if(m_IsShowLog)
 			{
-				string str = string.Format( "GameObject:{0}, Count:{1}, Name:{2}, TitlePic:{3}, ColTitlePic:{4}", gameObject.name, kdic.Count, v.Value.Name, v.Value.TitlePic, v.Value.ColTitlePic );
+				string str = string.Format( "GameObject:{0}, Count:{1}, Name:{2}, TitlePic:{3}, ColTitlePic:{4}", gameObject.name, WeaponMap.Count, v.Value.Name, v.Value.TitlePic, v.Value.ColTitlePic );
 				Debug.Log( Sc + str );
 			}
 			
