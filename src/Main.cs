@@ -744,7 +744,7 @@ public class Main : MonoBehaviour
         }
 
         // 999維護時間,打回來的封包
-        if (ErrorCode == 999)
+        if (ErrorCode == WebClientRequest.RESULT_MAINTAIN)
         {
             return;
         }
@@ -773,7 +773,7 @@ public class Main : MonoBehaviour
         }
 
         // 999維護時間,打回來的封包
-        if (ErrorCode == 999)
+        if (ErrorCode == WebClientRequest.RESULT_MAINTAIN)
         {
             return;
         }
@@ -802,7 +802,7 @@ public class Main : MonoBehaviour
         switch (ErrorCode)
         {
             // 維護時間
-            case 999:
+            case WebClientRequest.RESULT_MAINTAIN:
                 SystemMsgBoxRequest SystemMsgBoxReq = new SystemMsgBoxRequest();
                 SystemMsgBoxReq.m_CallbackObject = gameObject;
                 SystemMsgBoxReq.m_YesBtnCallbackFunction = Main.SystemMaintainMsgboxOkFunctionName;
@@ -813,7 +813,7 @@ public class Main : MonoBehaviour
                 m_SystemMsgBox.OnShowMsgBoxUI(SystemMsgBoxReq);
                 break;
             // 版本號錯誤
-            case 998:
+            case WebClientRequest.RESULT_VERSION_FAIL:
                 SystemMsgBoxRequest SystemMsgBoxReq1 = new SystemMsgBoxRequest();
                 SystemMsgBoxReq1.m_CallbackObject = gameObject;
                 SystemMsgBoxReq1.m_YesBtnCallbackFunction = "OnClickVersionFailMsgboxOKBtn";
@@ -835,7 +835,7 @@ public class Main : MonoBehaviour
                 m_SystemMsgBox.OnShowMsgBoxUI(ServerVersionErrorMsgBoxReq);
                 break;
             // 帳號被封鎖
-            case 996:
+            case WebClientRequest.RESULT_ACCOUNT_FROZEN_FAIL:
                 // The waiting UI is hidden first so it does not stay up behind the frozen-account
                 // dialog.
                 m_WaitingUI.ShowUI(false);
@@ -998,7 +998,7 @@ public class Main : MonoBehaviour
         }
         else
         {
-            if (SyetmeStatusReq.m_Result.Result == 999)
+            if (SyetmeStatusReq.m_Result.Result == WebClientRequest.RESULT_MAINTAIN)
             {
                 SystemMsgBoxRequest MsgBoxReq = new SystemMsgBoxRequest();
                 MsgBoxReq.m_CallbackObject = gameObject;
