@@ -74,7 +74,7 @@ public class MarketActiveItemItemTemplate : QuamezoItemUI
             m_CountUILabel.text = string.Empty;
         }
 
-        // The icon object is not re-enabled here, although DefaultUI deactivates it.
+        // DefaultUI deactivates the icon object; ChangePicAndMakePixelPerfect turns it on again for a picture.
         UIHelper.ChangePicAndMakePixelPerfect(m_IconUISprite, IconPic, true);
 
         // The bonus mark follows the flag on every call, so reused cells also clear it.
