@@ -116,6 +116,7 @@ public class AssetBundleLoader : MonoBehaviour
     	if( CRCHolderLoader.GetInstance().IsError() )
     	{
     		// error occur!
+    		s_InitCounter --;
     		yield break;
     	}
     	
