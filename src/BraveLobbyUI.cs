@@ -106,8 +106,8 @@ public class BraveLobbyUI : QuamezoRootUI
 
     /// <summary>
     /// Scratch list reused by both change methods to gather items to destroy; it is cleared at the
-    /// start of each pass, and the lounge pass reads its Count afterwards to choose between
-    /// re-keying and refreshing.
+    /// start of each pass, and the lounge pass reads its Count afterwards to clear the item map and
+    /// to choose the final refresh.
     /// </summary>
     private List<LoungeItemTemplate> m_DeleteContainer = new List<LoungeItemTemplate>();
     /// <summary>
@@ -414,9 +414,9 @@ public class BraveLobbyUI : QuamezoRootUI
                 {
                     _F_IsCreate = false;
 
-                    // Re-keys a kept item under its new index and redraws it; without deletions,
-                    // keys are unchanged and UpdateAllCard redraws everything at the end.
-                    if( m_DeleteContainer.Count != 0 )
+                    // Re-keys a kept item missing from the map (cleared after deletions, in this pass or an
+                    // earlier one) and redraws it; without deletions UpdateAllCard redraws everything at the end.
+                    if( !( _F_ItemMap.ContainsKey( _Pair.Key ) ) )
                     {
                         _F_ItemMap.Add( _Pair.Key, _LLoungeItemTemplate );
                         UpdateCard( ETeamType.ET_LOUNGE, _Pair.Key, _Pair.Value );
